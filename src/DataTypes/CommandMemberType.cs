@@ -1,0 +1,24 @@
+using System.Windows.Forms;
+namespace ScenarioBuilder.DataTypes
+{
+	/// <summary>
+	/// Value type of a command member.
+	/// </summary>
+	public enum CommandMemberType
+	{
+		
+		MILLISECTYPE,
+		
+		INTTYPE,
+		
+		STRINGTYPE,
+		
+		FLOATTYPE,
+		
+		STRINGARRAYTYPE,
+		
+		INTARRAYTYPE,
+		
+		ARRAYTYPE
+	}
+}

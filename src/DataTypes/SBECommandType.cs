@@ -1,0 +1,12 @@
+using System;
+
+namespace ScenarioBuilder.DataTypes
+{
+    public class SBECommandType
+    {
+        public static readonly String StandardCommand = "standardcommand";        
+        public static readonly String FindImageGuesture = "findimageguesture";        
+        public static readonly String EditorCommand = "editorcommand";
+        public static readonly String GlobalCommand = "globalcommand";
+    }
+}

@@ -1,0 +1,12 @@
+namespace DiagramItem
+{
+	/// <summary>
+	/// Horizontal placement of a module.
+	/// </summary>
+	public enum ModulePosition
+	{
+		left,
+		center,
+		right
+	}
+}

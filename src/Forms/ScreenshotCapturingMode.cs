@@ -1,0 +1,17 @@
+using System.Windows.Forms;
+
+namespace ScenarioBuilder.Forms
+{
+	/// <summary>
+	/// Kinds of screenshot capture.
+	/// </summary>
+	public enum ScreenshotCapturingMode
+	{
+		
+		Text,
+		
+		Info,
+		
+		FreeCapturing
+	}
+}

@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace ScenarioBuilder.Forms
+{
+	/// <summary>
+	/// wasCancelled tells the receiver to ignore the text.
+	/// </summary>
+	public delegate void EditCompletedDelegeate(bool wasCancelled, string text);
+}

@@ -1,0 +1,102 @@
+using System;
+using System.Windows.Forms;
+using DevExpress.XtraTab;
+using System.Drawing;
+using DevExpress.XtraTab.ViewInfo;
+namespace ScenarioBuilder.UI
+{
+    /// <summary>
+    /// Lets the user drag a tab header onto another header to move that page there, and raises
+    /// PageOrderChanged after each move.
+    /// </summary>
+    public class TabControlReorderer
+    {
+        XtraTabControl tabControl;
+        XtraTabPage page;
+        public event EventHandler PageOrderChanged;
+        public TabControlReorderer(XtraTabControl tabControl)
+        {
+            this.tabControl = tabControl;
+            // Drag-over events only arrive when the control accepts drops, so drop support is
+            // switched on here.
+            if (!this.tabControl.AllowDrop)
+            {
+                this.tabControl.AllowDrop = true;
+            }
+            this.tabControl.DragOver += new DragEventHandler(tabControl_DragOver);
+            this.tabControl.MouseDown += new MouseEventHandler(tabControl_MouseDown);
+            this.tabControl.MouseMove += new MouseEventHandler(tabControl_MouseMove);
+        }
+        void tabControl_DragOver(object sender, DragEventArgs e)
+        {
+            XtraTabControl tc = sender as XtraTabControl;
+            if (tc == null)
+            {
+                return;
+            }
+            Point p = tc.PointToClient(new Point(e.X, e.Y));
+            XtraTabHitInfo info = tc.CalcHitInfo(p);
+            if (info.Page != null)
+            {
+                if (info.Page != page)
+                {
+                    // When the page is dragged left it takes the hovered tab's index. When dragged
+                    // right it goes one past, so the hovered tab ends up before it.
+                    if (tc.TabPages.IndexOf(info.Page) < tc.TabPages.IndexOf(page))
+                    {
+                        tc.TabPages.Move(tc.TabPages.IndexOf(info.Page),
+                           page);
+                    }
+                    else
+                    {
+                        tc.TabPages.Move(tc.TabPages.IndexOf(info.Page) + 1,
+                           page);
+                    }
+                    // This fires on every drag-over that changes the order, so one drag can raise
+                    // it several times. The event args are null.
+                    if (PageOrderChanged != null)
+                    {
+                        PageOrderChanged(this, null);
+                    }
+                }
+                // Move is reported only over a tab header; anywhere else the drop cursor shows
+                // None.
+                e.Effect = DragDropEffects.Move;
+            }
+            else
+            {
+                e.Effect = DragDropEffects.None;
+            }
+        }
+        /// <summary>
+        /// Point.Empty means no drag is armed. Because of this, a press at exactly (0,0) on a
+        /// header never starts a drag.
+        /// </summary>
+        Point p = Point.Empty;
+        private void tabControl_MouseDown(object sender, MouseEventArgs e)
+        {
+            XtraTabControl tc = sender as XtraTabControl;
+            p = new Point(e.X, e.Y);
+            XtraTabHitInfo info = tc.CalcHitInfo(p);
+            page = info.Page;
+            if (info.Page == null)
+            {
+                // Clear the record if the mouse is not on a page header.
+                p = Point.Empty;
+            }
+        }
+        void tabControl_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left && p != Point.Empty)
+            {
+                // A drag starts only after the pointer leaves the system drag rectangle, so a
+                // plain click on a tab still just selects it.
+                if (Math.Abs(e.X - p.X) > SystemInformation.DragSize.Width
+                   || Math.Abs(e.Y - p.Y) > SystemInformation.DragSize.Height)
+                {
+                    tabControl.DoDragDrop(sender, DragDropEffects.Move);
+                }
+            }
+        }
+    }
+}

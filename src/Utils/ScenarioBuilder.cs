@@ -1,0 +1,476 @@
+using System;
+using System.Text;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Xml;
+using System.IO;
+using DevExpress.XtraNavBar;
+using DevExpress.XtraEditors;
+using DevExpress.Utils;
+using DevExpress.XtraTab;
+using DevExpress.XtraTab.ViewInfo;
+using ScenarioBuilder.Component;
+using System.Windows.Forms.Design;
+using DevExpress.XtraEditors.Repository;
+using ScenarioBuilder.VerticalGridEx;
+
+namespace ScenarioBuilder.Utils
+{
+    /// <summary>
+    /// Every overload shows the box owned by a temporary 1x1 top-most form, so it appears above
+    /// other windows even when called from code with no form at hand.
+    /// </summary>
+    public static class TopMostMessageBox
+	{
+		/// <summary>
+		/// Show a Message box that is always on Top.
+
+		/// There is no owner window given to the MessageBox so it cannot be modal, this does mean however that it is top most
+		/// but does not stop the user from interacting with the owner form. This is not normally a problem as this function
+		/// is generally for error handling etc on Multethreaded apps or Apps that need to log events and alert the user of which
+		/// the user should interact with the message box.
+		/// </summary>
+		public static DialogResult Show(string message)
+		{
+			return Show(message, string.Empty, MessageBoxButtons.OK);
+		}
+		/// <summary>
+		/// Show a Message box that is always on Top.
+		/// 
+		/// There is no owner window given to the MessageBox so it cannot be modal, this does mean however that it is top most
+		/// but does not stop the user from interacting with the owner form. This is not normally a problem as this function
+		/// is generally for error handling etc on Multethreaded apps or Apps that need to log events and alert the user of which
+		/// the user should interact with the message box.
+		/// </summary>
+		public static DialogResult Show(string message, string title)
+		{
+			return Show(message, title, MessageBoxButtons.OK);
+		}
+
+		/// <summary>
+		/// Show a Message box that is always on Top.
+
+		/// There is no owner window given to the MessageBox so it cannot be modal, this does mean however that it is top most
+		/// but does not stop the user from interacting with the owner form. This is not normally a problem as this function
+		/// is generally for error handling etc on Multethreaded apps or Apps that need to log events and alert the user of which
+		/// the user should interact with the message box.
+		/// </summary>
+		public static DialogResult Show(string message, string title, MessageBoxButtons buttons)
+		{
+			// The temporary form exists only to be the owner of the message box. It is created per
+			// call and disposed once the box closes.
+			Form TopMostForm = new Form();
+
+			// Create a Form with no size so it is off screen and not seen by the user
+			// Set the form Size and Position 
+			TopMostForm.Size = new Size(1, 1);
+			TopMostForm.StartPosition = FormStartPosition.Manual;
+			Rectangle rect = SystemInformation.VirtualScreen;
+			// The form is placed just past the virtual screen's extents so the 1x1 owner does not
+			// show on any monitor.
+			TopMostForm.Location = new Point(rect.Bottom + 10, rect.Right + 10);
+			// Show the form and make sure it stays on top
+			// By using BringToFront and TopMost we ensure all windows of the application and other windows will appear behind these forms
+			TopMostForm.Show();
+			TopMostForm.Focus();
+			TopMostForm.BringToFront();
+			// TopMost is set after Show, once the window exists, so the owner and the box it owns
+			// sit above other windows.
+			TopMostForm.TopMost = true; //this is the important line
+
+			// Show the MessageBox with TopMostForm as a dummy owner so that is always on top
+			// There is no owner window given to the MessageBox so it cannot be modal, this does mean however that it is top most
+			// but does not stop the user from interacting with the owner form. This is not normally a problem as this function
+			// is generally for error handling etc on Multethreaded apps or Apps that need to log events and alert the user of which
+			// the user should interact with the message box.
+			DialogResult Result = MessageBox.Show(TopMostForm, message, title, buttons);
+
+			// MessageBox.Show blocks until the user answers, so the owner is disposed only after
+			// the box has closed.
+			TopMostForm.Dispose();
+
+			return Result;
+
+		}
+
+		/// <summary>
+		/// Show a Message box that is always on Top.
+		/// 
+		/// There is no owner window given to the MessageBox so it cannot be modal, this does mean however that it is top most
+		/// but does not stop the user from interacting with the owner form. This is not normally a problem as this function
+		/// is generally for error handling etc on Multethreaded apps or Apps that need to log events and alert the user of which
+		/// the user should interact with the message box.
+		/// </summary>
+		public static DialogResult Show(string message, string title, MessageBoxButtons buttons, MessageBoxIcon icons)
+		{
+			// This does the same as the three-argument overload, and also passes the icon through.
+			Form TopMostForm = new Form();
+
+			// Create a Form with no size so it is off screen and not seen by the user
+			// Set the form Size and Position 
+			TopMostForm.Size = new Size(1, 1);
+			TopMostForm.StartPosition = FormStartPosition.Manual;
+			Rectangle rect = SystemInformation.VirtualScreen;
+			TopMostForm.Location = new Point(rect.Bottom + 10, rect.Right + 10);
+			// Show the form and make sure it stays on top
+			// By using BringToFront and TopMost we ensure all windows of the application and other windows will appear behind these forms
+			TopMostForm.Show();
+			TopMostForm.Focus();
+			TopMostForm.BringToFront();
+			TopMostForm.TopMost = true; //this is the important line
+
+			// Show the MessageBox with TopMostForm as a dummy owner so that is always on top
+			// There is no owner window given to the MessageBox so it cannot be modal, this does mean however that it is top most
+			// but does not stop the user from interacting with the owner form. This is not normally a problem as this function
+			// is generally for error handling etc on Multethreaded apps or Apps that need to log events and alert the user of which
+			// the user should interact with the message box.
+			DialogResult Result = MessageBox.Show(TopMostForm, message, title, buttons, icons);
+
+			TopMostForm.Dispose();
+
+			return Result;
+
+		}
+    }
+    
+    /// <summary>
+    /// These are static path and file helpers. The chosen project folder is kept in s_projectfolder
+    /// for the whole process.
+    /// </summary>
+    internal class FileManager
+    {
+        public static void SetProjectFolder(string projectfolder)
+        {
+            // If the folder is missing, the earlier value is kept and the user is told.
+            // GetProjectFolder then falls back to the default folder.
+            if (Directory.Exists(projectfolder))
+                s_projectfolder = projectfolder;
+            else
+                TopMostMessageBox.Show("Could not find projectfolder " + projectfolder + "\r\n Please check scenariobuilder.ini", "Error");        
+        }
+        /// <summary>
+        /// Only a backslash counts as a separator. For example, "C:\a\b.txt" gives "b.txt". A name
+        /// with no backslash is returned unchanged.
+        /// </summary>
+        public static string StripPath(string fullpath)
+        {
+            int idx = fullpath.LastIndexOf("\\");
+            if (idx >= 0)
+            {
+                fullpath = fullpath.Substring(idx+1);
+            }
+
+            return fullpath;
+        }
+        /// <summary>
+        /// This is the counterpart of StripPath. For example, "C:\a\b.txt" gives "C:\a". A name
+        /// with no backslash gives "", not the input.
+        /// </summary>
+        public static string GetPath(string fullpath)
+        {
+            int idx = fullpath.LastIndexOf("\\");
+
+            if (idx >= 0)
+            {
+                fullpath = fullpath.Substring(0, idx);
+            }
+            else
+            {
+                fullpath = "";
+            }
+            return fullpath;
+        }
+        /// <summary>
+        /// A new document holds only an empty "projects" root. It is not written to disk here; the
+        /// caller must save it.
+        /// </summary>
+        public static XmlDocument LoadOrCreateProjectConfig()
+        {
+            XmlDocument doc = new XmlDocument();
+            string strProjectConfigFile = GetProjectConfigFileName();
+            if (File.Exists(strProjectConfigFile))
+                doc.Load(strProjectConfigFile);
+            else
+            {
+                XmlNode projects = doc.CreateNode(XmlNodeType.Element, "projects", null);
+                doc.AppendChild(projects);
+            }
+
+            return doc;
+        }
+        public static string GetProjectConfigFileName()
+        {
+            string strProjectConfigFile = Path.Combine(FileManager.GetProjectFolder(), "projectconfig.xml");
+            return strProjectConfigFile;
+        }
+        /// <summary>
+        /// Writability is tested by creating and then deleting "test.txt" in the folder. An
+        /// existing file of that name is overwritten and then removed. Any failure gives false.
+        /// </summary>
+        public static bool isWritable(string path)
+        {
+            try
+            {
+                FileStream _FileStream = File.Create(Path.Combine(path, "test.txt"));
+                _FileStream.Close();
+                File.Delete(Path.Combine(path, "test.txt"));
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+        /// <summary>
+        /// This returns the number of ".." steps and writes the path into res. It returns -1, with
+        /// res left as it was, when even the first segments differ, such as on different drives.
+        /// Segments are compared case-sensitively.
+        /// </summary>
+        public static  int RelativePath(string absolutePath, string relativeTo, ref string res)
+        {
+            // Example: absolutePath "C:\a\b" and relativeTo "C:\a\c\d.txt". The common root ends
+            // at index 1 ("a"). "b" adds one "..\", then "c\" and "d.txt" are appended. So res is
+            // "..\c\d.txt" and the return is 1.
+            string[] absoluteDirectories = absolutePath.Split('\\');
+            string[] relativeDirectories = relativeTo.Split('\\');
+
+
+            //Get the shortest of the two paths
+            int length = absoluteDirectories.Length < relativeDirectories.Length ? absoluteDirectories.Length : relativeDirectories.Length;
+
+
+            //Use to determine where in the loop we exited
+            int lastCommonRoot = -1;
+            int index;
+
+            //Find common root
+            for (index = 0; index < length; index++)
+            {
+                if (absoluteDirectories[index] == relativeDirectories[index])
+                {
+                    lastCommonRoot = index;
+                    continue;
+                }
+                else
+                {
+                    break;
+                }
+            }
+            //If we didn't find a common prefix then return -1
+            if (lastCommonRoot == -1)
+            {
+                return -1;
+            }
+
+            //Build up the relative path
+            StringBuilder relativePath = new StringBuilder();
+            int numberOfBackDirs = 0;
+
+            //Add on the ..
+            for (index = lastCommonRoot + 1; index < absoluteDirectories.Length; index++)
+            {
+                // Empty segments, such as the one left by a trailing backslash in "C:\a\b\", do
+                // not count as a directory to climb out of.
+                if (absoluteDirectories[index].Length > 0)
+                {
+                    relativePath.Append("..\\");
+                    numberOfBackDirs++;
+                }
+            }
+
+
+            //Add on the folders
+            for (index = lastCommonRoot + 1; index < relativeDirectories.Length - 1; index++)
+            {
+                relativePath.Append(relativeDirectories[index] + "\\");
+            }
+            // The last segment of relativeTo is always appended, even when it is part of the
+            // common root.
+            relativePath.Append(relativeDirectories[relativeDirectories.Length - 1]);
+
+            res = relativePath.ToString();
+            return numberOfBackDirs;
+        }
+        public static  string GetProjectFolder()
+        {
+            // The default is Documents\ScenarioBuilder, created on first use, until
+            // SetProjectFolder accepts a folder.
+            if (s_projectfolder.Length > 0)
+                return s_projectfolder;
+            string strAppPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+            strAppPath = Path.Combine(strAppPath, "ScenarioBuilder");
+            if (!Directory.Exists(strAppPath))
+            {
+                Directory.CreateDirectory(strAppPath);
+            }
+            return strAppPath;
+        }
+        /// <summary>
+        /// This copies recursively. Files already in the destination with the same name are
+        /// overwritten, and extra destination files are left in place.
+        /// </summary>
+        public static   void CopyFolder(string sourceFolder, string destFolder)
+        {
+            if (!Directory.Exists(destFolder))
+                Directory.CreateDirectory(destFolder);
+            string[] files = GetFiles(sourceFolder);
+            foreach (string file in files)
+            {
+                string name = Path.GetFileName(file);
+                string dest = Path.Combine(destFolder, name);
+                File.Copy(file, dest,true);//true参数表示若目标文件已存在，就改写保存
+            }
+            string[] folders = Directory.GetDirectories(sourceFolder);
+
+            foreach (string folder in folders)
+            {
+                string name = Path.GetFileName(folder);
+                string dest = Path.Combine(destFolder, name);
+                CopyFolder(folder, dest);
+            }
+
+        }
+        public static string getIconsPath()
+        {
+            return Application.StartupPath + "\\Resources\\Images\\16";
+        }
+        public static string getComponentIconsPathInDefinition()
+        {
+            return Application.StartupPath + "\\Resources\\Images\\blocktypes";
+        }
+        /// <summary>
+        /// Update the components path after changing the projectPath.
+        /// The project folder contains a components folder in the projectPath
+        /// </summary>
+        public static void updateComponentFolderPath()
+        {
+            try
+            {
+                string strProjectConfigFile = FileManager.GetProjectConfigFileName();
+                if (!File.Exists(strProjectConfigFile))
+                    return;
+                XmlDocument doc = new XmlDocument();
+                doc.Load(strProjectConfigFile);
+                XmlElement root = doc.DocumentElement;
+                XmlNodeList childNodes = root.GetElementsByTagName("project");
+
+                foreach (XmlNode node in childNodes)
+                {
+                    XmlElement projectElement = node as XmlElement;
+                    projectElement.SetAttribute("componentfolder", "components");
+                    string projectName = projectElement.GetAttribute("name");
+
+                    // The folder is built from the project's "name" attribute. An entry with no
+                    // name gives the project folder itself plus "\components".
+                    string componentFolder = FileManager.GetProjectFolder()+"\\"+projectName+"\\components";
+                    if (!System.IO.Directory.Exists(componentFolder))
+                    {
+                        System.IO.Directory.CreateDirectory(componentFolder);
+                    }
+
+                    string iconFolder = componentFolder + "\\icons";
+
+                    if (!System.IO.Directory.Exists(iconFolder))
+                    {
+                        System.IO.Directory.CreateDirectory(iconFolder);
+
+                        //copy default icons
+                        string[] files = GetFiles(getComponentIconsPathInDefinition());
+                        foreach (string file in files)
+                        {
+                            string name = Path.GetFileName(file);
+                            string dest = Path.Combine(iconFolder, name);
+                            File.Copy(file, dest, false);
+                        }                        
+                    }
+                }
+
+                // The config is saved only if every project was processed. Any exception ends the
+                // method with nothing written.
+                doc.Save(strProjectConfigFile);
+            }
+            catch
+            {
+                
+            }
+        }
+        internal static string[] GetFiles(string folderPath)
+        {
+            return GetFiles(folderPath, "*");
+        }
+        internal static string[] GetFiles(string folderPath, string pattern)
+        {
+            return GetFiles(folderPath, pattern, SearchOption.TopDirectoryOnly);
+        }
+
+        internal static string[] GetFiles(string folderPath, string pattern, SearchOption searchOption)
+        {
+            // A null or missing folder gives an empty array instead of an exception, so callers
+            // can loop without checking.
+            if (folderPath == null || !Directory.Exists(folderPath)) return new string[0];
+
+            return Directory.GetFiles(folderPath, pattern, searchOption);
+        }
+        internal static bool HasExtension(string fileName, string ext)
+        {
+            // The extension should include its dot, as in ".xml". The match ignores case, so
+            // "a.XML" matches.
+            return fileName.EndsWith(ext, StringComparison.CurrentCultureIgnoreCase);
+        }
+
+        internal static string AppendExtension(string fileName, string ext)
+        {
+            if (FileManager.HasExtension(fileName, ext))
+            {
+                return fileName;
+            }
+            return fileName + ext;
+        }
+        
+        public static string s_initialCurrentPath = null;
+        static string s_projectfolder = "";
+    }
+}
+namespace ScenarioBuilder.UI
+{
+	public class ComponentTabControl  : XtraTabControl
+	{
+		public ComponentTabControl()
+		{
+			InitializeComponent();
+		}
+
+		private void InitializeComponent()
+		{
+        
+			((System.ComponentModel.ISupportInitialize)(this)).BeginInit();
+			this.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)(this)).EndInit();
+			this.ResumeLayout(false);
+		}
+		protected override void OnSelectedPageChanged(object sender, ViewInfoTabPageChangedEventArgs e) 
+		{
+			// The page is handled before the base call, so the undo and redo state is refreshed
+			// before other handlers of the change run.
+			ProcessTabSelection(e.Page);
+			//Don't forget the original DesignerHost selection events.
+			base.OnSelectedPageChanged(sender, e);
+		}
+		public void ProcessTabSelection(IXtraTabPage tabPage)
+		{
+			// The page can be null, for example when no page is left selected, and then nothing is
+			// refreshed.
+			if( null != tabPage )
+			{
+				//Call a display function for the corresponding tab, the display function may produce a perspective view
+
+				BlockTabPage block = tabPage as BlockTabPage;
+				block.OnSelecting();
+
+				ScenarioBuilder.Utils.Singleton.s_singleton.GetMainForm().SetDoDoUndoButtonsState();
+            }
+		}
+
+
+	}
+}
