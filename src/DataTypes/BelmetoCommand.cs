@@ -23,7 +23,7 @@ namespace ScenarioBuilder.DataTypes
     /// m_commandMembersObjectSortedByLoad holds them in load order for the grid and the
     /// description.
     /// </summary>
-    public abstract class BelmetoCommand : BindingList<BelmetoCommand>, TreeList.IVirtualTreeListData
+    public abstract class BelmetoCommand : BindingList<BelmetoCommand>, IBindingList, TreeList.IVirtualTreeListData
     {
         protected string m_type;                            //the type of command, i.e. FieldOfView, Aim, MoveTo, etc.
         protected BelmetoCommand m_parent;
@@ -330,7 +330,7 @@ namespace ScenarioBuilder.DataTypes
             {
                 if (!commandMember.IsHidden())
                 {
-                    rootClass.Add(new CustomProperty(commandMember.IsReadOnly, true, commandMember));
+                    rootClass.Add(new CustomProperty(commandMember.IsReadOnly, true, commandMember, rootClass));
                 }
             }
             else
@@ -941,7 +941,7 @@ namespace ScenarioBuilder.DataTypes
             // name replaces the map entry but is added to the load list again. Members in child
             // nodes go to an array prototype or to a single child node. Any other origin is
             // ignored.
-            if (commandMember.m_isFrom == CommandMemberIsFrom.ATTRIBUTEINCOMMAND)
+            if (commandMember.m_isFrom == CommandMemberIsFrom.ATTRIBUTE)
             {
                 m_attributesMap[commandMember.GetName()] = commandMember;
                 m_commandMembersObjectSortedByLoad.Add(commandMember);

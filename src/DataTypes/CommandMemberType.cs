@@ -7,7 +7,7 @@ namespace ScenarioBuilder.DataTypes
 	public enum CommandMemberType
 	{
 		
-		MILLISECTYPE,
+		TIMETYPE,
 		
 		INTTYPE,
 		

@@ -9,7 +9,6 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
-using ScenarioBuilder.Interfaces;
 using ScenarioBuilder.Forms;
 using ScenarioBuilder.DataTypes;
 

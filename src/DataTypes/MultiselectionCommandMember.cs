@@ -3,10 +3,8 @@ using System.Linq;
 using ScenarioBuilder.DataTypes;
 using DevExpress.XtraTreeList;
 using System.Windows.Forms;
-using ScenarioBuilder.Resource_archive;
 using DevExpress.XtraTreeList.Nodes;
 using ScenarioBuilder.Utils;
-using ScenarioBuilder.Ocr;
 
 namespace ScenarioBuilder.DataTypes
 {

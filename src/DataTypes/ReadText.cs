@@ -1,8 +1,6 @@
 using System;
 using System.Xml;
 using System.Windows.Forms;
-using ScenarioBuilder.Resource_archive;
-using ScenarioBuilder.ScenarioRecorder;
 using DevExpress.XtraTreeList.Nodes;
 using ScenarioBuilder.Utils;
 namespace ScenarioBuilder.DataTypes

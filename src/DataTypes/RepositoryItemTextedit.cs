@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing.Imaging;
 
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -13,6 +12,7 @@ using DevExpress.XtraEditors.Popup;
 using ScenarioBuilder.DataTypes;
 using ScenarioBuilder.Utils;
 using ScenarioBuilder.Forms;
+using ScenarioBuilder.Forms.CustomCoords;
 
 
 

@@ -7,14 +7,9 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraVerticalGrid.Events;
 using DevExpress.XtraVerticalGrid.Rows;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraEditors.DXErrorProvider;
-using ScenarioBuilder.Components;
 using DevExpress.XtraTreeList.Nodes;
 using ScenarioBuilder.Utils;
 using System.Windows.Forms.VisualStyles;
-using ScenarioBuilder.Classes;
-using ScenarioBuilder.OMS;
-using ScenarioBuilder.Components.MIDENO;
 
 namespace ScenarioBuilder.Forms {	
 	public struct VariableValue {
@@ -64,7 +59,7 @@ namespace ScenarioBuilder.Forms {
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PropertyGrid));
             this.splitContainerControl2 = new DevExpress.XtraEditors.SplitContainerControl();
-            this.propertyGridControl1 = new ScenarioBuilder.Forms.MyPropertyGridControl();
+            this.propertyGridControl1 = new ScenarioBuilder.MyPropertyGridControl();
             this.helpBox = new DevExpress.XtraEditors.LabelControl();
             this.simpleButtonPlayAll = new DevExpress.XtraEditors.SimpleButton();
             this.simpleButtonPlaySteps = new DevExpress.XtraEditors.SimpleButton();

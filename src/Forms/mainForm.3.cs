@@ -11,10 +11,8 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.ViewInfo;
 using DevExpress.XtraBars;
 using ScenarioBuilder.DataTypes;
-using ScenarioBuilder.Forms.TimeGantt;
 using ScenarioBuilder.UI;
 using ScenarioBuilder.Utils;
 using ScenarioBuilder.Forms.HTML;
@@ -26,7 +24,7 @@ using Microsoft.Win32;
 
 namespace ScenarioBuilder.Forms
 {
-    public partial class mainForm : XtraForm, MRU.IMRUClient
+    public partial class mainForm : XtraForm, IMRUClient
     {
         /// <summary>
         /// Double click event on a ScenarioBuilder Treelist

@@ -10,7 +10,6 @@ using ScenarioBuilder.DataTypes;
 using System.Windows.Forms;
 using System.IO;
 using ScenarioBuilder.Utils;
-using MyIni;
 using System.Diagnostics;
 using System.Drawing;
 using DevExpress.XtraTreeList;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DevExpress.LookAndFeel.Design;
 using System.Windows.Forms;
 using System.Collections;
 using System.Xml;
@@ -9,7 +8,6 @@ using ScenarioBuilder.DataTypes;
 using ScenarioBuilder.Utils;
 using ScenarioBuilder.UI;
 using System.IO;
-using ScenarioBuilder.UI.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraBars;

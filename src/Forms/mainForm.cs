@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using DevExpress.Data;
 using DevExpress.Utils;
-using DevExpress.Utils.Drawing;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraEditors;
@@ -13,17 +11,9 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using ScenarioBuilder.DataTypes;
-using ScenarioBuilder.Design;
-using ScenarioBuilder.EyeScan;
 using ScenarioBuilder.SBGraphical;
-using ScenarioBuilder.ScriptLibrary;
-using ScenarioBuilder.SubForms;
-using ScenarioBuilder.Teradata;
 using ScenarioBuilder.UI;
 using ScenarioBuilder.Utils;
-using ScenarioBuilder.Wait;
-using ScenarioHandler;
-using ScenarioBuilder.NLogger;
 
 namespace ScenarioBuilder.Forms
 {

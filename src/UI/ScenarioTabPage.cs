@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.Colors;
 using System.DirectoryServices;
 using DevExpress.XtraTab;
 using ScenarioBuilder.Utils;

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraTreeList.Localization;
 using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraVerticalGrid.Rows;
 using ScenarioBuilder.DataTypes;

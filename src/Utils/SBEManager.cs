@@ -1,4 +1,3 @@
-using ScenarioBuilder.Resource_archive;
 using System;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
@@ -7,7 +6,6 @@ using DevExpress.XtraTreeList;
 using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
-using ScenarioBuilder.ScenarioRecorder;
 using System.Linq;
 namespace ScenarioBuilder.Utils
 {
@@ -225,9 +223,9 @@ namespace ScenarioBuilder.Utils
         }
 
         /// <summary>
-        /// Sets currentBlock to the text of the selected tab on the scenario tab control
+        /// Sets currentBlock to the text of the selected tab on the scenario tab control and returns it
         /// </summary>
-        internal static void getBlockName()
+        internal static string getBlockName()
         {
             currentBlock = Singleton.s_singleton.GetScenarioTabControl().SelectedTabPage.Text;
             // A tab titled "scenario" (any case) is named after the selected scenario's file name
@@ -236,6 +234,7 @@ namespace ScenarioBuilder.Utils
             {
                 currentBlock = Singleton.s_singleton.GetScenarioTabControl().GetSelectedScenario().GetScenarioNameNoPathNoExt();
             }
+            return currentBlock;
         }
     }
 }

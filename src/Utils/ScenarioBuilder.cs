@@ -9,10 +9,8 @@ using DevExpress.XtraEditors;
 using DevExpress.Utils;
 using DevExpress.XtraTab;
 using DevExpress.XtraTab.ViewInfo;
-using ScenarioBuilder.Component;
 using System.Windows.Forms.Design;
 using DevExpress.XtraEditors.Repository;
-using ScenarioBuilder.VerticalGridEx;
 
 namespace ScenarioBuilder.Utils
 {

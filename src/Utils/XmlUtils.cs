@@ -29,7 +29,7 @@ namespace ScenarioBuilder.Utils
         /// <summary>
         /// A Method to Get Atrribute Value from an Xml Node
         /// </summary>
-        public static bool getAttributeValue(XmlNode node, string AttributeName, ref string value)
+        public static bool getAttributeValue(this XmlNode node, string AttributeName, ref string value)
         {
             if (node.Attributes.Count > 0)
             {
@@ -68,7 +68,7 @@ namespace ScenarioBuilder.Utils
         /// <summary>
         /// A Method to Get Integer Atrribute Value of an Xml node
         /// </summary>
-        public static bool getIntAttributeValue(XmlNode node, string AttributeName, ref int ivalue)
+        public static bool getIntAttributeValue(this XmlNode node, string AttributeName, ref int ivalue)
         {
             if (node.Attributes.Count > 0)
             {
