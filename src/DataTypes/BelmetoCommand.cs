@@ -9,7 +9,6 @@ namespace ScenarioBuilder.DataTypes
     using DevExpress.XtraTreeList.Nodes;
     using ScenarioBuilder.Utils;
     using Ionic.Zip;
-    using ScenarioBuilder.Dialogs;
     using DevExpress.XtraTreeList;
     using System.Windows.Forms;
     using System.Linq;
