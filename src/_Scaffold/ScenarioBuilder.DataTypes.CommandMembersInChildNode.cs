@@ -1,0 +1,16 @@
+// TEMPORARY SCAFFOLD (placeholder generated from the gap notes; replaced by the real class, then deleted)
+using System; using System.Collections.Generic; using System.Drawing; using System.Windows.Forms; using System.ComponentModel;
+using ScenarioBuilder; using ScenarioBuilder.DataTypes; using ScenarioBuilder.Utils; using ScenarioBuilder.UI; using ScenarioBuilder.Forms; using ScenarioBuilder.SBGraphical; using DevExpress.XtraEditors; using DevExpress.XtraTreeList; using DevExpress.XtraTreeList.Nodes; using DevExpress.XtraTab; using DevExpress.XtraNavBar; using DevExpress.XtraTreeList.Columns; using System.Collections;
+namespace ScenarioBuilder.DataTypes
+{
+    public partial class CommandMembersInChildNode : CommandMemberBase
+    {
+        public CommandMembersInChildNode(string a0) { }
+        public CommandMember Get(string a0) { throw new System.NotImplementedException(); }
+        public CommandMember GetIfExists(string a0, CommandMemberIsFrom a1) { throw new System.NotImplementedException(); }
+        public CommandMembersInChildNode CloneForArray() { throw new System.NotImplementedException(); }
+        public void AddCommandMember(CommandMember a0) { }
+        public void BuildCustomDataForGrid(CustomClass a0) { }
+        public List<CommandMember> m_commandMembers { get; set; }
+    }
+}

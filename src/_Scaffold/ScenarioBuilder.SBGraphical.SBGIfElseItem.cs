@@ -1,0 +1,17 @@
+// TEMPORARY SCAFFOLD (placeholder generated from the gap notes; replaced by the real class, then deleted)
+using System; using System.Collections.Generic; using System.Drawing; using System.Windows.Forms; using System.ComponentModel;
+using ScenarioBuilder; using ScenarioBuilder.DataTypes; using ScenarioBuilder.Utils; using ScenarioBuilder.UI; using ScenarioBuilder.Forms; using ScenarioBuilder.SBGraphical; using DevExpress.XtraEditors; using DevExpress.XtraTreeList; using DevExpress.XtraTreeList.Nodes; using DevExpress.XtraTab; using DevExpress.XtraNavBar; using DevExpress.XtraTreeList.Columns; using System.Collections;
+namespace ScenarioBuilder.SBGraphical
+{
+    public partial class SBGIfElseItem : SBGItem
+    {
+        public SBGIfElseItem(string a0, Image a1, BelmetoCommand a2) { }
+        public event EventHandler<EventArgs> sbgOnDragDrop;
+        public event EventHandler<EventArgs> sbgOnMouseDown;
+        public SimpleButton btnCommand { get; set; }
+        public List<SBGItem> failtureItems { get; set; }
+        public BelmetoCommand m_command { get; set; }
+        public int m_level { get; set; }
+        public List<SBGItem> successItems { get; set; }
+    }
+}
