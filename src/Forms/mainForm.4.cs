@@ -215,6 +215,7 @@ namespace ScenarioBuilder.Forms
             if (!isSaved)
                 caption += "*";
 
+            m_baseText = caption;
             if (!Text.Equals(caption))
                 Text = caption;
         }
