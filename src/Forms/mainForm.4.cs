@@ -596,6 +596,7 @@ namespace ScenarioBuilder.Forms
         private void cutToolStripMenuItem_Click(object sender, EventArgs e)
         {
             GetTreelist().Cut(false);
+            reloadClipboardListView();
         }
 
         private void copyToolStripMenuItem_Click(object sender, EventArgs e)

@@ -1388,6 +1388,7 @@ namespace ScenarioBuilder.Forms
             this.accordionNavigator.Name = "accordionNavigator";
             this.accordionNavigator.Size = new System.Drawing.Size(260, 200);
             this.accordionNavigator.TabIndex = 1;
+            this.accordionNavigator.CommandClicked += new ScenarioBuilder.UI.AccordionCommandEventHandler(this.accordionNavigator_CommandClicked);
             // 
             // dockPanelClipboard
             // 

@@ -393,7 +393,7 @@ namespace ScenarioBuilder.Forms
 
             // The command icons, keyed by file name ("<icon>.png"), for the trees, the clipboard
             // list and the property grid buttons.
-            foreach (string file in Directory.GetFiles(Path.Combine(Application.StartupPath, "Resources", "Images", "16"), "*.png"))
+            foreach (string file in FileManager.GetFiles(Path.Combine(FileManager.s_initialCurrentPath, "Resources", "Images", "16"), "*.png"))
             {
                 Image image = Image.FromFile(file);
                 imageListSmall.Images.Add(Path.GetFileName(file), image);
@@ -401,7 +401,7 @@ namespace ScenarioBuilder.Forms
             }
 
             awPlayer = new Awplayer();
-            mruManager = new MRUManager();
+            mruManager = new MRUManager(recentFilesToolStripMenuItem, this);
             mruManager.CurrentDir = ProjectManager.sManager.GetScenarioFolder();
             m_scenariolayoutview = ScenarioLayoutView.Editor;
             m_size1 = Properties.Settings.Default.Size;
@@ -415,10 +415,11 @@ namespace ScenarioBuilder.Forms
             accordionNavigator.PopulateScenarios();
             accordionNavigator.PopulateComponents();
 
-            // The help page is added last, so it is in front at start and the dock panels appear
-            // with the first scenario page selected (ActivatePanels).
-            AddTemporaryScenarioPage();
+            // With a help page, it is in front at start and the dock panels appear when a scenario
+            // page is first selected (ActivatePanels); without one, the scenario page is in front
+            // and the panels appear when the window is first activated (mainForm_Activated).
             AddIntroTab();
+            AddTemporaryScenarioPage();
 
             LoadPreferences();
             ReadHotkeys();
@@ -464,13 +465,13 @@ namespace ScenarioBuilder.Forms
 
         /// <summary>
         /// Adds the empty scenario page that stands in while no scenario is open; opening or
-        /// creating a real scenario replaces it.
+        /// creating a real scenario replaces it. It comes to the front only when no other page is.
         /// </summary>
         public void AddTemporaryScenarioPage()
         {
             ScenarioCommandContainer scenario = CommandFactory.CreateScenario();
             scenario.IsTemporary = true;
-            scenarioTabControl.AddScenario(scenario);
+            scenarioTabControl.AddScenario(scenario, false);
         }
 
         /// <summary>
@@ -590,7 +591,7 @@ namespace ScenarioBuilder.Forms
         /// </summary>
         public string getHTMLHelpPath()
         {
-            string path = Path.Combine(Application.StartupPath, "Resources", "Actions", "html", "index.html");
+            string path = Path.Combine(FileManager.s_initialCurrentPath, "Resources", "Actions", "html", "index.html");
             return File.Exists(path) ? path : "";
         }
 
@@ -812,7 +813,7 @@ namespace ScenarioBuilder.Forms
 
         private void mnuSampleScenarios_Click(object sender, EventArgs e)
         {
-            OpenScenarioFrom(Path.Combine(Application.StartupPath, "Resources", "Samples"), "Open a Sample Scenario");
+            OpenScenarioFrom(Path.Combine(FileManager.s_initialCurrentPath, "Resources", "Samples"), "Open a Sample Scenario");
         }
 
         private void exportToolStripMenuItem_Click(object sender, EventArgs e)
@@ -858,18 +859,27 @@ namespace ScenarioBuilder.Forms
         }
 
         /// <summary>
-        /// Adds the component file of a navigator link (dropped on the graphical view) to the scenario.
+        /// A navigator link dropped on the graphical view: handled as a click on it.
         /// </summary>
         public void addComponentByItemLink(NavBarItemLink link)
         {
-            BriefComponentInfo component = link.Item.Tag as BriefComponentInfo;
-            if (component != null)
+            accordionNavigator_CommandClicked((BriefComponentInfo)link.Item.Tag);
+        }
+
+        /// <summary>
+        /// A click on a navigator link: a scenario opens, a component is added to the scenario in front.
+        /// </summary>
+        private void accordionNavigator_CommandClicked(BriefComponentInfo command)
+        {
+            if (command.CommandType == "scenario")
             {
-                AddANewCommand(CommandFactory.LoadCommand(component.xmlFile));
-                if (m_scenariolayoutview == ScenarioLayoutView.Graphical)
-                {
-                    sbgTabControl.initTabControl();
-                }
+                LoadScenario(Path.Combine(ProjectManager.sManager.GetScenarioFolder(), command.xmlFile));
+                return;
+            }
+            AddANewCommand(CommandFactory.LoadCommand(Path.Combine(ProjectManager.sManager.GetComponentFolder(), command.xmlFile)));
+            if (m_scenariolayoutview == ScenarioLayoutView.Graphical)
+            {
+                sbgTabControl.initTabControl();
             }
         }
 
@@ -1064,25 +1074,20 @@ namespace ScenarioBuilder.Forms
 
         private void hotkey_KeyPressed(object sender, KeyPressedEventArgs e)
         {
-            switch (((KeyboardHook)sender).shortcutMethodName)
+            if (((KeyboardHook)sender).shortcutMethodName == "stopplaying")
             {
-                case "stopplaying":
-                    FireStopPlaying();
-                    break;
-                case "playall":
-                    Play(this);
-                    break;
+                FireStopPlaying();
             }
         }
 
         /// <summary>
         /// Reads the update file ("name=value" lines, "ver" the newest version) from the update
-        /// address of the preferences, by default the Base server's update.txt. "" when it can't
+        /// address of the preferences, by default the Base server's version.txt. "" when it can't
         /// be read.
         /// </summary>
         public string ReadUpdateDetails()
         {
-            string url = Singleton.s_singleton.GetPreferences().ReadUrlSettings("updateurl", m_scenarioBuilderIni.GetValue("server") + "/update.txt");
+            string url = Singleton.s_singleton.GetPreferences().ReadUrlSettings("updateurl", m_scenarioBuilderIni.GetValue("server") + "/version.txt");
             try
             {
                 return new WebClient().DownloadString(url);
@@ -1109,7 +1114,7 @@ namespace ScenarioBuilder.Forms
         public void ShowNewVerDialog(string versionDetails)
         {
             TopMostMessageBox.Show("ScenarioBuilder " + GetUpdateValue(versionDetails, "ver") + " is available (installed: " + vrFile.GetValue("ver") + ").\n\n"
-                + GetUpdateValue(versionDetails, "notes") + "\n" + GetUpdateValue(versionDetails, "url"), "Check for Updates", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                + versionDetails, "Check for Updates", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         private static string GetUpdateValue(string versionDetails, string name)
