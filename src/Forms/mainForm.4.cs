@@ -281,6 +281,9 @@ namespace ScenarioBuilder.Forms
             catch (NoSystemMenuException)
             {}
 
+            // The page in front gets its panels now, since without a window manager the window
+            // is never activated.
+            ActivatePanels();
         }
 
         private void ShowHideDockPanels(bool doShow)

@@ -415,9 +415,8 @@ namespace ScenarioBuilder.Forms
             accordionNavigator.PopulateScenarios();
             accordionNavigator.PopulateComponents();
 
-            // With a help page, it is in front at start and the dock panels appear when a scenario
-            // page is first selected (ActivatePanels); without one, the scenario page is in front
-            // and the panels appear when the window is first activated (mainForm_Activated).
+            // The scenario page comes in front of the help page; its panels appear when the
+            // window loads (mainForm_Load).
             AddIntroTab();
             AddTemporaryScenarioPage();
 
@@ -465,13 +464,11 @@ namespace ScenarioBuilder.Forms
 
         /// <summary>
         /// Adds the empty scenario page that stands in while no scenario is open; opening or
-        /// creating a real scenario replaces it. It comes to the front only when no other page is.
+        /// creating a real scenario replaces it.
         /// </summary>
         public void AddTemporaryScenarioPage()
         {
-            ScenarioCommandContainer scenario = CommandFactory.CreateScenario();
-            scenario.IsTemporary = true;
-            scenarioTabControl.AddScenario(scenario, false);
+            scenarioTabControl.AddScenario(CommandFactory.CreateScenario());
         }
 
         /// <summary>
@@ -503,14 +500,13 @@ namespace ScenarioBuilder.Forms
                 ScenarioCommandContainer scenario = CommandFactory.CreateScenario();
                 try
                 {
-                    scenario.Load(fileName, true);
+                    scenario.Load(fileName, false);
                 }
                 catch (Exception ex)
                 {
                     TopMostMessageBox.Show("Could not open " + fileName + "\n\n" + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
-                scenario.SetScenarioName(fileName);
                 scenarioTabControl.AddScenario(scenario);
             }
             mruManager.Add(fileName);
@@ -533,7 +529,7 @@ namespace ScenarioBuilder.Forms
         public void SaveScenario(ScenarioTabPage page)
         {
             propertyGridControl1.PostEditor();
-            if (page.Scenario.IsTemporary || page.Scenario.GetScenarioName().Length == 0)
+            if (page.Scenario.IsTemporary)
             {
                 SaveScenarioAs(page, "", new List<string> { ".xml" });
                 return;
@@ -754,17 +750,18 @@ namespace ScenarioBuilder.Forms
         private void toolStripButtonUp_Click(object sender, EventArgs e)
         {
             TreeListNode node = GetTreelist().FocusedNode;
-            if (node == null || node.PrevNode == null || node.ParentNode == null)
+            if (node == null || node.ParentNode == null)
             {
                 return;
             }
             BelmetoCommand parentCommand = (BelmetoCommand)GetTreelist().GetDataRecordByNode(node.ParentNode);
             BelmetoCommand commandFrom = (BelmetoCommand)GetTreelist().GetDataRecordByNode(node);
-            // DropHere puts the step after the anchor; no anchor puts it first.
-            BelmetoCommand anchor = node.PrevNode.PrevNode == null ? null : (BelmetoCommand)GetTreelist().GetDataRecordByNode(node.PrevNode.PrevNode);
-            if (parentCommand.CanAcceptDropFrom(commandFrom))
+            BelmetoCommand previous = commandFrom.GetPreviousSibling();
+            // DropHere puts the step after the anchor (the step before the previous one); no
+            // anchor puts it first.
+            if (previous != null && parentCommand.CanAcceptDropFrom(commandFrom))
             {
-                GetTreelist().DropHere(parentCommand, commandFrom, anchor);
+                GetTreelist().DropHere(parentCommand, commandFrom, previous.GetPreviousSibling());
             }
             if (m_scenariolayoutview == ScenarioLayoutView.Graphical)
             {

@@ -272,7 +272,7 @@ namespace ScenarioBuilder.Utils
           public Window()
           {
               // create the handle for the window.
-              this.CreateHandle(new CreateParams());
+              this.CreateHandle(new CreateParams { Caption = "" });
           }
 
           // override the default WndProc to listen to WM_HOTKEY
@@ -305,7 +305,8 @@ namespace ScenarioBuilder.Utils
 
           public void Dispose()
           {
-              this.DestroyHandle();
+              // Released rather than destroyed: Mono can't destroy a window that belongs to no control.
+              this.ReleaseHandle();
           }
 
           #endregion
