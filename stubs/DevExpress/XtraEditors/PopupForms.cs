@@ -1,0 +1,135 @@
+// Stand-in for DevExpress (DevExpress.XtraEditors.Popup), which can't be had here: the members ScenarioBuilder uses, on WinForms.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraEditors.Popup
+{
+    /// <summary>
+    /// The borderless window a popup editor opens below itself. It closes when it loses the focus
+    /// (keeping its value), on Escape (dropping it) and on Ctrl+Enter (keeping it).
+    /// </summary>
+    public partial class PopupBaseForm : Form
+    {
+        private bool m_closing;
+
+        public PopupBaseForm(PopupBaseEdit ownerEdit)
+        {
+            OwnerEdit = ownerEdit;
+            FormBorderStyle = FormBorderStyle.None;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.Manual;
+            KeyPreview = true;
+            Padding = new Padding(1);
+            BackColor = SystemColors.ControlDark;
+        }
+
+        /// <summary>The editor that opened this popup.</summary>
+        public PopupBaseEdit OwnerEdit { get; }
+
+        /// <summary>Shows the popup under its editor, at least as wide as the editor.</summary>
+        internal void ShowUnder(Size size)
+        {
+            Rectangle editor = OwnerEdit.RectangleToScreen(OwnerEdit.ClientRectangle);
+            Rectangle screen = Screen.FromControl(OwnerEdit).WorkingArea;
+            int width = Math.Max(size.Width, editor.Width);
+            int x = Math.Max(screen.Left, Math.Min(editor.Left, screen.Right - width));
+            int y = editor.Bottom + size.Height <= screen.Bottom ? editor.Bottom : Math.Max(screen.Top, editor.Top - size.Height);
+            Bounds = new Rectangle(x, y, width, size.Height);
+            Show(OwnerEdit.FindForm());
+            Activate();
+        }
+
+        /// <summary>Closes the popup through its editor, keeping the value when accept is true.</summary>
+        public void ClosePopup(bool accept)
+        {
+            if (m_closing)
+            {
+                return;
+            }
+            m_closing = true;
+            OwnerEdit.ClosePopup(accept);
+        }
+
+        protected override void OnDeactivate(EventArgs e)
+        {
+            base.OnDeactivate(e);
+            if (Visible)
+            {
+                BeginInvoke(new Action(() => ClosePopup(true)));
+            }
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (e.KeyCode == Keys.Escape)
+            {
+                e.Handled = true;
+                ClosePopup(false);
+            }
+            else if (e.KeyCode == Keys.Enter && e.Control)
+            {
+                e.Handled = true;
+                ClosePopup(true);
+            }
+        }
+    }
+
+    /// <summary>The popup of a MemoExEdit: a memo with OK and Cancel buttons.</summary>
+    public partial class MemoExPopupForm : PopupBaseForm
+    {
+        private readonly MemoEdit m_memoEdit = new MemoEdit();
+
+        public MemoExPopupForm(MemoExEdit ownerEdit) : base(ownerEdit)
+        {
+            FlowLayoutPanel buttons = new FlowLayoutPanel
+            {
+                Dock = DockStyle.Bottom,
+                FlowDirection = FlowDirection.RightToLeft,
+                AutoSize = true,
+                BackColor = SystemColors.Control
+            };
+            SimpleButton cancel = new SimpleButton { Text = "Cancel", Size = new Size(70, 23) };
+            SimpleButton ok = new SimpleButton { Text = "OK", Size = new Size(70, 23) };
+            cancel.Click += (sender, e) => ClosePopup(false);
+            ok.Click += (sender, e) => ClosePopup(true);
+            buttons.Controls.Add(cancel);
+            buttons.Controls.Add(ok);
+            m_memoEdit.Dock = DockStyle.Fill;
+            m_memoEdit.BorderStyle = BorderStyle.None;
+            Controls.Add(m_memoEdit);
+            Controls.Add(buttons);
+            m_memoEdit.Text = Convert.ToString(ownerEdit.EditValue);
+        }
+
+        /// <summary>The memo the text is edited in.</summary>
+        public MemoEdit GetTheMemoEdit()
+        {
+            return m_memoEdit;
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            m_memoEdit.Focus();
+        }
+    }
+
+    /// <summary>The popup of an ImageEdit: the image at full size.</summary>
+    public partial class ImagePopupForm : PopupBaseForm
+    {
+        public ImagePopupForm(ImageEdit ownerEdit, Image image) : base(ownerEdit)
+        {
+            PictureBox pictureBox = new PictureBox
+            {
+                Dock = DockStyle.Fill,
+                Image = image,
+                SizeMode = PictureBoxSizeMode.Zoom,
+                BackColor = SystemColors.Window
+            };
+            pictureBox.Click += (sender, e) => ClosePopup(true);
+            Controls.Add(pictureBox);
+        }
+    }
+}
