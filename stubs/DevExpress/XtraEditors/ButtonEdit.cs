@@ -265,12 +265,38 @@ namespace DevExpress.XtraEditors.Repository
     /// <summary>Describes a button editor; it starts with one Ellipsis button.</summary>
     public partial class RepositoryItemButtonEdit : RepositoryItemTextEdit
     {
+        private EditorButton m_defaultButton;
+
         public event ButtonPressedEventHandler ButtonClick;
 
         public RepositoryItemButtonEdit()
         {
-            Buttons.Add(new EditorButton(DefaultButtonKind));
+            m_defaultButton = new EditorButton(DefaultButtonKind);
+            Buttons.Add(m_defaultButton);
             Buttons.Changed += (sender, e) => OnPropertiesChanged();
+        }
+
+        /// <summary>
+        /// Between BeginInit and EndInit the buttons are given in full (as a designer does), so
+        /// the untouched button a new item starts with makes way for them.
+        /// </summary>
+        public override void BeginInit()
+        {
+            base.BeginInit();
+            if (m_defaultButton != null && Buttons.Count == 1 && Buttons[0] == m_defaultButton)
+            {
+                Buttons.Clear();
+            }
+        }
+
+        public override void EndInit()
+        {
+            if (m_defaultButton != null && Buttons.Count == 0)
+            {
+                Buttons.Add(m_defaultButton);
+            }
+            m_defaultButton = null;
+            base.EndInit();
         }
 
         /// <summary>The kind of the button a new item starts with.</summary>

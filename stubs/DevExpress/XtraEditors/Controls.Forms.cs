@@ -56,10 +56,51 @@ namespace DevExpress.XtraEditors
         private static readonly ToolTip s_toolTip = new ToolTip();
         private BorderStyles m_borderStyle;
         private string m_toolTip = "";
+        private bool m_painting;
 
         public SimpleButton()
         {
             Appearance.Changed += (sender, e) => ApplyAppearance();
+            LookAndFeel.Changed += (sender, e) => ApplyAppearance();
+        }
+
+        /// <summary>The text; while the button paints, the base sees none, as the text is drawn here.</summary>
+        public override string Text
+        {
+            get { return m_painting ? "" : base.Text; }
+            set { base.Text = value; }
+        }
+
+        /// <summary>
+        /// Draws the text itself: Mono's button draws no text at all when the font is a little
+        /// taller than the space inside the frame.
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs pevent)
+        {
+            m_painting = true;
+            try
+            {
+                base.OnPaint(pevent);
+            }
+            finally
+            {
+                m_painting = false;
+            }
+            Rectangle bounds = Rectangle.Inflate(ClientRectangle, -3, -1);
+            TextFormatFlags flags = TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis;
+            if (TextAlign == ContentAlignment.MiddleLeft || TextAlign == ContentAlignment.TopLeft || TextAlign == ContentAlignment.BottomLeft)
+            {
+                flags |= TextFormatFlags.Left;
+            }
+            else if (TextAlign == ContentAlignment.MiddleRight || TextAlign == ContentAlignment.TopRight || TextAlign == ContentAlignment.BottomRight)
+            {
+                flags |= TextFormatFlags.Right;
+            }
+            else
+            {
+                flags |= TextFormatFlags.HorizontalCenter;
+            }
+            TextRenderer.DrawText(pevent.Graphics, Text, Font, bounds, Enabled ? ForeColor : SystemColors.GrayText, flags);
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
@@ -98,6 +139,11 @@ namespace DevExpress.XtraEditors
 
         private void ApplyAppearance()
         {
+            Color skinColor = LookAndFeel.GetSkinBackColor();
+            if (!skinColor.IsEmpty)
+            {
+                BackColor = skinColor;
+            }
             Appearance.ApplyTo(this);
             TextAlign = Appearance.GetContentAlignment(ContentAlignment.MiddleCenter);
         }
@@ -130,7 +176,7 @@ namespace DevExpress.XtraEditors
     {
         private bool m_allowHtmlString;
         private LabelAutoSizeMode m_autoSizeMode;
-        private string m_text = "";
+        private bool m_painting;
 
         public LabelControl()
         {
@@ -171,25 +217,43 @@ namespace DevExpress.XtraEditors
             }
         }
 
+        /// <summary>The text; while the label paints, the base sees it without the tags.</summary>
         public override string Text
         {
-            get { return m_text; }
-            set
+            get { return m_painting ? ShownText : base.Text; }
+            set { base.Text = value; ShowText(); }
+        }
+
+        private string ShownText
+        {
+            get
             {
-                m_text = value ?? "";
-                ShowText();
+                string shown = base.Text;
+                if (m_allowHtmlString)
+                {
+                    shown = Regex.Replace(shown, @"<br\s*/?>", Environment.NewLine, RegexOptions.IgnoreCase);
+                    shown = Regex.Replace(shown, "<[^>]*>", "");
+                }
+                return shown;
+            }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            m_painting = true;
+            try
+            {
+                base.OnPaint(e);
+            }
+            finally
+            {
+                m_painting = false;
             }
         }
 
         private void ShowText()
         {
-            string shown = m_text;
-            if (m_allowHtmlString)
-            {
-                shown = Regex.Replace(shown, @"<br\s*/?>", Environment.NewLine, RegexOptions.IgnoreCase);
-                shown = Regex.Replace(shown, "<[^>]*>", "");
-            }
-            base.Text = shown;
+            Invalidate();
             FitHeight();
         }
 
@@ -205,7 +269,7 @@ namespace DevExpress.XtraEditors
             {
                 return;
             }
-            int height = TextRenderer.MeasureText(base.Text, Font, new Size(Width, int.MaxValue), TextFormatFlags.WordBreak).Height;
+            int height = TextRenderer.MeasureText(ShownText, Font, new Size(Width, int.MaxValue), TextFormatFlags.WordBreak).Height;
             if (Height != height)
             {
                 Height = height;

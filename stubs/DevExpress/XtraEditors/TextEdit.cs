@@ -33,7 +33,6 @@ namespace DevExpress.XtraEditors
             m_textControl = CreateTextControl();
             m_textControl.Dock = DockStyle.Fill;
             m_textControl.TextChanged += TextControl_TextChanged;
-            m_textControl.MouseUp += TextControl_MouseUp;
             ForwardEvents(m_textControl);
             Controls.Add(m_textControl);
             Size = new Size(100, 20);
@@ -131,6 +130,10 @@ namespace DevExpress.XtraEditors
             if (textBox != null)
             {
                 textBox.ReadOnly = Properties.ReadOnly || IsTextReadOnly;
+                if (IsTextReadOnly)
+                {
+                    textBox.BackColor = SystemColors.Window;
+                }
             }
         }
 
@@ -152,8 +155,13 @@ namespace DevExpress.XtraEditors
             (m_textControl as TextBoxBase)?.SelectAll();
         }
 
-        private void TextControl_MouseUp(object sender, MouseEventArgs e)
+        /// <summary>
+        /// After the handlers of a right click (which may hand over the variables), the variables
+        /// menu becomes the text box's context menu.
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs e)
         {
+            base.OnMouseDown(e);
             TextBoxBase textBox = m_textControl as TextBoxBase;
             if (e.Button != MouseButtons.Right || textBox == null || textBox.ReadOnly || m_variables == null)
             {
@@ -170,11 +178,10 @@ namespace DevExpress.XtraEditors
                     menu.Items.Add(csvItem);
                 }
             }
-            if (menu.Items.Count > 0)
-            {
-                menu.Closed += (s, a) => BeginInvoke(new Action(menu.Dispose));
-                menu.Show(textBox, e.Location);
-            }
+            textBox.ContextMenuStrip?.Dispose();
+            // Mono shows its own text box menu unless the old-style menu is cleared explicitly.
+            textBox.ContextMenu = null;
+            textBox.ContextMenuStrip = menu;
         }
 
         private static void AddVariableItems(ToolStripItemCollection items, List<string> variables, TextBoxBase textBox)
