@@ -372,7 +372,7 @@ namespace DevExpress.XtraTreeList
             if (node != m_focusedNode)
             {
                 BeforeFocusNodeEventArgs before = new BeforeFocusNodeEventArgs(m_focusedNode, node);
-                BeforeFocusNode?.Invoke(this, before);
+                OnBeforeFocusNode(before);
                 if (!before.CanFocus)
                 {
                     return false;
@@ -396,12 +396,18 @@ namespace DevExpress.XtraTreeList
             return true;
         }
 
+        protected virtual void OnBeforeFocusNode(BeforeFocusNodeEventArgs e)
+        {
+            BeforeFocusNode?.Invoke(this, e);
+        }
+
         protected virtual void OnFocusedNodeChanged(FocusedNodeChangedEventArgs e)
         {
             FocusedNodeChanged?.Invoke(this, e);
         }
 
-        internal void OnSelectionChanged()
+        /// <summary>Redraws the rows and raises SelectionChanged.</summary>
+        protected internal virtual void OnSelectionChanged()
         {
             Invalidate();
             SelectionChanged?.Invoke(this, EventArgs.Empty);
