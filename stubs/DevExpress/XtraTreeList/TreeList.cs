@@ -41,6 +41,7 @@ namespace DevExpress.XtraTreeList
         private List<TreeListColumn> m_visibleColumns;
         private int m_nextId;
         private bool m_initializing;
+        private bool m_reloadPending;
 
         public event FocusedNodeChangedEventHandler FocusedNodeChanged;
         public event BeforeFocusNodeEventHandler BeforeFocusNode;
@@ -98,6 +99,21 @@ namespace DevExpress.XtraTreeList
             {
                 m_dataSource = value;
                 LoadNodes();
+                m_reloadPending = !IsHandleCreated;
+                if (!m_reloadPending)
+                {
+                    OnNodesReloaded();
+                }
+            }
+        }
+
+        /// <summary>Nodes loaded before the control was shown are reported as reloaded when it is created.</summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (m_reloadPending)
+            {
+                m_reloadPending = false;
                 OnNodesReloaded();
             }
         }

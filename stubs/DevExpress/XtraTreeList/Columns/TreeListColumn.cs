@@ -1,7 +1,6 @@
 // Stand-in for DevExpress (DevExpress.XtraTreeList.Columns), which can't be had here: the members ScenarioBuilder uses, on WinForms.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.ComponentModel;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 
@@ -42,8 +41,7 @@ namespace DevExpress.XtraTreeList.Columns
         internal TreeList TreeList { get; set; }
 
         /// <summary>The column's index in the tree list's Columns.</summary>
-        [Browsable(false)]
-        public int AbsoluteIndex
+        internal int AbsoluteIndex
         {
             get { return TreeList == null ? -1 : TreeList.Columns.IndexOf(this); }
         }
