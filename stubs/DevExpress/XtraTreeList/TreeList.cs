@@ -268,7 +268,11 @@ namespace DevExpress.XtraTreeList
                 node.SetCell(i, cells[i]);
             }
             (parentNode == null ? m_nodes : parentNode.Nodes).Add(node);
-            OnStructureChanged();
+            // Under a collapsed parent that already shows its button, the rows stay as they are.
+            if (parentNode == null || parentNode.Nodes.Count == 1 || IsRowShown(node))
+            {
+                OnStructureChanged();
+            }
             return node;
         }
 
@@ -280,7 +284,7 @@ namespace DevExpress.XtraTreeList
             TreeListNode node = AppendNode(nodeData, parent);
             node.ImageIndex = imageIndex;
             node.SelectImageIndex = selectImageIndex;
-            node.StateImageIndex = stateImageIndex;
+            node.InitStateImageIndex(stateImageIndex);
             return node;
         }
 
@@ -480,6 +484,19 @@ namespace DevExpress.XtraTreeList
                     AddVisibleNodes(node.Nodes);
                 }
             }
+        }
+
+        /// <summary>Whether all the node's parents are expanded, so it has a row.</summary>
+        private static bool IsRowShown(TreeListNode node)
+        {
+            for (TreeListNode parent = node.ParentNode; parent != null; parent = parent.ParentNode)
+            {
+                if (!parent.Expanded)
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         public int GetVisibleIndexByNode(TreeListNode node)

@@ -51,9 +51,15 @@ namespace DevExpress.XtraTreeList.Nodes
         public int StateImageIndex
         {
             get { return m_stateImageIndex; }
-            set { m_stateImageIndex = value; m_treeList.Invalidate(); }
+            set { InitStateImageIndex(value); m_treeList.Invalidate(); }
         }
         private int m_stateImageIndex = -1;
+
+        /// <summary>Sets the state image of a node that is being added, without a redraw.</summary>
+        internal void InitStateImageIndex(int index)
+        {
+            m_stateImageIndex = index;
+        }
 
         /// <summary>The child nodes; a virtual node asks the data for them the first time.</summary>
         public TreeListNodes Nodes
