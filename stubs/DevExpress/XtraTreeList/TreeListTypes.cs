@@ -176,10 +176,10 @@ namespace DevExpress.XtraTreeList
         public IList Children { get; set; }
     }
 
-    /// <summary>Asks a virtual data record for the value of one of its cells.</summary>
-    public partial class VirtualTreeGetCellValueInfo
+    /// <summary>Names a cell of a virtual data record: the record and the column.</summary>
+    public abstract class VirtualTreeCellInfo
     {
-        internal VirtualTreeGetCellValueInfo(object node, TreeListColumn column)
+        internal VirtualTreeCellInfo(object node, TreeListColumn column)
         {
             Node = node;
             Column = column;
@@ -187,26 +187,31 @@ namespace DevExpress.XtraTreeList
 
         public object Node { get; }
         public TreeListColumn Column { get; }
+    }
+
+    /// <summary>Asks a virtual data record for the value of one of its cells.</summary>
+    public partial class VirtualTreeGetCellValueInfo : VirtualTreeCellInfo
+    {
+        internal VirtualTreeGetCellValueInfo(object node, TreeListColumn column) : base(node, column)
+        {
+        }
 
         /// <summary>Set by the record: the cell's value.</summary>
         public object CellData { get; set; }
     }
 
     /// <summary>Hands a virtual data record the new value of one of its cells.</summary>
-    public partial class VirtualTreeSetCellValueInfo
+    public partial class VirtualTreeSetCellValueInfo : VirtualTreeCellInfo
     {
         internal VirtualTreeSetCellValueInfo(object oldCellData, object newCellData, object node, TreeListColumn column)
+            : base(node, column)
         {
             OldCellData = oldCellData;
             NewCellData = newCellData;
-            Node = node;
-            Column = column;
         }
 
         public object OldCellData { get; }
         public object NewCellData { get; }
-        public object Node { get; }
-        public TreeListColumn Column { get; }
     }
 
     public class NodeEventArgs : EventArgs
