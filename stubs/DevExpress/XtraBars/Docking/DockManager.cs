@@ -125,8 +125,8 @@ namespace DevExpress.XtraBars.Docking
                 element.SetAttribute("Name", panel.Name);
                 element.SetAttribute("ID", panel.ID.ToString());
                 element.SetAttribute("Visibility", panel.Visibility.ToString());
-                element.SetAttribute("Width", panel.Width.ToString());
-                element.SetAttribute("Height", panel.Height.ToString());
+                element.SetAttribute("Width", panel.DockedSize.Width.ToString());
+                element.SetAttribute("Height", panel.DockedSize.Height.ToString());
                 if (panel.ActiveChild != null)
                 {
                     element.SetAttribute("ActiveChild", panel.ActiveChild.Name);
@@ -154,7 +154,7 @@ namespace DevExpress.XtraBars.Docking
                         continue;
                     }
                     panel.Visibility = (DockVisibility)Enum.Parse(typeof(DockVisibility), element.GetAttribute("Visibility"));
-                    panel.Size = new Size(int.Parse(element.GetAttribute("Width")), int.Parse(element.GetAttribute("Height")));
+                    panel.DockedSize = new Size(int.Parse(element.GetAttribute("Width")), int.Parse(element.GetAttribute("Height")));
                     string active = element.GetAttribute("ActiveChild");
                     if (active.Length > 0)
                     {

@@ -43,6 +43,7 @@ namespace DevExpress.XtraBars.Docking
         private bool m_tabbed;
         private DockPanel m_activeChild;
         private readonly List<DockPanel> m_children = new List<DockPanel>();
+        private Size m_dockSize;
         internal Splitter m_splitter;
         internal DockManager m_manager;
 
@@ -94,6 +95,26 @@ namespace DevExpress.XtraBars.Docking
             {
                 m_visibility = value;
                 Arrange();
+            }
+        }
+
+        /// <summary>The size the panel has when docked to a side (kept while it fills its container).</summary>
+        internal Size DockedSize
+        {
+            get { return m_dockSize.IsEmpty ? Size : m_dockSize; }
+            set
+            {
+                m_dockSize = value;
+                Size = value;
+            }
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            if (base.Dock != DockStyle.Fill)
+            {
+                m_dockSize = Size;
             }
         }
 
@@ -270,6 +291,10 @@ namespace DevExpress.XtraBars.Docking
 
         private void SetDock(DockStyle style, bool visible)
         {
+            if (style != DockStyle.Fill && base.Dock == DockStyle.Fill && !m_dockSize.IsEmpty)
+            {
+                Size = m_dockSize;
+            }
             base.Dock = style;
             base.Visible = visible;
         }
