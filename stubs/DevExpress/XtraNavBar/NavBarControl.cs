@@ -50,7 +50,7 @@ namespace DevExpress.XtraNavBar
         public NavItemCollection Items { get; } = new NavItemCollection();
 
         /// <summary>Group headers and links with their rectangles, in display (unscrolled) coordinates.</summary>
-        private IEnumerable<KeyValuePair<object, Rectangle>> Layout()
+        private IEnumerable<KeyValuePair<object, Rectangle>> Parts()
         {
             int y = 0;
             int width = ClientSize.Width;
@@ -73,7 +73,7 @@ namespace DevExpress.XtraNavBar
         internal void LayoutChanged()
         {
             int height = 0;
-            foreach (KeyValuePair<object, Rectangle> part in Layout())
+            foreach (KeyValuePair<object, Rectangle> part in Parts())
             {
                 height = part.Value.Bottom;
             }
@@ -85,7 +85,7 @@ namespace DevExpress.XtraNavBar
         {
             NavBarHitInfo info = new NavBarHitInfo();
             Point p = new Point(point.X, point.Y - AutoScrollPosition.Y);
-            foreach (KeyValuePair<object, Rectangle> part in Layout())
+            foreach (KeyValuePair<object, Rectangle> part in Parts())
             {
                 if (!part.Value.Contains(p))
                 {
@@ -103,7 +103,7 @@ namespace DevExpress.XtraNavBar
         {
             base.OnPaint(e);
             e.Graphics.TranslateTransform(0, AutoScrollPosition.Y);
-            foreach (KeyValuePair<object, Rectangle> part in Layout())
+            foreach (KeyValuePair<object, Rectangle> part in Parts())
             {
                 Rectangle r = part.Value;
                 NavBarGroup group = part.Key as NavBarGroup;

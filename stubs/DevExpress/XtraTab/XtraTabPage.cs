@@ -26,7 +26,7 @@ namespace DevExpress.XtraTab
             UseVisualStyleBackColor = false;
         }
 
-        public new PageAppearance Appearance { get; } = new PageAppearance();
+        public PageAppearance Appearance { get; } = new PageAppearance();
 
         /// <summary>The tab control that holds this page, or null.</summary>
         public XtraTabControl TabControl
