@@ -128,9 +128,9 @@ namespace AwPlayer
             {
                 scenario.m_blocks[block.GetAttribute("name")] = block;
             }
-            m_playing.Add(file);
+            m_playing.Add(Path.GetFullPath(file));
             bool ok = PlaySteps(doc.DocumentElement, scenario, row, topLevel);
-            m_playing.Remove(file);
+            m_playing.Remove(Path.GetFullPath(file));
             CloseRow(row, watch, ok);
             return ok;
         }
@@ -241,7 +241,7 @@ namespace AwPlayer
                 {
                     ok = Fail(row, command, scenario, "Scenario file not found: " + given);
                 }
-                else if (m_playing.Contains(file))
+                else if (m_playing.Contains(Path.GetFullPath(file)))
                 {
                     ok = Fail(row, command, scenario, "The scenario plays itself: " + given);
                 }
@@ -315,15 +315,20 @@ namespace AwPlayer
         }
 
         /// <summary>
-        /// A file a step names: its full path, or the file of that name beside the played scenario (where
-        /// ScenarioBuilder writes the open scenarios); checkfullpathfirst=1 tries the full path first.
+        /// A file a step names: its full path, the file of that name beside the played scenario (where
+        /// ScenarioBuilder writes the open scenarios), or in the project folder (the working directory
+        /// ScenarioBuilder leaves to the player), under scenarios, variables or images as CommandMember reads a bare
+        /// name; checkfullpathfirst=1 tries the full path first, else last.
         /// </summary>
         string FindFile(string given, PlayedScenario scenario)
         {
             string full = LocalPath(given);
-            string beside = Path.Combine(Path.GetDirectoryName(scenario.m_file), Path.GetFileName(full));
-            string[] candidates = Arg("checkfullpathfirst", "0") == "1" ? new[] { full, beside } : new[] { beside, full };
-            return candidates.FirstOrDefault(f => f.Length > 0 && File.Exists(f));
+            string name = Path.GetFileName(full);
+            string beside = Path.Combine(Path.GetDirectoryName(scenario.m_file), name);
+            string extension = Path.GetExtension(name).ToLower();
+            string project = Path.Combine(extension == ".xml" ? "scenarios" : extension == ".csv" ? "variables" : "images", name);
+            string[] candidates = Arg("checkfullpathfirst", "0") == "1" ? new[] { full, beside, project } : new[] { beside, project, full };
+            return candidates.FirstOrDefault(f => name.Length > 0 && File.Exists(f));
         }
 
         XmlElement AddRow(XmlElement parentRow, string tag, string name, XmlElement command)
