@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Xml;
 using System.Windows.Forms;
 
@@ -164,7 +165,7 @@ namespace ScenarioBuilder.DataTypes
         {
             base.toXmlNode(xmldoc, node);
 
-            foreach (BelmetoCommand command in this)
+            foreach (BelmetoCommand command in ChildrenForXml())
             {
                 // Indentation depth is shared static state, so it is raised for each child and
                 // lowered again after it.
@@ -181,6 +182,15 @@ namespace ScenarioBuilder.DataTypes
             XmlUtils.AddIndentationtoXml(xmldoc, node);
         }
 
+
+        /// <summary>
+        /// The commands written as child elements; a scenario adds its components after its
+        /// steps.
+        /// </summary>
+        protected virtual IEnumerable<BelmetoCommand> ChildrenForXml()
+        {
+            return this;
+        }
 
         /// <summary>
         /// Returns -1 and does nothing when dropping an element onto itself or a container into

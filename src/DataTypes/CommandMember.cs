@@ -529,7 +529,7 @@ namespace ScenarioBuilder.DataTypes
                 {
                     m_value = value;
                 }
-                else if (value.Contains(':'))
+                else if (value.Contains(':') || System.IO.Path.IsPathRooted(value))
                 {
                     // it's a full path, so just leave it as it is
                     m_value = value;

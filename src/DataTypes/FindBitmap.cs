@@ -1,0 +1,25 @@
+namespace ScenarioBuilder.DataTypes
+{
+    /// <summary>
+    /// Looks for an image on the screen. Steps inside it may be anchored to the place where the
+    /// image was captured.
+    /// </summary>
+    public class FindBitmap : CommandContainer
+    {
+        public FindBitmap()
+            : base()
+        {
+        }
+
+        /// <summary>
+        /// The screen position the image was captured at (xpos, ypos of the "image" element); an
+        /// empty value gives 0.
+        /// </summary>
+        public void GetAnchoredPositionOfBitmap(ref int x, ref int y)
+        {
+            CommandMembersInChildNode image = GetCommandMembersInChildNodeIfExists("image");
+            image.Get("xpos").GetIntValue(out x);
+            image.Get("ypos").GetIntValue(out y);
+        }
+    }
+}

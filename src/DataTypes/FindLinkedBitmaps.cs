@@ -1,0 +1,13 @@
+namespace ScenarioBuilder.DataTypes
+{
+    /// <summary>
+    /// Looks for several linked images at once; its "image" array holds one element per image.
+    /// </summary>
+    public class FindLinkedBitmaps : CommandContainer
+    {
+        public FindLinkedBitmaps()
+            : base()
+        {
+        }
+    }
+}
