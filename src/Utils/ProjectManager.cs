@@ -48,7 +48,7 @@ namespace ScenarioBuilder.Utils
                     //for the time being, put a check if the foldername is empty
                     if (variablesfolder.Length > 0)
                     {
-                        return FileManager.GetProjectFolder() + "\\" + workingPrj + "\\" + variablesfolder;
+                        return Path.Combine(FileManager.GetProjectFolder(), workingPrj, variablesfolder);
                     }
                 }
             }
@@ -80,7 +80,7 @@ namespace ScenarioBuilder.Utils
                     //for the time being, put a check if the foldername is empty
                     if (scenariosfolder.Length > 0)
                     {
-                        return FileManager.GetProjectFolder() + "\\" + workingPrj + "\\" + scenariosfolder;
+                        return Path.Combine(FileManager.GetProjectFolder(), workingPrj, scenariosfolder);
                     }
                 }
             }
@@ -102,7 +102,7 @@ namespace ScenarioBuilder.Utils
                     //for the time being, put a check if the foldername is empty
                     if (documentsfolder.Length > 0)
                     {
-                        return FileManager.GetProjectFolder() + "\\" + workingPrj + "\\" + documentsfolder;
+                        return Path.Combine(FileManager.GetProjectFolder(), workingPrj, documentsfolder);
                     }
                 }
             }
@@ -111,7 +111,7 @@ namespace ScenarioBuilder.Utils
 
         public string getFavoriteFolder()
         {
-            return FileManager.GetProjectFolder() + "\\favorites";
+            return Path.Combine(FileManager.GetProjectFolder(), "favorites");
         }
 
         public string GetImagesFolder()
@@ -129,7 +129,7 @@ namespace ScenarioBuilder.Utils
                     //for the time being, put a check if the foldername is empty
                     if (imagesfolder.Length > 0)
                     {
-                        return FileManager.GetProjectFolder() + "\\" + workingPrj + "\\" + imagesfolder;
+                        return Path.Combine(FileManager.GetProjectFolder(), workingPrj, imagesfolder);
                     }
                 }
             }
@@ -151,7 +151,7 @@ namespace ScenarioBuilder.Utils
                     //for the time being, put a check if the foldername is empty
                     if (componentfolder.Length > 0)
                     {
-                        return FileManager.GetProjectFolder() + "\\" + workingPrj + "\\" + componentfolder;
+                        return Path.Combine(FileManager.GetProjectFolder(), workingPrj, componentfolder);
                     }
                 }
             }
@@ -177,7 +177,7 @@ namespace ScenarioBuilder.Utils
                     //for the time being, put a check if the foldername is empty
                     if (imagesfolder.Length > 0)
                     {
-                        return FileManager.GetProjectFolder() + "\\" + workingPrj + "\\" + settingsfolder;
+                        return Path.Combine(FileManager.GetProjectFolder(), workingPrj, settingsfolder);
                     }
                 }
             }
