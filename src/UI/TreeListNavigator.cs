@@ -42,8 +42,8 @@ namespace ScenarioBuilder.UI
             ClearNodes();
             Dictionary<string, string> iconOfType = new Dictionary<string, string>();
             SortedDictionary<string, List<TreeListNavigatorDescriptor>> categories = ReadTemplates(iconOfType);
-            categories[ComponentsCategory] = ReadComponents();
-            categories[FavoritesCategory] = ReadFavorites(iconOfType);
+            AddEntries(categories, ComponentsCategory, ReadComponents());
+            AddEntries(categories, FavoritesCategory, ReadFavorites(iconOfType));
             foreach (string name in Order(categories.Keys))
             {
                 TreeListNode category = AppendNode(new object[] { name }, null);
@@ -121,17 +121,25 @@ namespace ScenarioBuilder.UI
                 }
                 XmlNode help = root.SelectSingleNode("helpbody");
                 string tooltip = help != null ? help.InnerText.Trim() : (image != null ? image.GetAttribute("help") : "");
-                if (!categories.ContainsKey(category))
+                AddEntries(categories, category, new List<TreeListNavigatorDescriptor>()
                 {
-                    categories[category] = new List<TreeListNavigatorDescriptor>();
-                }
-                categories[category].Add(new TreeListNavigatorDescriptor("command", displayname, file, tooltip, GetImageIndex(icon)));
+                    new TreeListNavigatorDescriptor("command", displayname, file, tooltip, GetImageIndex(icon))
+                });
             }
             foreach (List<TreeListNavigatorDescriptor> entries in categories.Values)
             {
                 entries.Sort((a, b) => string.Compare(a.m_displayname, b.m_displayname, StringComparison.CurrentCultureIgnoreCase));
             }
             return categories;
+        }
+
+        private static void AddEntries(SortedDictionary<string, List<TreeListNavigatorDescriptor>> categories, string category, List<TreeListNavigatorDescriptor> entries)
+        {
+            if (!categories.ContainsKey(category))
+            {
+                categories[category] = new List<TreeListNavigatorDescriptor>();
+            }
+            categories[category].AddRange(entries);
         }
 
         /// <summary>
