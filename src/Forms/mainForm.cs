@@ -470,7 +470,6 @@ namespace ScenarioBuilder.Forms
         public void AddTemporaryScenarioPage()
         {
             ScenarioCommandContainer scenario = CommandFactory.CreateScenario();
-            scenario.IsTemporary = true;
             scenarioTabControl.AddScenario(scenario, false);
         }
 

@@ -478,6 +478,10 @@ namespace DevExpress.XtraTreeList
         {
             foreach (TreeListNode node in nodes)
             {
+                if (!node.Visible)
+                {
+                    continue;
+                }
                 m_visibleNodes.Add(node);
                 if (node.Expanded)
                 {
@@ -549,7 +553,7 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>The rows changed: they are listed again and the scroll bar is updated.</summary>
-        private void OnStructureChanged()
+        internal void OnStructureChanged()
         {
             m_visibleNodes = null;
             if (!m_initializing)

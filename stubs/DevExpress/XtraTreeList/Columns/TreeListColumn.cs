@@ -36,6 +36,7 @@ namespace DevExpress.XtraTreeList.Columns
 
         public TreeListOptionsColumn OptionsColumn { get; } = new TreeListOptionsColumn();
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
+        public FormatInfo Format { get; } = new FormatInfo();
 
         /// <summary>The tree list that holds the column.</summary>
         internal TreeList TreeList { get; set; }

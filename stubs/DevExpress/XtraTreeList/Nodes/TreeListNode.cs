@@ -18,6 +18,7 @@ namespace DevExpress.XtraTreeList.Nodes
         private readonly TreeListNodes m_nodes;
         private readonly List<object> m_cells = new List<object>();
         private bool m_expanded;
+        private bool m_visible = true;
 
         internal TreeListNode(TreeList treeList, TreeListNode parent, int id, object record)
         {
@@ -97,6 +98,16 @@ namespace DevExpress.XtraTreeList.Nodes
             }
         }
 
+        /// <summary>The previous node of the same parent, or null for the first one.</summary>
+        public TreeListNode PrevNode
+        {
+            get
+            {
+                int index = Owner.IndexOf(this);
+                return index > 0 ? Owner[index - 1] : null;
+            }
+        }
+
         /// <summary>The nesting depth: 0 for a root node.</summary>
         public int Level
         {
@@ -119,6 +130,21 @@ namespace DevExpress.XtraTreeList.Nodes
                 }
                 m_expanded = value;
                 m_treeList.OnNodeExpandedChanged(this);
+            }
+        }
+
+        /// <summary>Whether the node has a row; a hidden node hides its children too.</summary>
+        public bool Visible
+        {
+            get { return m_visible; }
+            set
+            {
+                if (m_visible == value)
+                {
+                    return;
+                }
+                m_visible = value;
+                m_treeList.OnStructureChanged();
             }
         }
 
