@@ -272,7 +272,7 @@ namespace ScenarioBuilder.Utils
           public Window()
           {
               // create the handle for the window.
-              this.CreateHandle(new CreateParams());
+              this.CreateHandle(new CreateParams { Caption = "" });
           }
 
           // override the default WndProc to listen to WM_HOTKEY
