@@ -656,6 +656,7 @@ namespace ScenarioBuilder.Forms
             // 
             this.stopToolStripMenuItem.Name = "stopToolStripMenuItem";
             this.stopToolStripMenuItem.Text = "S&top";
+            this.stopToolStripMenuItem.Enabled = false;
             this.stopToolStripMenuItem.Click += new System.EventHandler(this.stopToolStripMenuItem_Click);
             // 
             // optionsToolStripMenuItem
@@ -989,6 +990,7 @@ namespace ScenarioBuilder.Forms
             this.toolStripButtonStop.Name = "toolStripButtonStop";
             this.toolStripButtonStop.Text = "Stop";
             this.toolStripButtonStop.ToolTipText = "Stop";
+            this.toolStripButtonStop.Enabled = false;
             this.toolStripButtonStop.Click += new System.EventHandler(this.toolStripButtonStop_Click);
             // 
             // toolStripSeparator12
@@ -1291,6 +1293,7 @@ namespace ScenarioBuilder.Forms
             // 
             this.stopPlayingMenuItem.Name = "stopPlayingMenuItem";
             this.stopPlayingMenuItem.Text = "Stop playing";
+            this.stopPlayingMenuItem.Enabled = false;
             this.stopPlayingMenuItem.Click += new System.EventHandler(this.stopToolStripMenuItem_Click);
             // 
             // toolStripSeparator24
