@@ -288,7 +288,10 @@ namespace ScenarioBuilder.Forms
 
                 if (m_layout == 1)
                 {
-                    saveDockingLayout(FullLayoutDockSettingsFile);
+                    // The help page in front hides the panels; the layout was saved as it came
+                    // to the front (ActivatePanels).
+                    if (scenarioTabControl.SelectedTabPage is ScenarioTabPage)
+                        saveDockingLayout(FullLayoutDockSettingsFile);
                 }
                 else
                 {
