@@ -370,9 +370,13 @@ namespace DevExpress.XtraTreeList
             return string.IsNullOrEmpty(fieldName) ? null : TypeDescriptor.GetProperties(record)[fieldName];
         }
 
-        /// <summary>The text a cell value is shown as.</summary>
-        internal static string FormatCellValue(object value)
+        /// <summary>The text a cell value is shown as: as the column's editor shows it, else the value's own text.</summary>
+        internal static string DisplayText(TreeListColumn column, object value)
         {
+            if (column != null && column.ColumnEdit != null)
+            {
+                return column.ColumnEdit.GetDisplayText(value);
+            }
             return value == null ? "" : Convert.ToString(value, CultureInfo.CurrentCulture);
         }
 

@@ -196,7 +196,7 @@ namespace DevExpress.XtraTreeList.Nodes
         /// <summary>The cell value as the tree list shows it.</summary>
         public string GetDisplayText(object columnID)
         {
-            return TreeList.FormatCellValue(GetValue(columnID));
+            return TreeList.DisplayText(m_treeList.ResolveColumn(columnID), GetValue(columnID));
         }
 
         public object this[object columnID]
