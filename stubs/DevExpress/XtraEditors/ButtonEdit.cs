@@ -204,6 +204,8 @@ namespace DevExpress.XtraEditors
     /// </summary>
     public abstract partial class PopupBaseEdit : ButtonEdit
     {
+        private bool m_closingPopup;
+
         /// <summary>Whether the popup is open; an in-place editor stays open meanwhile.</summary>
         public bool IsPopupOpen { get; private set; }
 
@@ -215,7 +217,8 @@ namespace DevExpress.XtraEditors
         /// <summary>Opens the popup unless it is open or a QueryPopUp handler cancels.</summary>
         public void ShowPopup()
         {
-            if (IsPopupOpen || Properties.ReadOnly)
+            // The focus coming back from a closing popup opens no new one.
+            if (IsPopupOpen || m_closingPopup || Properties.ReadOnly)
             {
                 return;
             }
@@ -243,7 +246,9 @@ namespace DevExpress.XtraEditors
                 return;
             }
             IsPopupOpen = false;
+            m_closingPopup = true;
             DoClosePopup(accept);
+            BeginInvoke(new Action(() => m_closingPopup = false));
         }
 
         protected abstract void DoClosePopup(bool accept);

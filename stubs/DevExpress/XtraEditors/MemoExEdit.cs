@@ -52,7 +52,6 @@ namespace DevExpress.XtraEditors
             }
             form.Close();
             form.Dispose();
-            Focus();
         }
     }
 }

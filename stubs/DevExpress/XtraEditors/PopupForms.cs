@@ -6,11 +6,15 @@ using System.Windows.Forms;
 namespace DevExpress.XtraEditors.Popup
 {
     /// <summary>
-    /// The borderless window a popup editor opens below itself. It closes when it loses the focus
-    /// (keeping its value), on Escape (dropping it) and on Ctrl+Enter (keeping it).
+    /// The borderless window a popup editor opens below itself. It closes when a window of
+    /// another form is clicked or it loses the focus (keeping its value), on Escape (dropping it)
+    /// and on Ctrl+Enter (keeping it).
     /// </summary>
-    public partial class PopupBaseForm : Form
+    public partial class PopupBaseForm : Form, IMessageFilter
     {
+        private const int WM_LBUTTONDOWN = 0x0201;
+        private const int WM_RBUTTONDOWN = 0x0204;
+        private const int WM_MBUTTONDOWN = 0x0207;
         private bool m_closing;
 
         public PopupBaseForm(PopupBaseEdit ownerEdit)
@@ -36,12 +40,40 @@ namespace DevExpress.XtraEditors.Popup
             int x = Math.Max(screen.Left, Math.Min(editor.Left, screen.Right - width));
             int y = editor.Bottom + size.Height <= screen.Bottom ? editor.Bottom : Math.Max(screen.Top, editor.Top - size.Height);
             Bounds = new Rectangle(x, y, width, size.Height);
+            Application.AddMessageFilter(this);
             Show(OwnerEdit.FindForm());
             Activate();
         }
 
+        /// <summary>A click into another form (not into a menu opened from the popup) closes the popup.</summary>
+        public bool PreFilterMessage(ref Message m)
+        {
+            if (m.Msg == WM_LBUTTONDOWN || m.Msg == WM_RBUTTONDOWN || m.Msg == WM_MBUTTONDOWN)
+            {
+                Control target = Control.FromHandle(m.HWnd);
+                Form form = target?.FindForm();
+                if (form != null && form != this)
+                {
+                    BeginInvoke(new Action(() => ClosePopup(true, false)));
+                }
+            }
+            return false;
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            Application.RemoveMessageFilter(this);
+            base.OnFormClosed(e);
+        }
+
         /// <summary>Closes the popup through its editor, keeping the value when accept is true.</summary>
         public void ClosePopup(bool accept)
+        {
+            ClosePopup(accept, true);
+        }
+
+        /// <summary>Closes the popup; the editor gets the focus back unless the user went elsewhere.</summary>
+        private void ClosePopup(bool accept, bool refocus)
         {
             if (m_closing)
             {
@@ -49,6 +81,10 @@ namespace DevExpress.XtraEditors.Popup
             }
             m_closing = true;
             OwnerEdit.ClosePopup(accept);
+            if (refocus)
+            {
+                OwnerEdit.Focus();
+            }
         }
 
         protected override void OnDeactivate(EventArgs e)
@@ -56,7 +92,7 @@ namespace DevExpress.XtraEditors.Popup
             base.OnDeactivate(e);
             if (Visible)
             {
-                BeginInvoke(new Action(() => ClosePopup(true)));
+                BeginInvoke(new Action(() => ClosePopup(true, false)));
             }
         }
 
@@ -112,7 +148,12 @@ namespace DevExpress.XtraEditors.Popup
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
-            m_memoEdit.Focus();
+            BeginInvoke(new Action(() =>
+            {
+                Activate();
+                m_memoEdit.Focus();
+                m_memoEdit.MoveCaretToEnd();
+            }));
         }
     }
 

@@ -155,6 +155,12 @@ namespace DevExpress.XtraEditors
             (m_textControl as TextBoxBase)?.SelectAll();
         }
 
+        /// <summary>Puts the caret after the text, selecting nothing.</summary>
+        internal void MoveCaretToEnd()
+        {
+            (m_textControl as TextBoxBase)?.Select(m_textControl.Text.Length, 0);
+        }
+
         /// <summary>
         /// After the handlers of a right click (which may hand over the variables), the variables
         /// menu becomes the text box's context menu.
