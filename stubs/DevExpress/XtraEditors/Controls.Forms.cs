@@ -104,12 +104,12 @@ namespace DevExpress.XtraEditors
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public new AppearanceObject Appearance { get; } = new AppearanceObject();
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
 
-        public new BorderStyles BorderStyle
+        public BorderStyles BorderStyle
         {
             get { return m_borderStyle; }
             set { m_borderStyle = value; ApplyBorderStyle(); }
@@ -204,7 +204,7 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        public new BorderStyles BorderStyle
+        public BorderStyles BorderStyle
         {
             get
             {
