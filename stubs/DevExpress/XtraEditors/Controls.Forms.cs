@@ -204,7 +204,7 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        public BorderStyles BorderStyle
+        public new BorderStyles BorderStyle
         {
             get
             {
