@@ -10,7 +10,6 @@ using ScenarioBuilder.DataTypes;
 using System.Windows.Forms;
 using System.IO;
 using ScenarioBuilder.Utils;
-using MyIni;
 using System.Diagnostics;
 using System.Drawing;
 using DevExpress.XtraTreeList;
@@ -216,6 +215,7 @@ namespace ScenarioBuilder.Forms
             if (!isSaved)
                 caption += "*";
 
+            m_baseText = caption;
             if (!Text.Equals(caption))
                 Text = caption;
         }
@@ -596,6 +596,7 @@ namespace ScenarioBuilder.Forms
         private void cutToolStripMenuItem_Click(object sender, EventArgs e)
         {
             GetTreelist().Cut(false);
+            reloadClipboardListView();
         }
 
         private void copyToolStripMenuItem_Click(object sender, EventArgs e)
