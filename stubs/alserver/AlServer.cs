@@ -5,7 +5,7 @@
 //   POST /alserver.php/?command=sendscenario&folder=F&filename=N  (the file, as WebClient.UploadFile sends it)
 //        -> stores it as <folder>/F/<file name of N> and answers ok
 //   GET  /<path>                                                  -> the file <folder>/<path>
-// Start: mono alserver.exe <folder> [port]   (port 8765 unless given; it runs until it is stopped)
+// Start: mono alserver.exe <folder> [port]   (port 8123 unless given; it runs until it is stopped)
 using System;
 using System.IO;
 using System.Linq;
@@ -28,7 +28,7 @@ namespace AlServer
             AlServer server = new AlServer { m_folder = Path.GetFullPath(args[0]) };
             Directory.CreateDirectory(server.m_folder);
             HttpListener listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + (args.Length > 1 ? args[1] : "8765") + "/");
+            listener.Prefixes.Add("http://127.0.0.1:" + (args.Length > 1 ? args[1] : "8123") + "/");
             listener.Start();
             Console.WriteLine("serving " + server.m_folder + " on " + listener.Prefixes.First());
             while (true)

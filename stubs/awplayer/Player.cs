@@ -25,15 +25,15 @@ namespace AwPlayer
     {
         public string m_file;
         public string m_givenName;
+        /// <summary>
+        /// The scenario's "Wait Between Steps" in milliseconds; a Wait step waits its own delay instead.
+        /// </summary>
+        public int m_stepWait;
         public Dictionary<string, XmlElement> m_blocks = new Dictionary<string, XmlElement>(StringComparer.OrdinalIgnoreCase);
     }
 
     class Player
     {
-        /// <summary>
-        /// The time one step takes, standing for the desktop action the real engine would do.
-        /// </summary>
-        const int StepTime = 200;
         static readonly string[] ImageExtensions = { ".bmp", ".png", ".jpg", ".jpeg", ".gif" };
 
         Dictionary<string, string> m_args = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
@@ -45,6 +45,7 @@ namespace AwPlayer
         XmlElement m_reportRoot;
         List<string> m_playing = new List<string>();
         bool m_onFailDone;
+        bool m_exit;
 
         static int Main(string[] args)
         {
@@ -87,7 +88,8 @@ namespace AwPlayer
             Directory.CreateDirectory(reportFolder);
             m_reportFile = Path.Combine(reportFolder, Arg("report", "report.xml"));
             m_logFile = Path.Combine(m_folder, LocalPath(Arg("logfile", "awplayer.log")));
-            m_definitionsFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "resources", "actions", "definitions");
+            // The folder of the executable (a bundled program's base directory is the working directory).
+            m_definitionsFolder = Path.Combine(Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName), "resources", "actions", "definitions");
             Log("info", "playing " + scenarioFile);
 
             m_reportRoot = m_report.CreateElement("report");
@@ -124,12 +126,14 @@ namespace AwPlayer
                 CloseRow(row, watch, false);
                 return false;
             }
+            scenario.m_stepWait = ParseInt(doc.DocumentElement.GetAttribute("commandwaittime"), 0);
             foreach (XmlElement block in doc.DocumentElement.SelectNodes("descendant::*[@type='block' or @type='executeblock']"))
             {
                 scenario.m_blocks[block.GetAttribute("name")] = block;
             }
             m_playing.Add(Path.GetFullPath(file));
             bool ok = PlaySteps(doc.DocumentElement, scenario, row, topLevel);
+            m_exit = false;
             m_playing.Remove(Path.GetFullPath(file));
             CloseRow(row, watch, ok);
             return ok;
@@ -149,24 +153,29 @@ namespace AwPlayer
         }
 
         /// <summary>
-        /// Plays the commands of a container in order. Component definitions, failure handlers and else branches
-        /// are not played in place (conditions are taken as true; a switch plays its first case). Transactions
-        /// group the steps between their begin and end. After a failure the nearest failure handler is played.
+        /// Plays the commands of a container in order. Component definitions, failure handlers, comments and else
+        /// branches are not played in place (conditions are taken as true; a switch plays its first case or
+        /// default). Transactions group the steps between their begin and end; Skip To goes on at the label of
+        /// that name in the same container; Exit ends the played scenario. After a failure the nearest failure
+        /// handler is played.
         /// </summary>
         bool PlaySteps(XmlElement container, PlayedScenario scenario, XmlElement parentRow, bool topLevel)
         {
             Stack<KeyValuePair<XmlElement, Stopwatch>> transactions = new Stack<KeyValuePair<XmlElement, Stopwatch>>();
+            List<XmlElement> commands = Commands(container).ToList();
             XmlElement row = parentRow;
             bool ok = true;
             bool casePlayed = false;
-            foreach (XmlElement command in Commands(container))
+            for (int i = 0; i < commands.Count && ok && !m_exit; i++)
             {
+                XmlElement command = commands[i];
                 string type = TypeOf(command);
-                if (command.GetAttribute("commentedout") == "1" || type == "block" || type == "executeblock" || type == "onfail" || type == "else" || (type == "case" && casePlayed))
+                bool isCase = type == "case" || type == "default";
+                if (command.GetAttribute("commentedout") == "1" || type == "block" || type == "executeblock" || type == "onfail" || type == "comment" || type == "else" || (isCase && casePlayed))
                 {
                     continue;
                 }
-                casePlayed |= type == "case";
+                casePlayed |= isCase;
                 if (type == "transaction" && command.GetAttribute("begin") == "1")
                 {
                     row = AddRow(row, "transaction", command.GetAttribute("name"), command);
@@ -180,10 +189,11 @@ namespace AwPlayer
                     row = (XmlElement)transaction.Key.ParentNode;
                     continue;
                 }
-                if (!PlayStep(command, type, scenario, row, topLevel))
+                ok = PlayStep(command, type, scenario, row, topLevel);
+                if (type == "skipto")
                 {
-                    ok = false;
-                    break;
+                    int label = commands.FindIndex(c => TypeOf(c) == "label" && c.GetAttribute("label") == command.GetAttribute("label"));
+                    i = label >= 0 ? label - 1 : i;
                 }
             }
             while (transactions.Count > 0)
@@ -191,7 +201,7 @@ namespace AwPlayer
                 KeyValuePair<XmlElement, Stopwatch> transaction = transactions.Pop();
                 CloseRow(transaction.Key, transaction.Value, ok);
             }
-            XmlElement onFail = Commands(container).FirstOrDefault(c => TypeOf(c) == "onfail");
+            XmlElement onFail = commands.FirstOrDefault(c => TypeOf(c) == "onfail");
             if (!ok && !m_onFailDone && onFail != null)
             {
                 m_onFailDone = true;
@@ -252,7 +262,7 @@ namespace AwPlayer
             }
             else
             {
-                row = AddRow(parentRow, "step", type, command);
+                row = AddRow(parentRow, type == "transactionbox" ? "transaction" : "step", type == "transactionbox" ? command.GetAttribute("name") : type, command);
                 if (Directory.Exists(m_definitionsFolder) && !File.Exists(Path.Combine(m_definitionsFolder, "base_" + type + ".xml")))
                 {
                     ok = Fail(row, command, scenario, "Unknown step type: " + type);
@@ -261,12 +271,17 @@ namespace AwPlayer
                 {
                     ok = FindImages(row, command, scenario);
                 }
+                if (ok && type == "throwerror")
+                {
+                    ok = Fail(row, command, scenario, command.GetAttribute("message"));
+                }
+                m_exit = type == "exit";
                 int iterations = type == "loop" ? Math.Max(1, ParseInt(command.GetAttribute("iterations"), 1)) : 1;
-                for (int i = 0; ok && i < iterations; i++)
+                for (int i = 0; ok && !m_exit && i < iterations; i++)
                 {
                     ok = PlaySteps(command, scenario, row, topLevel);
                 }
-                Thread.Sleep(StepTime);
+                Thread.Sleep(type == "wait" ? ParseInt(command.GetAttribute("delay"), 0) : scenario.m_stepWait);
             }
             if (row != parentRow)
             {
