@@ -3,7 +3,8 @@
 // scenarios written beside it), writes <folder>\<scenario>\<report> in the form Forms/XmlForm.cs reads, and in
 // step mode reports every step to ScenarioBuilder's Receiver (Utils/Receiver.cs) and waits until it plays on.
 // It does nothing to the desktop: a step passes unless it cannot be done here (its type has no definition, a
-// component is not defined, a played scenario or an image file of a FindBitmap step is missing).
+// component is not defined, a played scenario or an image file of a FindBitmap step is missing) or it is a
+// Raise Failure step.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
