@@ -543,18 +543,18 @@ namespace ScenarioBuilder.DataTypes
                     {
                         relPath = value.Substring(lastIndex + 1);
                     }
-                    String projectFolder = Utils.ProjectManager.sManager.stripProjectSubFolders(Utils.ProjectManager.sManager.GetImagesFolder());
+                    String projectFolder = System.IO.Path.Combine(Utils.FileManager.GetProjectFolder(), Utils.ProjectManager.sManager.GetWorkingProject());
 					if (Utils.FileManager.HasExtension(value, ".bmp"))
                     {
-                        m_value = projectFolder + "\\images\\" + relPath;
+                        m_value = System.IO.Path.Combine(projectFolder, "images", relPath);
                     }
 					else if (Utils.FileManager.HasExtension(value, ".csv"))
                     {
-                        m_value = projectFolder + "\\variables\\" + relPath;
+                        m_value = System.IO.Path.Combine(projectFolder, "variables", relPath);
                     }
 					else if (Utils.FileManager.HasExtension(value, ".xml"))
                     {
-                        m_value = projectFolder + "\\scenarios\\" + relPath;
+                        m_value = System.IO.Path.Combine(projectFolder, "scenarios", relPath);
                     }
                     else
                     {
@@ -586,6 +586,7 @@ namespace ScenarioBuilder.DataTypes
         {
             return m_value;
         }
+        private static readonly char[] s_pathSeparators = { '\\', System.IO.Path.DirectorySeparatorChar };
         public string GetValueToXml()
         {
             if (IsFilePath() && m_value.Length > 0)
@@ -593,16 +594,16 @@ namespace ScenarioBuilder.DataTypes
                 // strip out the project path
                 String retVal = "";
                 String currentDirectory = Utils.ProjectManager.sManager.CurrentDirectory;
-                String projectPath = Utils.FileManager.GetProjectFolder() + "\\" + Utils.ProjectManager.sManager.GetWorkingProject();
+                String projectPath = System.IO.Path.Combine(Utils.FileManager.GetProjectFolder(), Utils.ProjectManager.sManager.GetWorkingProject());
 
                 // if we're sending, then append only the file name
                 if (Utils.Singleton.s_singleton.m_bSaveForSend)
                 {
-                    // When saving for sending, only the file name after the last backslash is
-                    // written. A value with no backslash drops through to the checks below.
-                    if (m_value.LastIndexOf('\\') >= 0)
+                    // When saving for sending, only the file name after the last separator is
+                    // written. A value with no separator drops through to the checks below.
+                    if (m_value.LastIndexOfAny(s_pathSeparators) >= 0)
                     {
-                        retVal = m_value.Substring(m_value.LastIndexOf('\\') + 1);
+                        retVal = m_value.Substring(m_value.LastIndexOfAny(s_pathSeparators) + 1);
                         return retVal;
                     }
                     
@@ -610,7 +611,7 @@ namespace ScenarioBuilder.DataTypes
                 else if (currentDirectory.ToLower().StartsWith(projectPath.ToLower()) &&
                     m_value.ToLower().StartsWith(projectPath.ToLower()))
                 {
-                    retVal = m_value.Substring(m_value.LastIndexOf('\\') + 1);
+                    retVal = m_value.Substring(m_value.LastIndexOfAny(s_pathSeparators) + 1);
                     return retVal;
                 }
             }

@@ -27,6 +27,11 @@ namespace ScenarioBuilder.Tests
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "projectconfig.xml"),
                 "<projects><project name=\"P\" selected=\"1\" csvfolder=\"variables\" bmpfolder=\"images\" scenariofolder=\"scenarios\" componentfolder=\"components\" documentfolder=\"documents\"/></projects>");
+            // The settings a project starts with (the program copies them from its install folder).
+            foreach (string settings in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "Configuration")))
+            {
+                File.Copy(settings, Path.Combine(folder, Path.GetFileName(settings)));
+            }
             return folder;
         }
 
@@ -263,19 +268,20 @@ namespace ScenarioBuilder.Tests
         [Fact]
         public void FilePathsAreStoredRelativeToTheProjectAndAsFileNamesWhenSent()
         {
-            // The project paths are joined with backslashes, as the program builds them.
-            string project = ProjectFolder + "\\P";
+            string project = Path.Combine(ProjectFolder, "P");
+            string inProject = Path.Combine(project, "images", "shot.bmp");
             string outside = Path.Combine(ProjectFolder, "outside.bmp");
             CommandMember image = CommandFactory.CreateCommand("findbitmap").GetCommandMembersInChildNodeIfExists("image").Get("image");
             ProjectManager.sManager.CurrentDirectory = project;
             try
             {
-                image.SetValue(project + "\\images\\shot.bmp", false);
+                image.SetValue(inProject, false);
                 Assert.Equal("shot.bmp", image.GetValueToXml());
                 image.SetValue(outside, false);
                 Assert.Equal(outside, image.GetValueToXml());
 
                 Singleton.s_singleton.m_bSaveForSend = true;
+                Assert.Equal("outside.bmp", image.GetValueToXml());
                 image.SetValue("C:\\shots\\sent.bmp", false);
                 Assert.Equal("sent.bmp", image.GetValueToXml());
             }
@@ -286,7 +292,7 @@ namespace ScenarioBuilder.Tests
             }
 
             image.SetValueFromXml("shot.bmp");
-            Assert.Equal(project + "\\images\\shot.bmp", image.GetValue());
+            Assert.Equal(inProject, image.GetValue());
             image.SetValueFromXml(outside);
             Assert.Equal(outside, image.GetValue());
             image.SetValueFromXml("%picture%");
