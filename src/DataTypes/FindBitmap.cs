@@ -12,14 +12,14 @@ namespace ScenarioBuilder.DataTypes
         }
 
         /// <summary>
-        /// The screen position the image was captured at (xpos, ypos of the "image" element); an
+        /// The screen position the image was captured at (xpos, ypos of the "bitmap" element); an
         /// empty value gives 0.
         /// </summary>
         public void GetAnchoredPositionOfBitmap(ref int x, ref int y)
         {
-            CommandMembersInChildNode image = GetCommandMembersInChildNodeIfExists("image");
-            image.Get("xpos").GetIntValue(out x);
-            image.Get("ypos").GetIntValue(out y);
+            CommandMembersInChildNode bitmap = GetCommandMembersInChildNodeIfExists("bitmap");
+            bitmap.Get("xpos").GetIntValue(out x);
+            bitmap.Get("ypos").GetIntValue(out y);
         }
     }
 }

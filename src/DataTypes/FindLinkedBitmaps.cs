@@ -1,7 +1,7 @@
 namespace ScenarioBuilder.DataTypes
 {
     /// <summary>
-    /// Looks for several linked images at once; its "image" array holds one element per image.
+    /// Looks for several linked images at once; its "bitmap" array holds one element per image.
     /// </summary>
     public class FindLinkedBitmaps : CommandContainer
     {

@@ -111,7 +111,7 @@ namespace ScenarioBuilder.Tests
             Append(scenario, Command("comment", "comment", "check the login"));
 
             BelmetoCommand findImage = CommandFactory.CreateCommand("findbitmap");
-            CommandMembersInChildNode image = findImage.GetCommandMembersInChildNodeIfExists("image");
+            CommandMembersInChildNode image = findImage.GetCommandMembersInChildNodeIfExists("bitmap");
             image.Get("image").SetValue(Path.Combine(ProjectFolder, "shot.bmp"), false);
             image.Get("xpos").SetValue("120", false);
             Append(findImage, Command("readtext", "variable", "title"));
@@ -271,7 +271,7 @@ namespace ScenarioBuilder.Tests
             string project = Path.Combine(ProjectFolder, "P");
             string inProject = Path.Combine(project, "images", "shot.bmp");
             string outside = Path.Combine(ProjectFolder, "outside.bmp");
-            CommandMember image = CommandFactory.CreateCommand("findbitmap").GetCommandMembersInChildNodeIfExists("image").Get("image");
+            CommandMember image = CommandFactory.CreateCommand("findbitmap").GetCommandMembersInChildNodeIfExists("bitmap").Get("image");
             ProjectManager.sManager.CurrentDirectory = project;
             try
             {
