@@ -305,7 +305,8 @@ namespace ScenarioBuilder.Utils
 
           public void Dispose()
           {
-              this.DestroyHandle();
+              // Released rather than destroyed: Mono can't destroy a window that belongs to no control.
+              this.ReleaseHandle();
           }
 
           #endregion
