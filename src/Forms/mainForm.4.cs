@@ -215,6 +215,7 @@ namespace ScenarioBuilder.Forms
             if (!isSaved)
                 caption += "*";
 
+            m_baseText = caption;
             if (!Text.Equals(caption))
                 Text = caption;
         }
@@ -280,6 +281,9 @@ namespace ScenarioBuilder.Forms
             catch (NoSystemMenuException)
             {}
 
+            // The page in front gets its panels now, since without a window manager the window
+            // is never activated.
+            ActivatePanels();
         }
 
         private void ShowHideDockPanels(bool doShow)
@@ -595,6 +599,7 @@ namespace ScenarioBuilder.Forms
         private void cutToolStripMenuItem_Click(object sender, EventArgs e)
         {
             GetTreelist().Cut(false);
+            reloadClipboardListView();
         }
 
         private void copyToolStripMenuItem_Click(object sender, EventArgs e)
