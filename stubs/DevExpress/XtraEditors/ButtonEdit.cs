@@ -72,6 +72,16 @@ namespace DevExpress.XtraEditors
             m_buttonPanel.ResumeLayout();
         }
 
+        /// <summary>The buttons take the whole height of the editor.</summary>
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            foreach (Control button in m_buttonPanel.Controls)
+            {
+                button.Height = ClientSize.Height;
+            }
+            base.OnLayout(e);
+        }
+
         /// <summary>Called when one of the buttons is pressed.</summary>
         protected internal virtual void OnButtonPressed(EditorButton button)
         {
@@ -102,17 +112,8 @@ namespace DevExpress.XtraEditors
                 SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint, true);
                 Margin = Padding.Empty;
                 int width = button.Image != null ? Math.Max(18, button.Image.Width + 4) : 18;
-                Size = new Size(width, Math.Max(16, owner.ClientSize.Height));
+                Size = new Size(width, owner.ClientSize.Height);
                 Cursor = Cursors.Default;
-            }
-
-            protected override void OnParentChanged(EventArgs e)
-            {
-                base.OnParentChanged(e);
-                if (Parent != null)
-                {
-                    Height = m_owner.ClientSize.Height;
-                }
             }
 
             protected override void OnMouseDown(MouseEventArgs e)

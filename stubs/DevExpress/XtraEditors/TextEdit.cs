@@ -30,6 +30,7 @@ namespace DevExpress.XtraEditors
         public TextEdit()
         {
             BorderStyle = BorderStyle.FixedSingle;
+            BackColor = SystemColors.Window;
             m_textControl = CreateTextControl();
             m_textControl.Dock = DockStyle.Fill;
             m_textControl.TextChanged += TextControl_TextChanged;
@@ -130,10 +131,8 @@ namespace DevExpress.XtraEditors
             if (textBox != null)
             {
                 textBox.ReadOnly = Properties.ReadOnly || IsTextReadOnly;
-                if (IsTextReadOnly)
-                {
-                    textBox.BackColor = SystemColors.Window;
-                }
+                // A read-only text keeps the editor's background, as a popup editor's text is read-only.
+                textBox.BackColor = BackColor;
             }
         }
 
