@@ -72,18 +72,6 @@ namespace DevExpress.Utils
             control.MouseDown += Client_MouseLeave;
         }
 
-        /// <summary>Stops showing tips over the given control.</summary>
-        public void RemoveClientControl(Control control)
-        {
-            control.MouseMove -= Client_MouseMove;
-            control.MouseLeave -= Client_MouseLeave;
-            control.MouseDown -= Client_MouseLeave;
-            if (m_control == control)
-            {
-                HideHint();
-            }
-        }
-
         private void Client_MouseMove(object sender, MouseEventArgs e)
         {
             if (m_control == sender && m_position == e.Location)
@@ -134,7 +122,7 @@ namespace DevExpress.Utils
         }
 
         /// <summary>Hides the tip that is shown.</summary>
-        public void HideHint()
+        private void HideHint()
         {
             if (m_shownObject != null && m_control != null && !m_control.IsDisposed)
             {

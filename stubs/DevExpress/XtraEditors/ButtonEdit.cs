@@ -207,8 +207,8 @@ namespace DevExpress.XtraEditors
     {
         private bool m_closingPopup;
 
-        /// <summary>Whether the popup is open; an in-place editor stays open meanwhile.</summary>
-        public bool IsPopupOpen { get; private set; }
+        /// <summary>Whether the popup is open.</summary>
+        internal bool IsPopupOpen { get; private set; }
 
         public new RepositoryItemPopupBase Properties
         {
@@ -240,7 +240,7 @@ namespace DevExpress.XtraEditors
         protected abstract bool DoShowPopup();
 
         /// <summary>Closes the popup, keeping its value when accept is true.</summary>
-        public void ClosePopup(bool accept)
+        internal void ClosePopup(bool accept)
         {
             if (!IsPopupOpen)
             {

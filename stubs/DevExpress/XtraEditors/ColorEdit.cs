@@ -35,7 +35,7 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>The colour being edited.</summary>
-        public Color Color
+        private Color Color
         {
             get { return EditValue is Color color ? color : Color.Empty; }
             set { EditValue = value; }

@@ -17,7 +17,7 @@ namespace DevExpress.XtraEditors.Popup
         private const int WM_MBUTTONDOWN = 0x0207;
         private bool m_closing;
 
-        public PopupBaseForm(PopupBaseEdit ownerEdit)
+        internal PopupBaseForm(PopupBaseEdit ownerEdit)
         {
             OwnerEdit = ownerEdit;
             FormBorderStyle = FormBorderStyle.None;
@@ -29,7 +29,7 @@ namespace DevExpress.XtraEditors.Popup
         }
 
         /// <summary>The editor that opened this popup.</summary>
-        public PopupBaseEdit OwnerEdit { get; }
+        internal PopupBaseEdit OwnerEdit { get; }
 
         /// <summary>Shows the popup under its editor, at least as wide as the editor.</summary>
         internal void ShowUnder(Size size)
@@ -67,7 +67,7 @@ namespace DevExpress.XtraEditors.Popup
         }
 
         /// <summary>Closes the popup through its editor, keeping the value when accept is true.</summary>
-        public void ClosePopup(bool accept)
+        internal void ClosePopup(bool accept)
         {
             ClosePopup(accept, true);
         }
@@ -117,7 +117,7 @@ namespace DevExpress.XtraEditors.Popup
     {
         private readonly MemoEdit m_memoEdit = new MemoEdit();
 
-        public MemoExPopupForm(MemoExEdit ownerEdit) : base(ownerEdit)
+        internal MemoExPopupForm(MemoExEdit ownerEdit) : base(ownerEdit)
         {
             FlowLayoutPanel buttons = new FlowLayoutPanel
             {
@@ -160,7 +160,7 @@ namespace DevExpress.XtraEditors.Popup
     /// <summary>The popup of an ImageEdit: the image at full size.</summary>
     public partial class ImagePopupForm : PopupBaseForm
     {
-        public ImagePopupForm(ImageEdit ownerEdit, Image image) : base(ownerEdit)
+        internal ImagePopupForm(ImageEdit ownerEdit, Image image) : base(ownerEdit)
         {
             PictureBox pictureBox = new PictureBox
             {

@@ -50,12 +50,6 @@ namespace DevExpress.XtraEditors
             return new RepositoryItemTextEdit();
         }
 
-        /// <summary>The inner control that shows and takes the text.</summary>
-        protected Control TextControl
-        {
-            get { return m_textControl; }
-        }
-
         /// <summary>Creates the inner control: a borderless one-line text box.</summary>
         protected virtual Control CreateTextControl()
         {
@@ -146,12 +140,6 @@ namespace DevExpress.XtraEditors
         {
             base.OnGotFocus(e);
             m_textControl.Focus();
-        }
-
-        /// <summary>Selects the whole text.</summary>
-        public void SelectAll()
-        {
-            (m_textControl as TextBoxBase)?.SelectAll();
         }
 
         /// <summary>Puts the caret after the text, selecting nothing.</summary>
