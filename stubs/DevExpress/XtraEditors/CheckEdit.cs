@@ -124,6 +124,26 @@ namespace DevExpress.XtraEditors.Repository
             return ConnectEditor(new CheckEdit());
         }
 
+        internal override void PaintValue(Graphics g, Rectangle bounds, object editValue, Font font, Color foreColor)
+        {
+            bool check = ToChecked(editValue);
+            Size glyph = new Size(13, 13);
+            int x = GlyphAlignment == HorzAlignment.Center ? bounds.X + (bounds.Width - glyph.Width) / 2
+                : GlyphAlignment == HorzAlignment.Far ? bounds.Right - glyph.Width - 2 : bounds.X + 2;
+            Rectangle box = new Rectangle(x, bounds.Y + (bounds.Height - glyph.Height) / 2, glyph.Width, glyph.Height);
+            if (check && PictureChecked != null)
+            {
+                g.DrawImage(PictureChecked, box.X, bounds.Y + (bounds.Height - PictureChecked.Height) / 2, PictureChecked.Width, PictureChecked.Height);
+                return;
+            }
+            ControlPaint.DrawCheckBox(g, box, check ? ButtonState.Checked | ButtonState.Flat : ButtonState.Normal | ButtonState.Flat);
+        }
+
+        public override string GetDisplayText(object editValue)
+        {
+            return ToChecked(editValue) ? "Checked" : "Unchecked";
+        }
+
         /// <summary>Whether a value means checked: true, "True" or "1".</summary>
         internal static bool ToChecked(object value)
         {

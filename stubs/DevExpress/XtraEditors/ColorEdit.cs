@@ -95,6 +95,20 @@ namespace DevExpress.XtraEditors.Repository
             return color.IsNamedColor ? color.Name : color.R + ", " + color.G + ", " + color.B;
         }
 
+        internal override void PaintValue(Graphics g, Rectangle bounds, object editValue, Font font, Color foreColor)
+        {
+            Rectangle swatch = new Rectangle(bounds.X + 2, bounds.Y + 2, 14, Math.Max(4, bounds.Height - 4));
+            if (editValue is Color color && !color.IsEmpty)
+            {
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(255, color)))
+                {
+                    g.FillRectangle(brush, swatch);
+                }
+            }
+            g.DrawRectangle(SystemPens.ControlDark, swatch);
+            base.PaintValue(g, Rectangle.FromLTRB(swatch.Right + 4, bounds.Top, bounds.Right, bounds.Bottom), editValue, font, foreColor);
+        }
+
         /// <summary>The colour a text names: a colour name or "R, G, B"; Color.Empty when it names none.</summary>
         internal static Color ParseColor(string text)
         {

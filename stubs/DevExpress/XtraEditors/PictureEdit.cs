@@ -148,6 +148,41 @@ namespace DevExpress.XtraEditors.Repository
             return ConnectEditor(new PictureEdit());
         }
 
+        internal override void PaintValue(Graphics g, Rectangle bounds, object editValue, Font font, Color foreColor)
+        {
+            Image image = ToImage(editValue);
+            if (image == null)
+            {
+                base.PaintValue(g, bounds, editValue, font, foreColor);
+                return;
+            }
+            PaintImage(g, bounds, image, ToPictureBoxSizeMode(SizeMode));
+        }
+
+        /// <summary>Draws an image into a cell: clipped at its top left, stretched or zoomed.</summary>
+        internal static void PaintImage(Graphics g, Rectangle bounds, Image image, PictureBoxSizeMode mode)
+        {
+            Rectangle target;
+            if (mode == PictureBoxSizeMode.StretchImage)
+            {
+                target = bounds;
+            }
+            else if (mode == PictureBoxSizeMode.Zoom)
+            {
+                float scale = Math.Min((float)bounds.Width / image.Width, (float)bounds.Height / image.Height);
+                Size size = new Size((int)(image.Width * scale), (int)(image.Height * scale));
+                target = new Rectangle(bounds.X + (bounds.Width - size.Width) / 2, bounds.Y + (bounds.Height - size.Height) / 2, size.Width, size.Height);
+            }
+            else
+            {
+                target = new Rectangle(bounds.Location, image.Size);
+            }
+            Region clip = g.Clip;
+            g.SetClip(bounds);
+            g.DrawImage(image, target);
+            g.Clip = clip;
+        }
+
         /// <summary>The image a value holds: an Image, or image bytes; null for anything else.</summary>
         internal static Image ToImage(object value)
         {
@@ -193,6 +228,17 @@ namespace DevExpress.XtraEditors.Repository
         public override BaseEdit CreateEditor()
         {
             return ConnectEditor(new ImageEdit());
+        }
+
+        internal override void PaintValue(Graphics g, Rectangle bounds, object editValue, Font font, Color foreColor)
+        {
+            Image image = RepositoryItemPictureEdit.ToImage(editValue);
+            if (image == null)
+            {
+                base.PaintValue(g, bounds, editValue, font, foreColor);
+                return;
+            }
+            RepositoryItemPictureEdit.PaintImage(g, bounds, image, PictureBoxSizeMode.Zoom);
         }
     }
 }

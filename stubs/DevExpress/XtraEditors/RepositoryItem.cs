@@ -65,6 +65,13 @@ namespace DevExpress.XtraEditors.Repository
             return editValue == null ? "" : editValue.ToString();
         }
 
+        /// <summary>Draws a value in a cell the way this item's editor shows it.</summary>
+        internal virtual void PaintValue(Graphics g, Rectangle bounds, object editValue, Font font, Color foreColor)
+        {
+            TextRenderer.DrawText(g, GetDisplayText(editValue), font, bounds, foreColor,
+                TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
+        }
+
         internal void RaiseClick(BaseEdit editor, EventArgs e)
         {
             Click?.Invoke(editor, e);
