@@ -72,6 +72,16 @@ namespace DevExpress.XtraEditors
             m_buttonPanel.ResumeLayout();
         }
 
+        /// <summary>The buttons take the whole height of the editor.</summary>
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            foreach (Control button in m_buttonPanel.Controls)
+            {
+                button.Height = ClientSize.Height;
+            }
+            base.OnLayout(e);
+        }
+
         /// <summary>Called when one of the buttons is pressed.</summary>
         protected internal virtual void OnButtonPressed(EditorButton button)
         {
@@ -102,17 +112,8 @@ namespace DevExpress.XtraEditors
                 SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint, true);
                 Margin = Padding.Empty;
                 int width = button.Image != null ? Math.Max(18, button.Image.Width + 4) : 18;
-                Size = new Size(width, Math.Max(16, owner.ClientSize.Height));
+                Size = new Size(width, owner.ClientSize.Height);
                 Cursor = Cursors.Default;
-            }
-
-            protected override void OnParentChanged(EventArgs e)
-            {
-                base.OnParentChanged(e);
-                if (Parent != null)
-                {
-                    Height = m_owner.ClientSize.Height;
-                }
             }
 
             protected override void OnMouseDown(MouseEventArgs e)
@@ -204,8 +205,10 @@ namespace DevExpress.XtraEditors
     /// </summary>
     public abstract partial class PopupBaseEdit : ButtonEdit
     {
-        /// <summary>Whether the popup is open; an in-place editor stays open meanwhile.</summary>
-        public bool IsPopupOpen { get; private set; }
+        private bool m_closingPopup;
+
+        /// <summary>Whether the popup is open.</summary>
+        internal bool IsPopupOpen { get; private set; }
 
         public new RepositoryItemPopupBase Properties
         {
@@ -215,7 +218,8 @@ namespace DevExpress.XtraEditors
         /// <summary>Opens the popup unless it is open or a QueryPopUp handler cancels.</summary>
         public void ShowPopup()
         {
-            if (IsPopupOpen || Properties.ReadOnly)
+            // The focus coming back from a closing popup opens no new one.
+            if (IsPopupOpen || m_closingPopup || Properties.ReadOnly)
             {
                 return;
             }
@@ -236,14 +240,16 @@ namespace DevExpress.XtraEditors
         protected abstract bool DoShowPopup();
 
         /// <summary>Closes the popup, keeping its value when accept is true.</summary>
-        public void ClosePopup(bool accept)
+        internal void ClosePopup(bool accept)
         {
             if (!IsPopupOpen)
             {
                 return;
             }
             IsPopupOpen = false;
+            m_closingPopup = true;
             DoClosePopup(accept);
+            BeginInvoke(new Action(() => m_closingPopup = false));
         }
 
         protected abstract void DoClosePopup(bool accept);

@@ -30,6 +30,7 @@ namespace DevExpress.XtraEditors
         public TextEdit()
         {
             BorderStyle = BorderStyle.FixedSingle;
+            BackColor = SystemColors.Window;
             m_textControl = CreateTextControl();
             m_textControl.Dock = DockStyle.Fill;
             m_textControl.TextChanged += TextControl_TextChanged;
@@ -47,12 +48,6 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateRepositoryItem()
         {
             return new RepositoryItemTextEdit();
-        }
-
-        /// <summary>The inner control that shows and takes the text.</summary>
-        protected Control TextControl
-        {
-            get { return m_textControl; }
         }
 
         /// <summary>Creates the inner control: a borderless one-line text box.</summary>
@@ -130,10 +125,8 @@ namespace DevExpress.XtraEditors
             if (textBox != null)
             {
                 textBox.ReadOnly = Properties.ReadOnly || IsTextReadOnly;
-                if (IsTextReadOnly)
-                {
-                    textBox.BackColor = SystemColors.Window;
-                }
+                // A read-only text keeps the editor's background, as a popup editor's text is read-only.
+                textBox.BackColor = BackColor;
             }
         }
 
@@ -149,10 +142,10 @@ namespace DevExpress.XtraEditors
             m_textControl.Focus();
         }
 
-        /// <summary>Selects the whole text.</summary>
-        public void SelectAll()
+        /// <summary>Puts the caret after the text, selecting nothing.</summary>
+        internal void MoveCaretToEnd()
         {
-            (m_textControl as TextBoxBase)?.SelectAll();
+            (m_textControl as TextBoxBase)?.Select(m_textControl.Text.Length, 0);
         }
 
         /// <summary>
