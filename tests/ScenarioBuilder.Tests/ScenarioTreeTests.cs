@@ -104,6 +104,18 @@ namespace ScenarioBuilder.Tests
             Tree.selectCommands(commands.ToList());
         }
 
+        /// <summary>
+        /// Adds a wait, a label and an exit step, then cuts the first two.
+        /// </summary>
+        void CutWaitAndLabelBeforeExit()
+        {
+            BelmetoCommand wait = Add("wait");
+            BelmetoCommand label = Add("label");
+            Add("exit");
+            Select(wait, label);
+            Tree.Cut(false);
+        }
+
         [Fact]
         public void DoubleClickOnACatalogueEntryAddsItsStepAfterTheFocusedStep()
         {
@@ -171,12 +183,7 @@ namespace ScenarioBuilder.Tests
         [Fact]
         public void CutThenPasteMovesTheSelectedStepsAfterTheFocusedStep()
         {
-            BelmetoCommand wait = Add("wait");
-            BelmetoCommand label = Add("label");
-            Add("exit");
-            Select(wait, label);
-
-            Tree.Cut(false);
+            CutWaitAndLabelBeforeExit();
             Assert.Equal(new[] { "Scenario", " Exit" }, Rows());
             Assert.Equal(2, Tree.Clipboard.Count);
             Tree.Paste();
@@ -286,11 +293,7 @@ namespace ScenarioBuilder.Tests
         [Fact]
         public void OneUndoTakesBackACutOfSeveralStepsAndRedoCutsThemAgain()
         {
-            BelmetoCommand wait = Add("wait");
-            BelmetoCommand label = Add("label");
-            Add("exit");
-            Select(wait, label);
-            Tree.Cut(false);
+            CutWaitAndLabelBeforeExit();
 
             DoUndoList.Current.Undo();
             Assert.Equal(new[] { "Scenario", " Wait", " Label", " Exit" }, Rows());
