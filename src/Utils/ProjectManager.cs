@@ -57,7 +57,7 @@ namespace ScenarioBuilder.Utils
 
         public string getComponentImageFolder()
         {
-            return this.GetComponentFolder() + "\\icons\\";
+            return Path.Combine(this.GetComponentFolder(), "icons") + Path.DirectorySeparatorChar;
         }
 
         public string getResourceConfigFolder()
@@ -466,17 +466,17 @@ namespace ScenarioBuilder.Utils
                 {
                     Directory.CreateDirectory(componentFolder);
                 }
-                if (!Directory.Exists(componentFolder + "\\icons"))
+                if (!Directory.Exists(Path.Combine(componentFolder, "icons")))
                 {
-                    Directory.CreateDirectory(componentFolder + "\\icons");
+                    Directory.CreateDirectory(Path.Combine(componentFolder, "icons"));
 
                     //copy files
-                    string[] files = FileManager.GetFiles(System.Windows.Forms.Application.StartupPath + "\\Resources\\Images\\Blocktypes\\");
+                    string[] files = FileManager.GetFiles(FileManager.getComponentIconsPathInDefinition());
                     foreach (string fileName in files)
                     {
                         try
                         {
-                            File.Copy(fileName, componentFolder + "\\icons\\" + Path.GetFileName(fileName), true);
+                            File.Copy(fileName, Path.Combine(componentFolder, "icons", Path.GetFileName(fileName)), true);
                         }
                         catch
                         {

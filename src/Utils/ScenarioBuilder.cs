@@ -330,11 +330,11 @@ namespace ScenarioBuilder.Utils
         }
         public static string getIconsPath()
         {
-            return Application.StartupPath + "\\Resources\\Images\\16";
+            return Path.Combine(Application.StartupPath, "Resources", "Images", "16");
         }
         public static string getComponentIconsPathInDefinition()
         {
-            return Application.StartupPath + "\\Resources\\Images\\blocktypes";
+            return Path.Combine(Application.StartupPath, "Resources", "Images", "blocktypes");
         }
         /// <summary>
         /// Update the components path after changing the projectPath.
@@ -360,13 +360,13 @@ namespace ScenarioBuilder.Utils
 
                     // The folder is built from the project's "name" attribute. An entry with no
                     // name gives the project folder itself plus "\components".
-                    string componentFolder = FileManager.GetProjectFolder()+"\\"+projectName+"\\components";
+                    string componentFolder = Path.Combine(FileManager.GetProjectFolder(), projectName, "components");
                     if (!System.IO.Directory.Exists(componentFolder))
                     {
                         System.IO.Directory.CreateDirectory(componentFolder);
                     }
 
-                    string iconFolder = componentFolder + "\\icons";
+                    string iconFolder = Path.Combine(componentFolder, "icons");
 
                     if (!System.IO.Directory.Exists(iconFolder))
                     {
