@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using DevExpress.XtraNavBar;
 using ScenarioBuilder.DataTypes;
@@ -31,14 +30,7 @@ namespace ScenarioBuilder.UI
         public void PopulateScenarios()
         {
             ClearGroup(m_scenarios);
-            string folder = ProjectManager.sManager.GetScenarioFolder();
-            if (folder.Length == 0 || !Directory.Exists(folder))
-            {
-                return;
-            }
-            string[] files = Directory.GetFiles(folder);
-            Array.Sort(files, StringComparer.CurrentCultureIgnoreCase);
-            foreach (string file in files)
+            foreach (string file in TreeListNavigator.GetSortedFiles(ProjectManager.sManager.GetScenarioFolder(), "*"))
             {
                 string extension = Path.GetExtension(file).ToLower();
                 if (extension == ".xml" || extension == ".awf")
@@ -54,15 +46,9 @@ namespace ScenarioBuilder.UI
         public void PopulateComponents()
         {
             ClearGroup(m_components);
-            string folder = ProjectManager.sManager.GetComponentFolder();
-            if (folder.Length > 0 && Directory.Exists(folder))
+            foreach (string file in TreeListNavigator.GetSortedFiles(ProjectManager.sManager.GetComponentFolder(), "*.xml"))
             {
-                string[] files = Directory.GetFiles(folder, "*.xml");
-                Array.Sort(files, StringComparer.CurrentCultureIgnoreCase);
-                foreach (string file in files)
-                {
-                    AddLink(m_components, BriefComponentInfo.Read(file));
-                }
+                AddLink(m_components, BriefComponentInfo.Read(file));
             }
             // The Actions catalogue lists the components too.
             if (Singleton.s_singleton.GetMainForm() != null && Singleton.s_singleton.GetTreeListNavigator() != null)

@@ -96,11 +96,7 @@ namespace ScenarioBuilder.UI
         {
             SortedDictionary<string, List<TreeListNavigatorDescriptor>> categories = new SortedDictionary<string, List<TreeListNavigatorDescriptor>>();
             string folder = Path.Combine(FileManager.s_initialCurrentPath, "resources", "actions", "definitions");
-            if (!Directory.Exists(folder))
-            {
-                return categories;
-            }
-            foreach (string file in Directory.GetFiles(folder, "base_*.xml"))
+            foreach (string file in FileManager.GetFiles(folder, "base_*.xml"))
             {
                 XmlDocument doc = new XmlDocument();
                 doc.Load(file);
@@ -148,7 +144,7 @@ namespace ScenarioBuilder.UI
         private List<TreeListNavigatorDescriptor> ReadComponents()
         {
             List<TreeListNavigatorDescriptor> entries = new List<TreeListNavigatorDescriptor>();
-            foreach (string file in GetXmlFiles(ProjectManager.sManager.GetComponentFolder()))
+            foreach (string file in GetSortedFiles(ProjectManager.sManager.GetComponentFolder(), "*.xml"))
             {
                 BriefComponentInfo info = BriefComponentInfo.Read(file);
                 entries.Add(new TreeListNavigatorDescriptor("command", info.ToString(), file, info.description, GetImageIndex(info.CommandType)));
@@ -162,7 +158,7 @@ namespace ScenarioBuilder.UI
         private List<TreeListNavigatorDescriptor> ReadFavorites(Dictionary<string, string> iconOfType)
         {
             List<TreeListNavigatorDescriptor> entries = new List<TreeListNavigatorDescriptor>();
-            foreach (string file in GetXmlFiles(ProjectManager.sManager.getFavoriteFolder()))
+            foreach (string file in GetSortedFiles(ProjectManager.sManager.getFavoriteFolder(), "*.xml"))
             {
                 XmlDocument doc = new XmlDocument();
                 doc.Load(file);
@@ -173,13 +169,12 @@ namespace ScenarioBuilder.UI
             return entries;
         }
 
-        private static string[] GetXmlFiles(string folder)
+        /// <summary>
+        /// The files of the folder that match the pattern, by name; none when the folder is missing.
+        /// </summary>
+        internal static string[] GetSortedFiles(string folder, string pattern)
         {
-            if (folder.Length == 0 || !Directory.Exists(folder))
-            {
-                return new string[0];
-            }
-            string[] files = Directory.GetFiles(folder, "*.xml");
+            string[] files = FileManager.GetFiles(folder, pattern);
             Array.Sort(files, StringComparer.CurrentCultureIgnoreCase);
             return files;
         }
