@@ -384,6 +384,7 @@ namespace ScenarioBuilder.UI
             // The block order has to come from the tabs before Save writes the file, or a reorder
             // would be lost.
             UpdateComponentOrder();
+            WarnIfOnFailureMissing();
             bool result = Scenario.Save(filePath);
 
             Text = Scenario.GetScenarioNameNoPathNoExt();
@@ -396,7 +397,22 @@ namespace ScenarioBuilder.UI
             // Runs after the reorder and before Save, so the end transactions are renamed in the
             // file that gets written.
             FixEndTransactions();
+            WarnIfOnFailureMissing();
             return Scenario.Save();
+        }
+
+        /// <summary>
+        /// Save As and Save All clear mainForm.IsOnFailureMissingWarningShown, so a scenario without
+        /// an On Failure block is pointed out once for them.
+        /// </summary>
+        private void WarnIfOnFailureMissing()
+        {
+            mainForm form = Singleton.s_singleton.GetMainForm();
+            if (!form.IsOnFailureMissingWarningShown && !Scenario.HasAlreadyOnFailBlock())
+            {
+                form.IsOnFailureMissingWarningShown = true;
+                TopMostMessageBox.Show("The scenario has no On Failure block, so nothing runs when a step fails.", "Save", MessageBoxButtons.OK);
+            }
         }
 
         private void FixEndTransactions()
