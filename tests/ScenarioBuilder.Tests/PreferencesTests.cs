@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using GlobalHook;
+using ScenarioBuilder.DataTypes;
+using ScenarioBuilder.Forms;
+using ScenarioBuilder.UI;
+using ScenarioBuilder.Utils;
+using Xunit;
+
+namespace ScenarioBuilder.Tests
+{
+    /// <summary>
+    /// The preferences and hot key files, seeded from the install folder (J29), and the scenario
+    /// recorder that turns the input it is fed into steps (J30).
+    /// </summary>
+    public class PreferencesTests
+    {
+        public PreferencesTests()
+        {
+            FileManager.s_initialCurrentPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+        }
+
+        /// <summary>
+        /// A new projects folder holding the selected project P and the two seed files, which the
+        /// program copies there from its install folder (Application.StartupPath, here the test
+        /// runner's folder) on first use.
+        /// </summary>
+        static string NewProjectFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "sbprefs" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "P", "scenarios"));
+            File.WriteAllText(Path.Combine(folder, "projectconfig.xml"),
+                "<projects><project name=\"P\" selected=\"1\" csvfolder=\"variables\" bmpfolder=\"images\" scenariofolder=\"scenarios\" componentfolder=\"components\" documentfolder=\"documents\"/></projects>");
+            foreach (string seed in new[] { "preferences.xml", "recorderhotkey.xml" })
+            {
+                File.Copy(Path.Combine(FileManager.s_initialCurrentPath, "Resources", "Configuration", seed), Path.Combine(folder, seed));
+            }
+            FileManager.SetProjectFolder(folder);
+            return folder;
+        }
+
+        [Fact]
+        public void PreferencesComeFromTheSeedAndChangesAreSavedInTheProjectsFolder()
+        {
+            string folder = NewProjectFolder();
+            Preferences preferences = new Preferences();
+
+            Assert.Equal(70, preferences.ImageChangeContrast);
+            Assert.Equal("http://127.0.0.1:8123/version.txt", preferences.ReadUrlSettings("updateurl", ""));
+            Assert.True(preferences.ShowCommentedOutItems);
+
+            preferences.ShowCommentedOutItems = false;
+            preferences.RecentFreeCaptureDimension = new System.Drawing.Size(120, 40);
+
+            Preferences reread = new Preferences();
+            Assert.False(reread.ShowCommentedOutItems);
+            Assert.Equal(new System.Drawing.Size(120, 40), reread.RecentFreeCaptureDimension);
+            Assert.Equal(500, reread.ImageChangeTestPeriod);
+            Assert.Contains("type=\"ShowCommentedOutItems\" show=\"0\"", File.ReadAllText(Path.Combine(folder, "preferences.xml")));
+        }
+
+        [Fact]
+        public void HotKeysAreReadByKindAndAChangedCombinationIsKept()
+        {
+            string folder = NewProjectFolder();
+            Preferences preferences = new Preferences();
+
+            SBEKey global = preferences.ReadGlobalHotkeys().Single();
+            Assert.Equal("stopplaying", global.m_commandname);
+            Assert.Equal("Ctrl+Shift+F12", global.ToKeyCombinationString());
+            Assert.Equal(new[] { "playall", "pauserecording", "stoprecording", "captureimage", "addtypevariable", "standardcommand" },
+                preferences.ReadRecorderHotkeys().Select(k => k.m_type));
+            Assert.False(preferences.HasEditorHotkeys);
+
+            SBEKey stop = preferences.ReadRecorderHotkeys().Single(k => k.m_type == "stoprecording");
+            stop.Key3 = SBEKeyOption2.F11;
+            preferences.UpdateRecorderHotkey(stop);
+
+            Assert.Equal("Ctrl+Shift+F11", new Preferences().ReadRecorderHotkeys().Single(k => k.m_type == "stoprecording").ToKeyCombinationString());
+            Assert.Contains("key3=\"F11\"", File.ReadAllText(Path.Combine(folder, "recorderhotkey.xml")));
+        }
+
+        [Fact]
+        public void HotKeyFileWithAnUnknownKeyIsRefused()
+        {
+            string folder = NewProjectFolder();
+            File.WriteAllText(Path.Combine(folder, "recorderhotkey.xml"),
+                "<hotkeys><hotkey type=\"playall\" commandname=\"playall\" name=\"Play All\" key1=\"Ctrl\" key2=\"Hyper\" key3=\"F5\" /></hotkeys>");
+
+            Assert.Throws<ArgumentException>(() => new Preferences().ReadHotkeys());
+        }
+
+        /// <summary>
+        /// Lets the windows handle the queued input and their messages for a moment.
+        /// </summary>
+        static void Pump()
+        {
+            for (int i = 0; i < 20; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(30);
+            }
+        }
+
+        static void Feed(GlobalHookClass recorder, params UserInputData[] input)
+        {
+            foreach (UserInputData data in input)
+            {
+                recorder.ProcessQueuedActivity(data);
+            }
+            Pump();
+        }
+
+        static UserInputData Mouse(MouseButtonAction action, int x, int y)
+        {
+            return new UserInputData(new MouseEventArgsSb(MouseButtons.Left, 1, x, y, action));
+        }
+
+        static UserInputData Key(Keys key, bool isDown)
+        {
+            return new UserInputData(new KeyEventArgsSb(key), isDown);
+        }
+
+        static string Describe(BelmetoCommand command)
+        {
+            return command.CommandType + " " + string.Join("|", command.GetAllCommandMembers().Where(m => m.GetValue().Length > 0 && m.GetName() != "commentedout").Select(m => m.GetName() + "=" + m.GetValue()));
+        }
+
+        [Fact]
+        public void RecorderTurnsAClickTypingAndAKeyIntoStepsAndItsPauseHotKeyStopsRecording()
+        {
+            NewProjectFolder();
+            mainForm form = new mainForm();
+            form.Show();
+            Pump();
+            ((ToolStripItem)typeof(mainForm).GetField("toolStripButtonSBExpress", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).PerformClick();
+            Pump();
+            GlobalHookClass recorder = (GlobalHookClass)Application.OpenForms["GlobalHookClass"];
+            Assert.Equal(ScenarioLayoutView.Recorder, form.m_scenariolayoutview);
+
+            recorder.FireRecord();
+            Feed(recorder, Mouse(MouseButtonAction.MouseKeyDown, 10, 20), Mouse(MouseButtonAction.MouseKeyUp, 11, 20),
+                new UserInputData(new KeyPressEventArgsSb('h')), new UserInputData(new KeyPressEventArgsSb('i')),
+                Key(Keys.Return, true), new UserInputData(new KeyPressEventArgsSb('\r')), Key(Keys.Return, false),
+                Key(Keys.LControlKey, true), Key(Keys.LShiftKey, true), Key(Keys.F6, true));
+            Feed(recorder, Mouse(MouseButtonAction.MouseKeyDown, 30, 40), Mouse(MouseButtonAction.MouseKeyUp, 30, 40));
+            recorder.FireStop();
+            Pump();
+
+            ScenarioCommandContainer scenario = form.scenarioTabControl.GetSelectedScenario();
+            Assert.Equal(new[] { "mousebutton button=left|action=click|xpos=10|ypos=20", "typetext text=hi", "keyboard action=press|key1=Enter" },
+                scenario.Cast<BelmetoCommand>().Select(Describe));
+            Assert.True(recorder.IsDisposed);
+            Assert.Equal(ScenarioLayoutView.Editor, form.m_scenariolayoutview);
+
+            foreach (ScenarioTabPage page in form.scenarioTabControl.TabPages.OfType<ScenarioTabPage>())
+            {
+                page.IsSaved = true;
+            }
+            form.Close();
+        }
+    }
+}
