@@ -543,7 +543,7 @@ namespace ScenarioBuilder.DataTypes
                     {
                         relPath = value.Substring(lastIndex + 1);
                     }
-                    String projectFolder = System.IO.Path.Combine(Utils.FileManager.GetProjectFolder(), Utils.ProjectManager.sManager.GetWorkingProject());
+                    String projectFolder = Utils.ProjectManager.sManager.stripProjectSubFolders(Utils.ProjectManager.sManager.GetImagesFolder());
 					if (Utils.FileManager.HasExtension(value, ".bmp"))
                     {
                         m_value = System.IO.Path.Combine(projectFolder, "images", relPath);

@@ -571,16 +571,16 @@ namespace ScenarioBuilder.Utils
         public string stripProjectSubFolders(string path)
         {
             string parent = "";
-            if (path.EndsWith("\\scenarios", StringComparison.CurrentCultureIgnoreCase))
+            if (path.EndsWith(Path.DirectorySeparatorChar + "scenarios", StringComparison.CurrentCultureIgnoreCase))
             {
                 parent = path.Substring(0, path.Length - 10); //remove "\\scenarios" from 
             }
-            else if (path.EndsWith("\\images", StringComparison.CurrentCultureIgnoreCase))
+            else if (path.EndsWith(Path.DirectorySeparatorChar + "images", StringComparison.CurrentCultureIgnoreCase))
             {
                 // 7 is the length of "\images".
                 parent = path.Substring(0, path.Length - 7); //remove "\\images" from path
             }
-            else if (path.EndsWith("\\variables", StringComparison.CurrentCultureIgnoreCase))
+            else if (path.EndsWith(Path.DirectorySeparatorChar + "variables", StringComparison.CurrentCultureIgnoreCase))
             {
                 parent = path.Substring(0, path.Length - 10); //remove "\\variables" from path
             }

@@ -184,6 +184,8 @@ namespace ScenarioBuilder.Tests
             Pump();
             Assert.False(SelectedPage.IsSaved);
             Assert.EndsWith("*", m_form.Text);
+            // The scenario has no On Failure block; the warning about it counts as shown.
+            m_form.IsOnFailureMissingWarningShown = true;
 
             Click("saveScenarioToolStripMenuItem");
 
