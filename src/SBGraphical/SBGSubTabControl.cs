@@ -42,7 +42,7 @@ namespace ScenarioBuilder.SBGraphical
         /// Created up front so the Visible checks have an instance; displayFormSnapShot replaces it
         /// each time it opens a window.
         /// </summary>
-        private SBGSubTabForm subTabForm = new SBGSubTabForm();
+        protected SBGSubTabForm subTabForm = new SBGSubTabForm();
 
         public SBGSubTabControl()
         {
@@ -94,13 +94,13 @@ namespace ScenarioBuilder.SBGraphical
 
         public BelmetoCommand thisCommand;
 
-        private ScenarioTreeList treelist;
+        protected ScenarioTreeList treelist;
 
         /// <summary>
         /// function add tab page
         /// </summary>
         /// <param name="text">tab page text</param>
-        private void addTabPage(string text)
+        protected void addTabPage(string text)
         {
             // initTabControl clears the designer page xtraTabPage1, so every page shown comes from
             // here and needs the same handlers wired. Resize is wired only here.
@@ -1647,10 +1647,8 @@ namespace ScenarioBuilder.SBGraphical
                 htmltooltip.LoadHTML(
                     @"\Resources\Actions\html\Components Html\website_" + item.m_type + ".html");
 
-                // Help popup 5 pixels right of and 22 below the cursor, in this control's
-                // coordinates.
+                // Help popup 5 pixels right of and 22 below the cursor, in screen coordinates.
                 Point location = Cursor.Position;
-                location = this.PointToClient(location);
                 location.Y += 22;
                 location.X += 5;
                 htmltooltip.Location = location;
