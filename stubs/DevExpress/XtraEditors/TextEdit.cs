@@ -30,6 +30,7 @@ namespace DevExpress.XtraEditors
         public TextEdit()
         {
             BorderStyle = BorderStyle.FixedSingle;
+            BackColor = SystemColors.Window;
             m_textControl = CreateTextControl();
             m_textControl.Dock = DockStyle.Fill;
             m_textControl.TextChanged += TextControl_TextChanged;
@@ -130,10 +131,8 @@ namespace DevExpress.XtraEditors
             if (textBox != null)
             {
                 textBox.ReadOnly = Properties.ReadOnly || IsTextReadOnly;
-                if (IsTextReadOnly)
-                {
-                    textBox.BackColor = SystemColors.Window;
-                }
+                // A read-only text keeps the editor's background, as a popup editor's text is read-only.
+                textBox.BackColor = BackColor;
             }
         }
 
@@ -153,6 +152,12 @@ namespace DevExpress.XtraEditors
         public void SelectAll()
         {
             (m_textControl as TextBoxBase)?.SelectAll();
+        }
+
+        /// <summary>Puts the caret after the text, selecting nothing.</summary>
+        internal void MoveCaretToEnd()
+        {
+            (m_textControl as TextBoxBase)?.Select(m_textControl.Text.Length, 0);
         }
 
         /// <summary>
