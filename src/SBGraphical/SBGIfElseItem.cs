@@ -93,6 +93,8 @@ namespace ScenarioBuilder.SBGraphical
             // btnCommand
             // 
             this.btnCommand.AllowDrop = true;
+            this.btnCommand.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnCommand.Appearance.Options.UseFont = true;
             this.btnCommand.Appearance.Options.UseTextOptions = true;
             this.btnCommand.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
             this.btnCommand.Dock = System.Windows.Forms.DockStyle.Top;
@@ -113,7 +115,7 @@ namespace ScenarioBuilder.SBGraphical
             this.lblThen.Dock = System.Windows.Forms.DockStyle.Left;
             this.lblThen.Location = new System.Drawing.Point(0, 21);
             this.lblThen.Name = "lblThen";
-            this.lblThen.Size = new System.Drawing.Size(138, 18);
+            this.lblThen.Size = new System.Drawing.Size(138, 20);
             this.lblThen.TabIndex = 1;
             this.lblThen.Text = "then";
             this.lblThen.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -127,7 +129,7 @@ namespace ScenarioBuilder.SBGraphical
             this.lblElse.Dock = System.Windows.Forms.DockStyle.Fill;
             this.lblElse.Location = new System.Drawing.Point(138, 21);
             this.lblElse.Name = "lblElse";
-            this.lblElse.Size = new System.Drawing.Size(139, 18);
+            this.lblElse.Size = new System.Drawing.Size(139, 20);
             this.lblElse.TabIndex = 2;
             this.lblElse.Text = "else";
             this.lblElse.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -136,14 +138,15 @@ namespace ScenarioBuilder.SBGraphical
             // 
             // SBGIfElseItem
             // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.SystemColors.Window;
             this.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.Font = new System.Drawing.Font("Tahoma", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Controls.Add(this.lblElse);
             this.Controls.Add(this.lblThen);
             this.Controls.Add(this.btnCommand);
             this.Name = "SBGIfElseItem";
-            this.Size = new System.Drawing.Size(279, 41);
+            this.Size = new System.Drawing.Size(279, 43);
             this.ResumeLayout(false);
         }
     }

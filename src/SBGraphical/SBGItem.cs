@@ -57,12 +57,16 @@ namespace ScenarioBuilder.SBGraphical
         }
 
         /// <summary>
-        /// A commented-out command is shown in italics.
+        /// The texts of a commented-out command are shown in italics.
         /// </summary>
         public virtual void setCommentedOutStyle()
         {
-            bool commentedOut = this.m_command != null && this.m_command.IsCommentedOut();
-            this.Font = new Font(this.Font, commentedOut ? FontStyle.Italic : FontStyle.Regular);
+            FontStyle style = this.m_command != null && this.m_command.IsCommentedOut() ? FontStyle.Italic : FontStyle.Regular;
+
+            foreach (Control control in this.Controls)
+            {
+                control.Font = new Font(control.Font, style);
+            }
         }
 
         public virtual void setSelect()

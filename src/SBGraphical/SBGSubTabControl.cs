@@ -1148,6 +1148,14 @@ namespace ScenarioBuilder.SBGraphical
 
                 Singleton.s_singleton.GetMainForm().AddANewCommand(command);
 
+                // A new component got its own tab; the step this diagram places is the one that
+                // executes it, never the component itself.
+                if (command is ExecuteBlockCommandContainer)
+                {
+                    command = ((ExecuteBlockCommandContainer)command).PostAction;
+                    graphitem.m_command = command;
+                }
+
                 if (this.sbgItems.Count > 0)
                 {
                     Singleton.s_singleton.GetSelectedScenarioTreeList()

@@ -60,6 +60,8 @@ namespace DevExpress.XtraEditors
 
         public SimpleButton()
         {
+            // As in the library, the image sits left of the text unless ImageLocation says otherwise.
+            ImageAlign = ContentAlignment.MiddleLeft;
             Appearance.Changed += (sender, e) => ApplyAppearance();
             LookAndFeel.Changed += (sender, e) => ApplyAppearance();
         }
@@ -87,6 +89,11 @@ namespace DevExpress.XtraEditors
                 m_painting = false;
             }
             Rectangle bounds = Rectangle.Inflate(ClientRectangle, -3, -1);
+            if (Image != null && ImageAlign == ContentAlignment.MiddleLeft && Text.Length > 0)
+            {
+                bounds.X += Image.Width + 4;
+                bounds.Width -= Image.Width + 4;
+            }
             TextFormatFlags flags = TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis;
             if (TextAlign == ContentAlignment.MiddleLeft || TextAlign == ContentAlignment.TopLeft || TextAlign == ContentAlignment.BottomLeft)
             {
