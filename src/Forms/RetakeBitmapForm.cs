@@ -35,17 +35,18 @@ namespace ScenarioBuilder.Forms
         }
 
         /// <summary>
-        /// The step's images: the one image of a Find Image step, or the linked images.
+        /// The step's images ("bitmap" elements): the one image of a Find Image step, or the linked
+        /// images.
         /// </summary>
         private List<CommandMembersInChildNode> GetImages()
         {
             List<CommandMembersInChildNode> images = new List<CommandMembersInChildNode>();
-            CommandMembersInChildNode image = m_command.GetCommandMembersInChildNodeIfExists("image");
+            CommandMembersInChildNode image = m_command.GetCommandMembersInChildNodeIfExists("bitmap");
             if (image != null)
             {
                 images.Add(image);
             }
-            ArrayOfCommandMembersInChildNode linked = m_command.GetArrayOfCommandMembersInChildNode("image");
+            ArrayOfCommandMembersInChildNode linked = m_command.GetArrayOfCommandMembersInChildNode("bitmap");
             if (linked != null)
             {
                 images.AddRange(linked.m_commandMembersInChildNode);

@@ -42,7 +42,6 @@ namespace ScenarioBuilder.Forms
             this.ClientSize = new System.Drawing.Size(160, 160);
             this.ControlBox = false;
             this.Cursor = System.Windows.Forms.Cursors.Cross;
-            this.DoubleBuffered = true;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.KeyPreview = true;
             this.Name = "Screenshot";
