@@ -98,6 +98,21 @@ namespace ScenarioBuilder.Forms.CustomCoords
         {
             m_commandMembersInCoordsChildNode = commandMembersInCoordsChildNode;
             this.InitializeComponent();
+            CoordinateEventSet += SetCoordinatesOfNode;
+        }
+
+        /// <summary>
+        /// Writes the picked point into the node's xpos and ypos; the cancel marker leaves them.
+        /// </summary>
+        private void SetCoordinatesOfNode(object sender, ScenarioBuilder.DataTypes.CoordinateHandlerArgs args)
+        {
+            if (args.Point.X == -1 && args.Point.Y == -1)
+            {
+                return;
+            }
+            m_commandMembersInCoordsChildNode.Get("xpos").SetValue(args.Point.X.ToString(), true);
+            m_commandMembersInCoordsChildNode.Get("ypos").SetValue(args.Point.Y.ToString(), true);
+            ScenarioBuilder.Utils.Singleton.s_singleton.GetPropertyGridControl().RedrawGrid();
         }
 
         private bool _started = false;
@@ -236,6 +251,7 @@ namespace ScenarioBuilder.Forms.CustomCoords
 
             // The window is hidden and given time to vanish before the capture, so the screenshot
             // shows only what lies beneath the overlay.
+            Application.DoEvents();
             System.Threading.Thread.Sleep(100);
 
             Rectangle bounds = Screen.PrimaryScreen.Bounds;
