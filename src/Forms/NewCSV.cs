@@ -528,9 +528,9 @@ namespace ScenarioBuilder.Forms
             // The form is closed before the file is launched. Callers read csvFileString after the
             // dialog returns.
             this.Close();
+            csvFileString = filePath;
             //open the file in the default application
             Process.Start(filePath);
-            csvFileString = filePath;
         }
 
         // 1 - Open already existing CSV File
@@ -565,9 +565,13 @@ namespace ScenarioBuilder.Forms
                 }
             }
 
+            if (!loadCSV.isApply)
+            {
+                return;
+            }
+            csvFileString = loadCSV.textSelectedFile.ToString();
             // The chosen file opens in the default application associated with its extension.
             Process.Start(loadCSV.textSelectedFile);
-            csvFileString = loadCSV.textSelectedFile.ToString();
 
         }
     }
