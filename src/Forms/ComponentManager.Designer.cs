@@ -182,7 +182,7 @@ namespace ScenarioBuilder.Forms
 
                     //3. populate 
                     nodeCurAction.SetValue("Select", false);
-                    nodeCurAction.SetValue("Scenario/Component Name", component.title);
+                    nodeCurAction.SetValue("Scenario/Component Name", component.ToString());
                     nodeCurAction.SetValue("Description", component.description);
                     nodeCurAction.Tag = component.xmlFile;
                     nodeCurAction.StateImageIndex = this.imageList1.Images.IndexOfKey(iconFileName);
