@@ -88,6 +88,7 @@ namespace ScenarioBuilder.Forms.HTML
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Help";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.HtmlDisplay_FormClosing);
+            this.Load += new System.EventHandler(this.HtmlDisplay_Load);
             this.panelBottom.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.checkDoNotShow.Properties)).EndInit();
             this.ResumeLayout(false);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Net;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -18,6 +19,7 @@ namespace ScenarioBuilder.Forms.HTML
     public partial class HtmlDisplay : XtraForm
     {
         private string m_iniKey;
+        private string m_file;
 
         /// <summary>
         /// htmlFile: the page, absolute or relative to the install folder; width and height: the
@@ -37,7 +39,15 @@ namespace ScenarioBuilder.Forms.HTML
             {
                 file = Path.Combine(FileManager.s_initialCurrentPath, file.TrimStart(Path.DirectorySeparatorChar));
             }
-            string title = ShowHtml(richTextHelp, File.ReadAllText(file));
+            m_file = file;
+        }
+
+        /// <summary>
+        /// The page is drawn once the box exists (Mono's box keeps no formatting before).
+        /// </summary>
+        private void HtmlDisplay_Load(object sender, EventArgs e)
+        {
+            string title = ShowHtml(richTextHelp, File.ReadAllText(m_file));
             if (title.Length > 0)
             {
                 Text = title;
@@ -50,7 +60,7 @@ namespace ScenarioBuilder.Forms.HTML
         /// </summary>
         public static string ShowHtml(RichTextBox box, string html)
         {
-            box.Clear();
+            RtfWriter rtf = new RtfWriter(box.Font);
             string title = "";
             int bold = 0, italic = 0, link = 0, heading = 0;
             bool skip = false, inTitle = false, pre = false;
@@ -65,16 +75,10 @@ namespace ScenarioBuilder.Forms.HTML
                     {
                         title += text.Trim();
                     }
-                    else if (!skip && text.Length > 0)
+                    else if (!skip)
                     {
-                        if (!pre && (box.TextLength == 0 || box.Text.EndsWith("\n")))
-                        {
-                            text = text.TrimStart();
-                        }
-                        FontStyle style = (bold > 0 || heading > 0 ? FontStyle.Bold : FontStyle.Regular)
-                            | (italic > 0 ? FontStyle.Italic : FontStyle.Regular) | (link > 0 ? FontStyle.Underline : FontStyle.Regular);
                         float size = heading > 0 ? box.Font.Size + 2 * (4 - Math.Min(heading, 3)) : box.Font.Size;
-                        Append(box, text, new Font(pre ? FontFamily.GenericMonospace : box.Font.FontFamily, size, style), link > 0 ? Color.Blue : box.ForeColor);
+                        rtf.Text(pre ? text : (rtf.AtLineStart ? text.TrimStart() : text), size, bold > 0 || heading > 0, italic > 0, link > 0, pre);
                     }
                     continue;
                 }
@@ -87,59 +91,103 @@ namespace ScenarioBuilder.Forms.HTML
                     case "a": link += step; break;
                     case "title": inTitle = step > 0; break;
                     case "script": case "style": case "head": skip = step > 0; break;
-                    case "pre": pre = step > 0; NewLine(box, 1); break;
+                    case "pre": pre = step > 0; rtf.EndLines(1); break;
                     case "h1": case "h2": case "h3": case "h4": case "h5": case "h6":
                         heading = step > 0 ? name[1] - '0' : 0;
-                        NewLine(box, 2);
+                        rtf.EndLines(2);
                         break;
-                    case "br": Append(box, "\n", box.Font, box.ForeColor); break;
-                    case "p": case "div": case "table": NewLine(box, 2); break;
-                    case "tr": case "hr": NewLine(box, 1); break;
-                    case "td": case "th": if (step > 0) Append(box, "  ", box.Font, box.ForeColor); break;
+                    case "br": rtf.EndLines(rtf.AtLineStart ? 2 : 1); break;
+                    case "p": case "div": case "table": rtf.EndLines(2); break;
+                    case "tr": case "hr": rtf.EndLines(1); break;
+                    case "td": case "th": if (step > 0) rtf.Text("  ", box.Font.Size, false, false, false, false); break;
                     case "ul": case "ol":
                         if (step > 0) lists.Push(name == "ol" ? 1 : 0);
                         else if (lists.Count > 0) lists.Pop();
-                        NewLine(box, 1);
+                        rtf.EndLines(1);
                         break;
                     case "li":
                         if (step > 0)
                         {
-                            NewLine(box, 1);
+                            rtf.EndLines(1);
                             int number = lists.Count > 0 ? lists.Pop() : 0;
-                            Append(box, new string(' ', 4 * Math.Max(lists.Count, 0)) + (number > 0 ? number + ". " : "\u2022 "), box.Font, box.ForeColor);
+                            rtf.Text(new string(' ', 4 * lists.Count) + (number > 0 ? number + ". " : "\u2022 "), box.Font.Size, false, false, false, false);
                             lists.Push(number > 0 ? number + 1 : 0);
                         }
                         break;
                 }
             }
-            box.Select(0, 0);
+            box.Rtf = rtf.ToString();
             return title;
         }
 
         /// <summary>
-        /// Ends the current line and leaves lines - 1 empty lines, counting those already there.
+        /// Builds the rich text: runs of text in a size and style, and line ends.
         /// </summary>
-        private static void NewLine(RichTextBox box, int lines)
+        private class RtfWriter
         {
-            if (box.TextLength == 0)
-            {
-                return;
-            }
-            string text = box.Text;
-            int have = text.Length - text.TrimEnd('\n').Length;
-            if (have < lines)
-            {
-                Append(box, new string('\n', lines - have), box.Font, box.ForeColor);
-            }
-        }
+            private StringBuilder m_rtf = new StringBuilder();
+            private int m_lineEnds = -1;
 
-        private static void Append(RichTextBox box, string text, Font font, Color color)
-        {
-            int start = box.TextLength;
-            box.AppendText(text);
-            box.Select(start, box.TextLength - start);
-            box.SelectionFont = font;
-            box.SelectionColor = color;
+            public RtfWriter(Font font)
+            {
+                m_rtf.Append(@"{\rtf1\ansi\deff0{\fonttbl{\f0 " + font.FontFamily.Name + @";}{\f1 " + FontFamily.GenericMonospace.Name + @";}}{\colortbl;\red0\green0\blue255;}");
+            }
+
+            /// <summary>
+            /// True before the first text and after a line end.
+            /// </summary>
+            public bool AtLineStart
+            {
+                get { return m_lineEnds != 0; }
+            }
+
+            public void Text(string text, float size, bool bold, bool italic, bool link, bool monospace)
+            {
+                if (text.Length == 0)
+                {
+                    return;
+                }
+                m_rtf.Append("{" + (monospace ? @"\f1" : @"\f0") + @"\fs" + (int)(size * 2) + (bold ? @"\b" : "") + (italic ? @"\i" : "") + (link ? @"\ul\cf1" : "") + " ");
+                foreach (char c in text)
+                {
+                    if (c == '\\' || c == '{' || c == '}')
+                    {
+                        m_rtf.Append('\\').Append(c);
+                    }
+                    else if (c == '\n')
+                    {
+                        m_rtf.Append(@"\par ");
+                    }
+                    else if (c > 127)
+                    {
+                        m_rtf.Append(@"\u" + (int)c + "?");
+                    }
+                    else
+                    {
+                        m_rtf.Append(c);
+                    }
+                }
+                m_rtf.Append("}");
+                m_lineEnds = text.EndsWith("\n") ? 1 : 0;
+            }
+
+            /// <summary>
+            /// Ends the current line and leaves lines - 1 empty lines, counting the line ends
+            /// already written; nothing before the first text.
+            /// </summary>
+            public void EndLines(int lines)
+            {
+                while (m_lineEnds >= 0 && m_lineEnds < lines)
+                {
+                    m_rtf.Append(@"\par ");
+                    m_lineEnds++;
+                }
+            }
+
+            public override string ToString()
+            {
+                return m_rtf + "}";
+            }
         }
 
         /// <summary>
