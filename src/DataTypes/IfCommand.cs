@@ -14,10 +14,12 @@ namespace ScenarioBuilder.DataTypes
 
         public IfCommand()
         {
-            // Both branches are created up front, like the default of a switch, so they exist
-            // even when the XML has no then or else element.
+            // Both branches are created and added up front, like the default of a switch, so they
+            // exist even when the if is made from its template alone or the XML has no then or else.
             m_then = CreateBranch("then", 1);
             m_else = CreateBranch("else", 2);
+            base.Add(m_then);
+            base.Add(m_else);
         }
 
         private InternalCommandContainer CreateBranch(string type, int sortIndex)
@@ -49,9 +51,6 @@ namespace ScenarioBuilder.DataTypes
                     }
                 }
             }
-            // Added once after loading, so the branches keep their order.
-            base.Add(m_then);
-            base.Add(m_else);
         }
 
         /// <summary>

@@ -584,6 +584,7 @@ namespace ScenarioBuilder.Forms
                         if (command3.BuildCustomDataForGridSimple() != null)
                         {
                             PropertyGrid pg = new PropertyGrid();
+                            pg.propertyGridControl1.SetCommand(object3);
                             if (!pg.propertyGridControl1.HasQuickAdd())
                             {
                                 pg.StartPosition = FormStartPosition.CenterScreen;

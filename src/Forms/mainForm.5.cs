@@ -110,8 +110,8 @@ namespace ScenarioBuilder.Forms
 
         private void ActivatePanels()
         {
-            //activate all docking windows
-            if (scenarioTabControl.SelectedTabPage is ScenarioTabPage)
+            //activate all docking windows (the small layout keeps the panels Relayout gave it)
+            if (m_layout == 1 && scenarioTabControl.SelectedTabPage is ScenarioTabPage)
             {
                 if (dockPanelProperties.Visibility != DevExpress.XtraBars.Docking.DockVisibility.Visible)
                 {
@@ -140,7 +140,7 @@ namespace ScenarioBuilder.Forms
                     }
                 }
             }
-            else
+            else if (m_layout == 1)
             {
                 //save docking layout before hiding all
                 if (m_dock_config_loaded)

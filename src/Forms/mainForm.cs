@@ -958,7 +958,10 @@ namespace ScenarioBuilder.Forms
         {
             if (m_layout == 1)
             {
-                saveDockingLayout(FullLayoutDockSettingsFile);
+                // The help page in front has hidden the panels; their layout was saved as it came
+                // to the front (ActivatePanels).
+                if (scenarioTabControl.SelectedTabPage is ScenarioTabPage)
+                    saveDockingLayout(FullLayoutDockSettingsFile);
                 m_size1 = Size;
                 m_location1 = Location;
                 m_layout = 2;

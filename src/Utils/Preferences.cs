@@ -90,7 +90,7 @@ namespace ScenarioBuilder.Utils
         {
             get
             {
-                return FileManager.GetProjectFolder() + "\\preferences.xml";
+                return Path.Combine(FileManager.GetProjectFolder(), "preferences.xml");
             }
         }
 
