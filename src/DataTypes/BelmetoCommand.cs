@@ -810,6 +810,11 @@ namespace ScenarioBuilder.DataTypes
             {
                 array.Value.m_commandMembersInChildNode.Clear();
             }
+            // An empty member is left out of a snapshot, so every member is emptied first.
+            foreach (CommandMember member in m_attributesMap.Values.Concat(m_childNodesMap.Values.SelectMany(child => child.m_commandMembers)))
+            {
+                member.SetValue("", false);
+            }
 
             this.fromXmlNode2(snapshot.DocumentElement);
         }

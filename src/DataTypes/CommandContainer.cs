@@ -72,12 +72,13 @@ namespace ScenarioBuilder.DataTypes
         }
 
         /// <summary>
-        /// Walks forwards past FillerCommand elements only; past the end gives 1000000, which no
-        /// real sort index is expected to exceed.
+        /// Walks forwards past FillerCommand and unordered elements, as the walk backwards does, so
+        /// a comment does not push a step past it; past the end gives 1000000, which no real sort
+        /// index is expected to exceed.
         /// </summary>
         private int GetSortIndexAtNextPosition(int position)
         {
-            while (position >= 0 && position < this.Count && this[position] is FillerCommand)
+            while (position >= 0 && position < this.Count && (this[position] is FillerCommand || this[position].SortIndex() == -1))
             {
                 ++position;
             }

@@ -411,7 +411,7 @@ namespace ScenarioBuilder.Forms
             // 
             this.deleteToolStripMenuItem1.Name = "deleteToolStripMenuItem1";
             this.deleteToolStripMenuItem1.Text = "&Delete";
-            this.deleteToolStripMenuItem1.Click += new System.EventHandler(this.removeToolStripMenuItem1_Click);
+            this.deleteToolStripMenuItem1.Click += new System.EventHandler(this.deleteToolStripMenuItem_Click);
             // 
             // toolStripMenuItem4
             // 
@@ -1112,7 +1112,7 @@ namespace ScenarioBuilder.Forms
             // 
             this.deleteToolStripMenuItem.Name = "deleteToolStripMenuItem";
             this.deleteToolStripMenuItem.Text = "Cut";
-            this.deleteToolStripMenuItem.Click += new System.EventHandler(this.deleteToolStripMenuItem_Click);
+            this.deleteToolStripMenuItem.Click += new System.EventHandler(this.cutToolStripMenuItem_Click);
             // 
             // copyToolStripMenuItem
             // 
@@ -1570,8 +1570,10 @@ namespace ScenarioBuilder.Forms
             this.Controls.Add(this.toolStrip1);
             this.Controls.Add(this.menuStrip1);
             this.Icon = global::ScenarioBuilder.Properties.Resources.Builder7;
+            this.Location = global::ScenarioBuilder.Properties.Settings.Default.Location;
             this.MainMenuStrip = this.menuStrip1;
             this.Name = "mainForm";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "ScenarioBuilder";
             this.Activated += new System.EventHandler(this.mainForm_Activated);
             this.Deactivate += new System.EventHandler(this.mainForm_Deactivate);
