@@ -1,4 +1,5 @@
 using System.Xml;
+using ScenarioBuilder.Utils;
 
 namespace ScenarioBuilder.DataTypes
 {
@@ -20,6 +21,18 @@ namespace ScenarioBuilder.DataTypes
         public string GetBlockName()
         {
             return GetItemName();
+        }
+
+        /// <summary>
+        /// A component's new name goes on its tab (and its diagram's).
+        /// </summary>
+        public override void NotifyPropertiesChanged(CommandMember property)
+        {
+            base.NotifyPropertiesChanged(property);
+            if (property.GetName() == "name" && GetCommandType() == "block")
+            {
+                Singleton.s_singleton.GetScenarioTabControl().SetNameOfBlockInTab(this);
+            }
         }
 
         public override XmlElement CreateSubNodeForToXml(XmlDocument xmldoc)

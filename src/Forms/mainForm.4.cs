@@ -149,7 +149,7 @@ namespace ScenarioBuilder.Forms
                 {
                     if (command.CommandType == "block")
                     {
-                        this.sbgTabControl.xtraTabControl.SelectedTabPage.Text = Singleton.s_singleton.GetScenarioTabControl().SelectedTabPage.Text;
+                        scenarioTabControl.SetNameOfBlockInTab((BlockCommandContainer)command);
                     }
                     else
                     {

@@ -104,6 +104,11 @@ namespace ScenarioBuilder.Forms
             // on every switch.
             ActivatePanels();
             setFormCaption();
+            // The diagram follows the scenario in front.
+            if (m_scenariolayoutview == ScenarioLayoutView.Graphical)
+            {
+                sbgTabControl.initTabControl();
+            }
         }
 
         #region docking
@@ -435,7 +440,9 @@ namespace ScenarioBuilder.Forms
             ScenarioCommandContainer scen = scenarioTabControl.GetSelectedScenario();
             string scenariofilename = scen.GetScenarioName();
             CloseScenarioTab(scenarioTabControl.SelectedScenarioPage);
-            File.Delete(scenariofilename);
+            // An untitled scenario has no file to delete.
+            if (File.Exists(scenariofilename))
+                File.Delete(scenariofilename);
             // The navigator and the intro page both list scenario files, so both are refreshed
             // after the file is removed.
             ReloadScenarioLists();

@@ -737,11 +737,24 @@ namespace ScenarioBuilder.Forms
         private void undoToolStripMenuItem_Click(object sender, EventArgs e)
         {
             DoUndoList.Current.Undo();
+            ReloadDiagram();
         }
 
         private void redoToolStripMenuItem_Click(object sender, EventArgs e)
         {
             DoUndoList.Current.Redo();
+            ReloadDiagram();
+        }
+
+        /// <summary>
+        /// Redraws the diagram of the component in front after an undo or redo.
+        /// </summary>
+        private void ReloadDiagram()
+        {
+            if (m_scenariolayoutview == ScenarioLayoutView.Graphical)
+            {
+                sbgTabControl.reloadSBGItems(Singleton.s_singleton.GetSelectedScenarioTreeList());
+            }
         }
 
         /// <summary>

@@ -134,7 +134,8 @@ namespace ScenarioBuilder.UI
             foreach (XtraTabPage tabPage in TabPages)
             {
                 ScenarioTabPage stp = tabPage as ScenarioTabPage;
-                if (null != stp && stp.Scenario.IsTemporary)
+                // An untitled scenario with unsaved changes stays.
+                if (null != stp && stp.Scenario.IsTemporary && stp.IsSaved)
                 {
                     TabPages.Remove(stp);
                     break;
