@@ -751,7 +751,8 @@ namespace ScenarioBuilder.DataTypes
         //command could have different images and help and display names according to different attributes and texts, index is passed from m_node to implement differences, this refers to node[?]
         private int GetHelpIndex()
         {
-            return 0;
+            // The helps are listed with the images and display names, one per variant.
+            return GetActionIndex();
         }
 
         //command could have different images and help and display names according to different attributes and texts, index is passed from m_node to implement differences, this refers to node[?]
