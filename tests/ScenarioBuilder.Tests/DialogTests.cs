@@ -46,15 +46,9 @@ namespace ScenarioBuilder.Tests
                 Directory.CreateDirectory(Path.Combine(ProjectFolder, "Q", folder));
             }
             File.WriteAllText(Path.Combine(ProjectFolder, "projectconfig.xml"), "<projects>" + Project("P", true) + Project("Q", false) + "</projects>");
-            // The settings seeds, which the program copies from its install folder on first use.
-            foreach (string seed in new[] { "preferences.xml", "recorderhotkey.xml" })
-            {
-                File.Copy(Path.Combine(FileManager.s_initialCurrentPath, "Resources", "Configuration", seed), Path.Combine(ProjectFolder, seed), true);
-            }
+            Seed("preferences.xml");
             FileManager.SetProjectFolder(ProjectFolder);
             m_ini = File.ReadAllText(FileManager.s_initialCurrentPath + "ScenarioBuilder.ini");
-            m_form = new mainForm();
-            m_form.Show();
             // Message boxes are closed, and their titles remembered.
             m_messageBoxes.Tick += (sender, e) =>
             {
@@ -65,7 +59,18 @@ namespace ScenarioBuilder.Tests
                 }
             };
             m_messageBoxes.Start();
+            m_form = new mainForm();
+            m_form.Show();
             Pump();
+            m_messages.Clear();
+        }
+
+        /// <summary>
+        /// A settings seed, which the program copies from its install folder on first use.
+        /// </summary>
+        static void Seed(string file)
+        {
+            File.Copy(Path.Combine(FileManager.s_initialCurrentPath, "Resources", "Configuration", file), Path.Combine(ProjectFolder, file), true);
         }
 
         static string Project(string name, bool selected)
@@ -720,6 +725,7 @@ namespace ScenarioBuilder.Tests
         [Fact]
         public void OptionsWriteTheIniAndTheHotKeys()
         {
+            Seed("recorderhotkey.xml");
             string otherFolder = Path.Combine(ProjectFolder, "other");
             Directory.CreateDirectory(otherFolder);
             WhenShown<Options>(dialog =>
