@@ -153,6 +153,17 @@ namespace ScenarioBuilder.Tests
             Pump();
         }
 
+        /// <summary>
+        /// Opens an empty scenario saved under the name in project P.
+        /// </summary>
+        void OpenNewScenario(string name)
+        {
+            string file = Path.Combine(ProjectManager.sManager.GetScenarioFolder(), name + ".xml");
+            CommandFactory.CreateScenario().Save(file);
+            m_form.LoadScenario(file);
+            Pump();
+        }
+
         ScenarioCommandContainer Scenario
         {
             get { return m_form.scenarioTabControl.GetSelectedScenario(); }
@@ -354,10 +365,7 @@ namespace ScenarioBuilder.Tests
         [Fact]
         public void PlayWithRetakeOffersTheMissingImageAndPlaysOnWithTheNewOne()
         {
-            string scenarioFile = Path.Combine(ProjectManager.sManager.GetScenarioFolder(), "retake.xml");
-            CommandFactory.CreateScenario().Save(scenarioFile);
-            m_form.LoadScenario(scenarioFile);
-            Pump();
+            OpenNewScenario("retake");
             string missing = Path.Combine(ProjectManager.sManager.GetImagesFolder(), "missing.bmp");
             AddAction("Images", "Find Image").GetCommandMembersInChildNodeIfExists("bitmap").Get("image").SetValue(missing, true);
             XmlForm report = null;
@@ -556,10 +564,7 @@ namespace ScenarioBuilder.Tests
         [Fact]
         public void ParametersDialogCreatesACsvFileAndUpdatesTheLastLineUsed()
         {
-            string scenarioFile = Path.Combine(ProjectManager.sManager.GetScenarioFolder(), "params.xml");
-            CommandFactory.CreateScenario().Save(scenarioFile);
-            m_form.LoadScenario(scenarioFile);
-            Pump();
+            OpenNewScenario("params");
             string played = Path.Combine(Application.LocalUserAppDataPath, "params");
             Directory.CreateDirectory(played);
             File.WriteAllText(Path.Combine(played, "params_csv.xml"), "<csvmanager><csvfile name=\"C:\\p\\variables\\users.csv\" lastlineused=\"3\"/></csvmanager>");
