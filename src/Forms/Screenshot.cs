@@ -181,6 +181,8 @@ namespace ScenarioBuilder.Forms
             {
                 return false;
             }
+            // A project's folders are made on first use, as its components folder is.
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
             using (Bitmap image = m_screen.Clone(area, PixelFormat.Format24bppRgb))
             {
                 image.Save(file, ImageFormat.Bmp);
@@ -230,8 +232,8 @@ namespace ScenarioBuilder.Forms
         }
 
         /// <summary>
-        /// Brings back the main window hidden for the capture, unless a paused run keeps it
-        /// minimized, and shows the new values.
+        /// Brings back the main window hidden for the capture, unless a paused run or the recorder
+        /// keeps it minimized, and shows the new values.
         /// </summary>
         private void Screenshot_FormClosed(object sender, FormClosedEventArgs e)
         {
@@ -239,7 +241,7 @@ namespace ScenarioBuilder.Forms
             {
                 m_screen.Dispose();
             }
-            if (!Singleton.s_singleton.GetPlayer().IsPaused())
+            if (!Singleton.s_singleton.GetPlayer().IsPaused() && Singleton.s_singleton.GetMainForm().m_scenariolayoutview != ScenarioLayoutView.Recorder)
             {
                 Singleton.s_singleton.GetMainForm().RestoreWindowState();
             }

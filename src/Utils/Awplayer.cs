@@ -155,7 +155,7 @@ namespace ScenarioBuilder.Utils
 			}
 			this.m_scenario = scenario;
 			Singleton.s_singleton.GetPropertyGridControl().RedrawGrid();
-			this.m_playedscenarioname = scenario.GetScenarioNameNoPathNoExt();
+			this.m_playedscenarioname = Awplayer.PlayedName(scenario);
 			// Every open scenario is written next to the played one, presumably so that references
 			// between scenarios can be resolved. The played scenario is skipped in the loop
 			// because it was already written.
@@ -235,13 +235,22 @@ namespace ScenarioBuilder.Utils
 		private void FakeSaveScenario(ScenarioCommandContainer scenario)
 		{
 			string fileName = scenario.GetScenarioName();
+			scenario.FakeSave(Application.LocalUserAppDataPath + "\\" + Awplayer.PlayedName(scenario) + ".xml");
+			scenario.SetScenarioName(fileName);
+		}
+
+		/// <summary>
+		/// The bare name a scenario is written and reported under: "Untitled Scenario" when it has
+		/// none, as for a selection, which plays as a new scenario.
+		/// </summary>
+		private static string PlayedName(ScenarioCommandContainer scenario)
+		{
 			string text = scenario.GetScenarioNameNoPathNoExt();
 			if (text.Length == 0)
 			{
 				text = "Untitled Scenario";
 			}
-			scenario.FakeSave(Application.LocalUserAppDataPath + "\\" + text + ".xml");
-			scenario.SetScenarioName(fileName);
+			return text;
 		}
 
 		
@@ -326,7 +335,8 @@ namespace ScenarioBuilder.Utils
 			Singleton.s_singleton.GetMainForm().m_xmlForm.Owner = Singleton.s_singleton.GetMainForm();
 			ScenarioCommandContainer selectedScenario = Singleton.s_singleton.GetMainForm().scenarioTabControl.GetSelectedScenario();
 			this.m_scenario = selectedScenario;
-			this.m_playedscenarioname = selectedScenario.GetScenarioNameNoPathNoExt();
+			// The report is read from the played file's folder, which for a selection is not the
+			// selected scenario's.
 			if (this.m_scenario.Equals(Singleton.s_singleton.GetScenarioTabControl().GetSelectedScenario()))
 			{
 				Singleton.s_singleton.GetMainForm().m_xmlForm.SetVisibleSetButton(this.m_scenario);
