@@ -530,7 +530,7 @@ namespace ScenarioBuilder.Forms
             this.Close();
             csvFileString = filePath;
             //open the file in the default application
-            Process.Start(filePath);
+            Process.Start(FileManager.ShellOpen(filePath));
         }
 
         // 1 - Open already existing CSV File
@@ -571,7 +571,7 @@ namespace ScenarioBuilder.Forms
             }
             csvFileString = loadCSV.textSelectedFile.ToString();
             // The chosen file opens in the default application associated with its extension.
-            Process.Start(loadCSV.textSelectedFile);
+            Process.Start(FileManager.ShellOpen(loadCSV.textSelectedFile));
 
         }
     }

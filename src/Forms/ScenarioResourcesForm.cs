@@ -69,7 +69,7 @@ namespace ScenarioBuilder.Forms
                         // and any launch failure is swallowed without notice.
                         new Process()
                             {
-                                StartInfo = { FileName = filePathToEdit }
+                                StartInfo = FileManager.ShellOpen(filePathToEdit)
                             }.Start();
                     }
                     catch (Exception)

@@ -310,7 +310,7 @@ namespace ScenarioBuilder.Forms
             // screenshot file exists.
             if (!File.Exists(m_screenshot)) return;
             Process p = new Process();
-            p.StartInfo.FileName = m_screenshot;
+            p.StartInfo = FileManager.ShellOpen(m_screenshot);
             p.Start();
         }
 

@@ -324,7 +324,7 @@ namespace ScenarioBuilder.Forms
                         if (File.Exists(path))
                         {
                             Process p = new Process();
-                            p.StartInfo.FileName = path;
+                            p.StartInfo = FileManager.ShellOpen(path);
                             p.Start();
                         }
                     }
@@ -846,7 +846,7 @@ namespace ScenarioBuilder.Forms
             if (File.Exists(helpfile))
             {
                 Process helpfileProcess = new Process();
-                helpfileProcess.StartInfo.FileName = helpfile;
+                helpfileProcess.StartInfo = ScenarioBuilder.Utils.FileManager.ShellOpen(helpfile);
 
                 try
                 {

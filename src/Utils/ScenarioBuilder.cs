@@ -137,6 +137,19 @@ namespace ScenarioBuilder.Utils
     /// </summary>
     internal class FileManager
     {
+        /// <summary>
+        /// Starts a file in the program the desktop opens it with. Mono's shell execute starts
+        /// programs alone, so off Windows the desktop's opener (xdg-open) is given the file.
+        /// </summary>
+        public static System.Diagnostics.ProcessStartInfo ShellOpen(string file)
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Unix)
+            {
+                return new System.Diagnostics.ProcessStartInfo(file);
+            }
+            return new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + file + "\"") { UseShellExecute = false };
+        }
+
         public static void SetProjectFolder(string projectfolder)
         {
             // If the folder is missing, the earlier value is kept and the user is told.
