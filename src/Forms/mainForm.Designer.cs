@@ -86,6 +86,7 @@ namespace ScenarioBuilder.Forms
             this.scenarioRecorderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator22 = new System.Windows.Forms.ToolStripSeparator();
             this.windowBrowserToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.componentManagerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.optionsToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -665,6 +666,7 @@ namespace ScenarioBuilder.Forms
             this.scenarioRecorderToolStripMenuItem,
             this.toolStripSeparator22,
             this.windowBrowserToolStripMenuItem,
+            this.componentManagerToolStripMenuItem,
             this.toolStripSeparator1,
             this.optionsToolStripMenuItem1});
             this.optionsToolStripMenuItem.Name = "optionsToolStripMenuItem";
@@ -685,6 +687,12 @@ namespace ScenarioBuilder.Forms
             this.windowBrowserToolStripMenuItem.Name = "windowBrowserToolStripMenuItem";
             this.windowBrowserToolStripMenuItem.Text = "&Window Browser...";
             this.windowBrowserToolStripMenuItem.Click += new System.EventHandler(this.mnWindowBrowser_Click);
+            // 
+            // componentManagerToolStripMenuItem
+            // 
+            this.componentManagerToolStripMenuItem.Name = "componentManagerToolStripMenuItem";
+            this.componentManagerToolStripMenuItem.Text = "Scenarios/Components &Manager...";
+            this.componentManagerToolStripMenuItem.Click += new System.EventHandler(this.componentManagerToolStripMenuItem_Click);
             // 
             // toolStripSeparator1
             // 

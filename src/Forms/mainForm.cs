@@ -205,6 +205,7 @@ namespace ScenarioBuilder.Forms
         public ToolStripMenuItem switchToProjectToolStripMenuItem;
         private ToolStripMenuItem playToolStripMenuItem1;
         private ToolStripMenuItem windowBrowserToolStripMenuItem;
+        private ToolStripMenuItem componentManagerToolStripMenuItem;
         private ToolStripMenuItem importToolStripMenuItem;
         private ToolStripButton toolStripButtonText;
         private ToolStripButton toolStripButtonGraphical;
@@ -834,6 +835,11 @@ namespace ScenarioBuilder.Forms
         private void importToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Import();
+        }
+
+        private void componentManagerToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new ComponentManager().ShowDialog(this);
         }
 
         #endregion

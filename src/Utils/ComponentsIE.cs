@@ -174,7 +174,7 @@ namespace ScenarioBuilder.Utils
         public static void importScenarioComponent()
         {
             var openFileDlg = new OpenFileDialog();
-            openFileDlg.Filter = (@"Zip Files (*.ZIP)|*.ZIP|All files (*.*)|*.*");
+            openFileDlg.Filter = (@"Zip Files (*.ZIP)|*.zip;*.ZIP|All files (*.*)|*.*");
             openFileDlg.Multiselect = false;
 
             DialogResult result = openFileDlg.ShowDialog();
