@@ -407,12 +407,9 @@ namespace ScenarioBuilder.Forms
 
                 Singleton.s_singleton.m_bSaveForSend = false;
 
-                // After this the in-memory scenario name has no path. scenariofolder is then the
-                // bare name without extension, used as the server folder name, for example
-                // "C:\proj\Login.xml" gives "Login".
-                scenario.SetScenarioName(cleanedname);
-                
-                scenariofolder = scenario.GetScenarioNameNoPathNoExt();
+                // scenariofolder is the bare name without extension, used as the server folder
+                // name, for example "C:\proj\Login.xml" gives "Login". The scenario keeps its file.
+                scenariofolder = Path.GetFileNameWithoutExtension(cleanedname);
 
                 // End "scenario" file sending system
             }

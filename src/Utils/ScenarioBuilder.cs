@@ -160,12 +160,12 @@ namespace ScenarioBuilder.Utils
                 TopMostMessageBox.Show("Could not find projectfolder " + projectfolder + "\r\n Please check scenariobuilder.ini", "Error");        
         }
         /// <summary>
-        /// Only a backslash counts as a separator. For example, "C:\a\b.txt" gives "b.txt". A name
-        /// with no backslash is returned unchanged.
+        /// A backslash or the platform's separator counts as a separator. For example, "C:\a\b.txt"
+        /// gives "b.txt". A name with no separator is returned unchanged.
         /// </summary>
         public static string StripPath(string fullpath)
         {
-            int idx = fullpath.LastIndexOf("\\");
+            int idx = fullpath.LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar });
             if (idx >= 0)
             {
                 fullpath = fullpath.Substring(idx+1);
@@ -175,11 +175,11 @@ namespace ScenarioBuilder.Utils
         }
         /// <summary>
         /// This is the counterpart of StripPath. For example, "C:\a\b.txt" gives "C:\a". A name
-        /// with no backslash gives "", not the input.
+        /// with no separator gives "", not the input.
         /// </summary>
         public static string GetPath(string fullpath)
         {
-            int idx = fullpath.LastIndexOf("\\");
+            int idx = fullpath.LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar });
 
             if (idx >= 0)
             {
