@@ -602,10 +602,14 @@ namespace ScenarioBuilder.Forms
             {
                 return;
             }
-            WebBrowser browser = new WebBrowser();
+            // Drawn as formatted text, as the action help is, once the page is shown.
+            RichTextBox browser = new RichTextBox();
             browser.Dock = DockStyle.Fill;
-            browser.Url = new Uri(path);
+            browser.ReadOnly = true;
+            browser.BorderStyle = BorderStyle.None;
+            browser.BackColor = Color.White;
             XtraUserControl page = new XtraUserControl();
+            page.Load += (sender, e) => ScenarioBuilder.Forms.HTML.HtmlDisplay.ShowHtml(browser, File.ReadAllText(path));
             page.Controls.Add(browser);
             scenarioTabControl.AddForm(page);
         }

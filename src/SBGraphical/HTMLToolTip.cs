@@ -1,17 +1,20 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using ScenarioBuilder.Forms.HTML;
 using ScenarioBuilder.Utils;
 
 namespace ScenarioBuilder.SBGraphical
 {
     /// <summary>
     /// The help popup of a component step ("?" button): shows an HTML page next to the cursor and
-    /// closes as soon as another window is activated.
+    /// closes as soon as another window is activated. The page is drawn as formatted text, as
+    /// the action help is.
     /// </summary>
     public class HTMLToolTip : Form
     {
-        private System.Windows.Forms.WebBrowser webBrowser;
+        private System.Windows.Forms.RichTextBox webBrowser;
+        private string m_html = "";
 
         public HTMLToolTip()
         {
@@ -26,7 +29,15 @@ namespace ScenarioBuilder.SBGraphical
         {
             string path = Path.Combine(FileManager.s_initialCurrentPath,
                 file.Replace('\\', Path.DirectorySeparatorChar).TrimStart(Path.DirectorySeparatorChar));
-            this.webBrowser.Url = new Uri(path);
+            m_html = File.ReadAllText(path);
+        }
+
+        /// <summary>
+        /// The page is drawn once the box exists.
+        /// </summary>
+        private void HTMLToolTip_Load(object sender, EventArgs e)
+        {
+            HtmlDisplay.ShowHtml(this.webBrowser, m_html);
         }
 
         private void HTMLToolTip_Deactivate(object sender, EventArgs e)
@@ -36,13 +47,16 @@ namespace ScenarioBuilder.SBGraphical
 
         private void InitializeComponent()
         {
-            this.webBrowser = new System.Windows.Forms.WebBrowser();
+            this.webBrowser = new System.Windows.Forms.RichTextBox();
             this.SuspendLayout();
             // 
             // webBrowser
             // 
             this.webBrowser.Dock = System.Windows.Forms.DockStyle.Fill;
             this.webBrowser.Name = "webBrowser";
+            this.webBrowser.ReadOnly = true;
+            this.webBrowser.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.webBrowser.BackColor = System.Drawing.Color.White;
             this.webBrowser.TabIndex = 0;
             // 
             // HTMLToolTip
@@ -54,6 +68,7 @@ namespace ScenarioBuilder.SBGraphical
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Deactivate += new System.EventHandler(this.HTMLToolTip_Deactivate);
+            this.Load += new System.EventHandler(this.HTMLToolTip_Load);
             this.ResumeLayout(false);
         }
     }
