@@ -29,7 +29,8 @@ namespace ScenarioBuilder.SBGraphical
         {
             string path = Path.Combine(FileManager.s_initialCurrentPath,
                 file.Replace('\\', Path.DirectorySeparatorChar).TrimStart(Path.DirectorySeparatorChar));
-            m_html = File.ReadAllText(path);
+            // A page that is not installed leaves the popup empty, as the browser it replaces did.
+            m_html = File.Exists(path) ? File.ReadAllText(path) : "";
         }
 
         /// <summary>
