@@ -55,7 +55,16 @@ namespace ScenarioBuilder.DataTypes
                 }
             }
             var multiselectionCommandMember = new MultiSelectionCommandMember(commandMembers);
+            multiselectionCommandMember.SetParentCommand(this);
             return multiselectionCommandMember;
+        }
+
+        /// <summary>
+        /// The selected commands recorded their changes as the member passed the value on to
+        /// them, so the selection itself records nothing more.
+        /// </summary>
+        public override void NotifyPropertiesChanged(CommandMember property)
+        {
         }
         private bool DoesSupportMassUpdate(CommandMember commandMember)
         {

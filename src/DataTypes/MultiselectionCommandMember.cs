@@ -32,9 +32,17 @@ namespace ScenarioBuilder.DataTypes
         {
             // Each member is set with notify so every command reacts. The wrapper's own value is
             // stored without notifying, to avoid a second round of notifications.
+            int changed = commandMemberList.Count(commandMember => commandMember.GetValue() != value);
             foreach (var commandMember in commandMemberList)
             {
                 commandMember.SetValue(value, true);
+            }
+            // The changes the commands recorded are linked, so one undo takes the whole edit back.
+            DoUndoList undoList = DoUndoList.Current;
+            for (int i = undoList.Count() - changed + 1; i < undoList.Count(); i++)
+            {
+                undoList.At(i - 1).b_linkedWithNext = true;
+                undoList.At(i).b_linkedWithPrev = true;
             }
             base.SetValue(value, false);
         }

@@ -176,6 +176,8 @@ namespace ScenarioBuilder.Tests
                 DoUndoList.Current.Redo();
                 Assert.Equal(after, Xml(scenario));
             }
+            // The window is never shown or closed; its hot keys are let go for the next window.
+            form.UnregisterHotkeys();
         }
 
         [Fact]
