@@ -112,6 +112,7 @@ namespace ScenarioBuilder.Forms
                 ScenarioBuilder.Utils.FileManager.SetProjectFolder(newProjectFolder);
                 m_scenarioBuilderIni.SetValue("projectfolder", newProjectFolder);
                 m_scenarioBuilderIni.Write();
+                UpdateOnProjectSwitching();
             }
         }
 
