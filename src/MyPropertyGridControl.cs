@@ -758,7 +758,7 @@ namespace ScenarioBuilder
                     }
 
                     SetLastWindowButton buttonsetlastwindow = new SetLastWindowButton(cm);
-                    buttonsetlastwindow.Kind = ButtonPredefines.Combo;
+                    buttonsetlastwindow.Kind = ButtonPredefines.Glyph;
                     buttonsetlastwindow.ToolTip = "Set the last  window";
                     index = Singleton.s_singleton.GetMainForm().imageListSmall.Images.IndexOfKey("lastwin.png");
                     if (index >= 0)
