@@ -49,7 +49,8 @@ public class CustomClass : CollectionBase, ICustomTypeDescriptor
     }
 
     /// <summary>
-    /// The text a nested class shows in its parent row: the values of its rows joined with ", ".
+    /// The text a nested class shows in its parent row: the values of its rows joined with ", ";
+    /// a picture shows in its own row only.
     /// </summary>
     public object GetDisplayName()
     {
@@ -58,7 +59,7 @@ public class CustomClass : CollectionBase, ICustomTypeDescriptor
         {
             object value = p.Value;
             CustomClass nested = value as CustomClass;
-            string part = nested != null ? nested.GetDisplayName().ToString() : Convert.ToString(value);
+            string part = nested != null ? nested.GetDisplayName().ToString() : value is System.Drawing.Image ? "" : Convert.ToString(value);
             if (part.Length > 0)
             {
                 text += (text.Length > 0 ? ", " : "") + part;
