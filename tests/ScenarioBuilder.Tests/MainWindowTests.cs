@@ -17,75 +17,14 @@ namespace ScenarioBuilder.Tests
 {
     /// <summary>
     /// The main window, constructed as Program.Main does behind the licence check, driven through
-    /// its menus and handlers as clicks would (J01-J07, J27), and the licence check's refusals (J31).
+    /// its menus and handlers as clicks would (J01-J07, J16, J17, J27, J28), and the licence check's
+    /// refusals (J31).
     /// </summary>
-    public class MainWindowTests : IDisposable
+    public class MainWindowTests : TestBase
     {
-        /// <summary>
-        /// A projects folder with the projects P (selected) and Q, each with a scenarios folder.
-        /// </summary>
-        static readonly string ProjectFolder = Path.Combine(Path.GetTempPath(), "sbmain" + Guid.NewGuid().ToString("N"));
-
-        readonly mainForm m_form;
-
         public MainWindowTests()
         {
-            FileManager.s_initialCurrentPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(Path.Combine(ProjectFolder, "P", "scenarios"));
-            Directory.CreateDirectory(Path.Combine(ProjectFolder, "Q", "scenarios"));
-            File.WriteAllText(Path.Combine(ProjectFolder, "projectconfig.xml"), "<projects>" + Project("P", true) + Project("Q", false) + "</projects>");
-            // The preferences seed, which the program copies from its install folder on first use.
-            File.Copy(Path.Combine(FileManager.s_initialCurrentPath, "Resources", "Configuration", "preferences.xml"), Path.Combine(ProjectFolder, "preferences.xml"), true);
-            FileManager.SetProjectFolder(ProjectFolder);
-            m_form = new mainForm();
-            m_form.Show();
-            Pump();
-        }
-
-        static string Project(string name, bool selected)
-        {
-            return "<project name=\"" + name + "\" selected=\"" + (selected ? "1" : "0") + "\" csvfolder=\"variables\" bmpfolder=\"images\" scenariofolder=\"scenarios\" componentfolder=\"components\" documentfolder=\"documents\"/>";
-        }
-
-        public void Dispose()
-        {
-            if (!m_form.IsDisposed)
-            {
-                foreach (ScenarioTabPage page in m_form.scenarioTabControl.TabPages.OfType<ScenarioTabPage>())
-                {
-                    page.IsSaved = true;
-                }
-                m_form.Close();
-            }
-        }
-
-        /// <summary>
-        /// Lets the window handle its messages and timers for a moment.
-        /// </summary>
-        static void Pump()
-        {
-            for (int i = 0; i < 10; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(30);
-            }
-        }
-
-        T Field<T>(string name)
-        {
-            return (T)typeof(mainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(m_form);
-        }
-
-        void Click(string item)
-        {
-            Field<ToolStripItem>(item).PerformClick();
-            Pump();
-        }
-
-        void Raise(string handler, object sender)
-        {
-            typeof(mainForm).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_form, new object[] { sender, EventArgs.Empty });
-            Pump();
+            OpenWindow();
         }
 
         ScenarioTabPage SelectedPage
@@ -96,7 +35,7 @@ namespace ScenarioBuilder.Tests
         /// <summary>
         /// A scenario file of project P holding one wait step.
         /// </summary>
-        static string ScenarioFile(string name)
+        string ScenarioFile(string name)
         {
             ScenarioCommandContainer scenario = CommandFactory.CreateScenario();
             scenario.Add(CommandFactory.CreateCommand("wait"));
@@ -109,12 +48,12 @@ namespace ScenarioBuilder.Tests
         public void StartShowsTheScenarioPageWithTheActionsPropertiesAndDescription()
         {
             Assert.True(m_form.Visible);
-            Assert.Equal(new[] { "&File", "&Edit", "&View", "&Scenario", "&Run", "&Tools", "&Help" }, Field<MenuStrip>("menuStrip1").Items.Cast<ToolStripItem>().Select(i => i.Text));
+            Assert.Equal(new[] { "&File", "&Edit", "&View", "&Scenario", "&Run", "&Tools", "&Help" }, Field<MenuStrip>(m_form, "menuStrip1").Items.Cast<ToolStripItem>().Select(i => i.Text));
             Assert.NotNull(SelectedPage);
             Assert.True(SelectedPage.Scenario.IsTemporary);
             foreach (string panel in new[] { "dockPanelActions", "dockPanelProperties", "dockPanelDescription", "dockPanelScenario" })
             {
-                Assert.Equal(DockVisibility.Visible, Field<DockPanel>(panel).Visibility);
+                Assert.Equal(DockVisibility.Visible, Field<DockPanel>(m_form, panel).Visibility);
             }
             Assert.NotEqual(0, m_form.treeListNavigator.Nodes.Count);
             Assert.StartsWith("ScenarioBuilder - [P]", m_form.Text);
@@ -138,7 +77,7 @@ namespace ScenarioBuilder.Tests
             File.WriteAllText(Path.Combine(ProjectFolder, "Q", "scenarios", "inq.xml"), "<scenario/>");
             ToolStripMenuItem switchTo = m_form.switchToProjectToolStripMenuItem;
 
-            Raise("fileToolStripMenuItem_DropDownOpening", Field<ToolStripMenuItem>("fileToolStripMenuItem"));
+            Raise("fileToolStripMenuItem_DropDownOpening", Field<ToolStripMenuItem>(m_form, "fileToolStripMenuItem"));
             Assert.Equal(new[] { "P", "Q" }, switchTo.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
             switchTo.DropDownItems[1].PerformClick();
             Pump();
@@ -159,11 +98,12 @@ namespace ScenarioBuilder.Tests
         }
 
         [Fact]
-        public void RecentFileOpensTheScenarioOnce()
+        public void RecentFileOpensTheScenarioOnceAndTheListIsKeptForTheNextStart()
         {
             string file = ScenarioFile("recent");
             m_form.mruManager.Add(file);
-            ToolStripMenuItem recent = Field<ToolStripMenuItem>("recentFilesToolStripMenuItem");
+            ToolStripMenuItem recent = Field<ToolStripMenuItem>(m_form, "recentFilesToolStripMenuItem");
+            Assert.Equal("&1 recent.xml", recent.DropDownItems[0].Text);
 
             recent.DropDownItems[0].PerformClick();
             recent.DropDownItems[0].PerformClick();
@@ -173,6 +113,9 @@ namespace ScenarioBuilder.Tests
             Assert.Equal(file, SelectedPage.Scenario.GetScenarioName());
             Assert.Single(SelectedPage.Scenario);
             Assert.Single(m_form.scenarioTabControl.TabPages.OfType<ScenarioTabPage>(), p => p.Text == "recent");
+            ToolStripMenuItem nextStart = new ToolStripMenuItem();
+            new MRUManager(nextStart, m_form);
+            Assert.Equal("&1 " + file, nextStart.DropDownItems[0].Text);
         }
 
         [Fact]
@@ -217,7 +160,7 @@ namespace ScenarioBuilder.Tests
         [Fact]
         public void ViewMenuAndTheSmallLayoutShowAndHidePanels()
         {
-            DockPanel properties = Field<DockPanel>("dockPanelProperties");
+            DockPanel properties = Field<DockPanel>(m_form, "dockPanelProperties");
             properties.Hide();
             Click("propertiesWindowToolStripMenuItem");
             Assert.Equal(DockVisibility.Visible, properties.Visibility);
@@ -226,7 +169,7 @@ namespace ScenarioBuilder.Tests
             Assert.Equal(2, m_form.m_layout);
             Assert.Equal(DockVisibility.Hidden, properties.Visibility);
             Assert.Equal(DockVisibility.Hidden, m_form.dockPanelScenario.Visibility);
-            Assert.Equal(DockVisibility.Visible, Field<DockPanel>("dockPanelActions").Visibility);
+            Assert.Equal(DockVisibility.Visible, Field<DockPanel>(m_form, "dockPanelActions").Visibility);
 
             Click("switchToDefaultLayoutToolStripMenuItem");
             Assert.Equal(1, m_form.m_layout);
@@ -235,7 +178,62 @@ namespace ScenarioBuilder.Tests
         }
 
         [Fact]
-        public void LicenceWithoutFileOrWithARefusedKeyDoesNotPass()
+        public void SendToBaseUploadsTheScenarioAndTheFilesItNamesUnderTheirFileNames()
+        {
+            string server = Path.Combine(ProjectFolder, "base");
+            string address = StartBase(server);
+            m_form.m_scenarioBuilderIni.SetValue("server", address);
+            m_form.LoadScenario(ScenarioWithFiles("Main"));
+
+            Click("sendToolStripMenuItem");
+
+            Assert.Equal(new[] { "Send sucessfull!: Scenario has been successfully sent to " + address + "\n" }, m_messages);
+            Assert.Equal(new[] { "Main.xml", "logo.bmp", "users.csv" }, Directory.GetFiles(Path.Combine(server, "Main")).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
+            string sent = File.ReadAllText(Path.Combine(server, "Main", "Main.xml"));
+            Assert.Contains("image=\"logo.bmp\"", sent);
+            Assert.Contains("csvfilename=\"users.csv\"", sent);
+        }
+
+        [Fact]
+        public void AScenarioExportedToAFolderImportsIntoAnotherProjectWithItsFiles()
+        {
+            m_form.m_scenarioBuilderIni.SetValue("server", StartBase(Path.Combine(ProjectFolder, "base")));
+            m_form.LoadScenario(ScenarioWithFiles("Main"));
+            string exported = Path.Combine(ProjectFolder, "exported");
+            Directory.CreateDirectory(exported);
+            PickInDialog(exported);
+            Click("toolStripMenuItem10");
+            ProjectManager.sManager.SetWorkingProject("Q");
+            PickInDialog(Path.Combine(exported, "Main.xml"));
+
+            Click("importToolStripMenuItem");
+
+            Assert.Equal(new[] { "Export sucessfull!", "Import sucessfull!" }, m_messages.Select(m => m.Substring(0, m.IndexOf(':'))));
+            string imported = Path.Combine(ProjectFolder, "Q", "scenarios", "Main.xml");
+            Assert.Equal(imported, SelectedPage.Scenario.GetScenarioName());
+            Assert.Equal(Path.Combine(ProjectFolder, "Q", "images", "logo.bmp"), SelectedPage.Scenario[0].GetCommandMembersInChildNodeIfExists("bitmap").Get("image").GetValue());
+            Assert.True(File.Exists(Path.Combine(ProjectFolder, "Q", "images", "logo.bmp")));
+            Assert.True(File.Exists(Path.Combine(ProjectFolder, "Q", "variables", "users.csv")));
+        }
+
+        [Fact]
+        public void AboutShowsTheVersionAndCheckForUpdatesTellsOfANewerOne()
+        {
+            string site = Path.Combine(ProjectFolder, "site");
+            Directory.CreateDirectory(site);
+            File.WriteAllText(Path.Combine(site, "version.txt"), "ver=7.6\nnotes=Faster playing\n");
+            string preferences = Path.Combine(ProjectFolder, "preferences.xml");
+            File.WriteAllText(preferences, File.ReadAllText(preferences).Replace("http://127.0.0.1:8123", StartBase(site)));
+
+            Click("aboutScenarioBuilderToolStripMenuItem");
+            Click("checkForUpdatesToolStripMenuItem");
+
+            Assert.Equal("About: Copyright © Contoso\n\nBuilds automation scenarios and plays them with awplayer.\n\nVersion : 7.5", m_messages[0]);
+            Assert.Equal("Check for Updates: ScenarioBuilder 7.6 is available (installed: 7.5).\n\nver=7.6\nnotes=Faster playing\n", m_messages[1]);
+        }
+
+        [Fact]
+        public void LicenceWithoutFileWithoutKeyOrWithARefusedKeyDoesNotPass()
         {
             string missing = m_form.GetLicenseFilePath();
             Assert.Equal(Path.Combine(FileManager.s_initialCurrentPath, "license", "sblicense.lic"), missing);
@@ -244,10 +242,14 @@ namespace ScenarioBuilder.Tests
             Assert.False(result.Success);
             Assert.Equal("Invalid License File", result.Message);
 
-            string keyed = Path.Combine(ProjectFolder, "sblicense.lic");
-            File.WriteAllText(keyed, "KEY=products=scenariobuilder&hostname=" + System.Net.Dns.GetHostName() + "\n");
+            string license = Path.Combine(ProjectFolder, "sblicense.lic");
+            File.WriteAllText(license, "products=scenariobuilder\n");
+            Assert.Equal("Invalid License File", new ValidateLicense(license).Result.Message);
+
+            // A key the decoder refuses gives no tokens; Program.Main takes that as an invalid file.
+            File.WriteAllText(license, "KEY=products=scenariobuilder&hostname=" + System.Net.Dns.GetHostName() + "\n");
             Assert.Empty(new LicenseKey().getTokenData("products=scenariobuilder"));
-            Assert.Throws<KeyNotFoundException>(() => new ValidateLicense(keyed));
+            Assert.Throws<KeyNotFoundException>(() => new ValidateLicense(license));
         }
     }
 }

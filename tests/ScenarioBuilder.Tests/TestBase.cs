@@ -1,0 +1,297 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+using ScenarioBuilder.DataTypes;
+using ScenarioBuilder.Forms;
+using ScenarioBuilder.UI;
+using ScenarioBuilder.Utils;
+
+namespace ScenarioBuilder.Tests
+{
+    /// <summary>
+    /// The state each test starts from: the install folder is the test output (where the build puts
+    /// the program's data and the stand-ins), a new projects folder holds the projects P (selected)
+    /// and Q with the settings seeds, and what an earlier run left in the user's folders (dock
+    /// layouts, recent files, window bounds) is gone. OpenWindow constructs the main window as
+    /// Program.Main does behind the licence check; its message boxes are answered and remembered.
+    /// </summary>
+    public abstract class TestBase : IDisposable
+    {
+        protected static readonly string Install = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+
+        protected readonly string ProjectFolder = Path.Combine(Path.GetTempPath(), "sbtest" + Guid.NewGuid().ToString("N"));
+        protected mainForm m_form;
+
+        /// <summary>
+        /// "title: text" of each message box, in the order they were shown.
+        /// </summary>
+        protected readonly List<string> m_messages = new List<string>();
+
+        /// <summary>
+        /// The button a message box is answered with when it has one (else it is closed).
+        /// </summary>
+        protected string m_answer = "Yes";
+
+        readonly string m_ini = File.ReadAllText(Install + "ScenarioBuilder.ini");
+        readonly List<Process> m_processes = new List<Process>();
+        readonly List<System.Windows.Forms.Timer> m_timers = new List<System.Windows.Forms.Timer>();
+        System.Windows.Forms.Timer m_messageBoxes;
+        bool m_timedOut;
+
+        protected TestBase()
+        {
+            FileManager.s_initialCurrentPath = Install;
+            foreach (string project in new[] { "P", "Q" })
+            {
+                foreach (string folder in new[] { "scenarios", "images", "variables", "components" })
+                {
+                    Directory.CreateDirectory(Path.Combine(ProjectFolder, project, folder));
+                }
+            }
+            File.WriteAllText(Path.Combine(ProjectFolder, "projectconfig.xml"), "<projects>" + Project("P", true) + Project("Q", false) + "</projects>");
+            // The settings seeds, which the program copies from its install folder on first use.
+            foreach (string seed in new[] { "preferences.xml", "recorderhotkey.xml" })
+            {
+                File.Copy(Path.Combine(Install, "Resources", "Configuration", seed), Path.Combine(ProjectFolder, seed));
+            }
+            FileManager.SetProjectFolder(ProjectFolder);
+            foreach (string file in new[] { "ApplicationLayout.xml", "MinimalLayout.xml", "RecentFiles.txt" })
+            {
+                File.Delete(CommonData.configFolder + file);
+            }
+            Properties.Settings.Default.Reset();
+            DoUndoList.Current = new DoUndoList("test");
+        }
+
+        static string Project(string name, bool selected)
+        {
+            return "<project name=\"" + name + "\" selected=\"" + (selected ? "1" : "0") + "\" csvfolder=\"variables\" bmpfolder=\"images\" scenariofolder=\"scenarios\" componentfolder=\"components\" documentfolder=\"documents\"/>";
+        }
+
+        protected void OpenWindow()
+        {
+            m_form = new mainForm();
+            m_form.Show();
+            m_messageBoxes = new System.Windows.Forms.Timer { Interval = 100 };
+            m_messageBoxes.Tick += (sender, e) => AnswerMessageBoxes();
+            m_messageBoxes.Start();
+            // A dialog nobody answers would hang the run: after a minute every window but the
+            // main one is closed, and the test fails.
+            System.Windows.Forms.Timer watchdog = new System.Windows.Forms.Timer { Interval = 60000 };
+            m_timers.Add(watchdog);
+            watchdog.Tick += (sender, e) =>
+            {
+                watchdog.Stop();
+                m_timedOut = true;
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != m_form && f.Visible).ToList())
+                {
+                    form.Close();
+                }
+            };
+            watchdog.Start();
+            Pump();
+        }
+
+        void AnswerMessageBoxes()
+        {
+            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+            {
+                m_messages.Add(box.Text + ": " + Field<string>(box, "msgbox_text"));
+                Button answer = Field<Button[]>(box, "buttons").FirstOrDefault(b => b != null && b.Text.Replace("&", "") == m_answer);
+                if (answer != null)
+                {
+                    answer.PerformClick();
+                }
+                else
+                {
+                    box.Close();
+                }
+            }
+        }
+
+        public virtual void Dispose()
+        {
+            foreach (System.Windows.Forms.Timer timer in m_timers)
+            {
+                timer.Dispose();
+            }
+            if (m_form != null)
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != m_form && f.Visible).ToList())
+                {
+                    form.Close();
+                }
+                if (!m_form.IsDisposed)
+                {
+                    foreach (ScenarioTabPage page in m_form.scenarioTabControl.TabPages.OfType<ScenarioTabPage>())
+                    {
+                        page.IsSaved = true;
+                    }
+                    m_form.timerAwPlayer.Enabled = false;
+                    m_form.Close();
+                }
+                m_messageBoxes.Dispose();
+            }
+            foreach (Process process in m_processes.Where(p => !p.HasExited))
+            {
+                process.Kill();
+            }
+            File.WriteAllText(Install + "ScenarioBuilder.ini", m_ini);
+            Singleton.s_singleton.m_bSaveForSend = false;
+            Xunit.Assert.False(m_timedOut, "A window was left open for a minute.");
+        }
+
+        /// <summary>
+        /// Lets the windows handle their messages and timers for a moment.
+        /// </summary>
+        protected static void Pump(int times = 10)
+        {
+            for (int i = 0; i < times; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(30);
+            }
+        }
+
+        /// <summary>
+        /// Pumps until the condition holds (at most about 20 seconds).
+        /// </summary>
+        protected static void PumpUntil(Func<bool> condition)
+        {
+            for (int i = 0; i < 700 && !condition(); i++)
+            {
+                Pump(1);
+            }
+        }
+
+        /// <summary>
+        /// Runs the answer on the form of type T once it shows, from a timer, so a modal dialog can
+        /// be answered while its caller waits.
+        /// </summary>
+        protected void WhenShown<T>(Action<T> answer, Func<T, bool> which = null) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            m_timers.Add(timer);
+            timer.Tick += (sender, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which == null || which(f)));
+                if (form != null)
+                {
+                    timer.Dispose();
+                    answer(form);
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// Picks the file or folder in the next file or folder dialog that shows, and presses its
+        /// OK button.
+        /// </summary>
+        protected void PickInDialog(string path)
+        {
+            WhenShown<Form>(form =>
+            {
+                object dialog = Field<object>(form, "owner");
+                if (dialog is FolderBrowserDialog)
+                {
+                    ((FolderBrowserDialog)dialog).SelectedPath = path;
+                    Field<Button>(dialog, "okButton").PerformClick();
+                }
+                else
+                {
+                    Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
+                    Field<Button>(dialog, "openSaveButton").PerformClick();
+                }
+            }, form => form.GetType().Name == "DialogForm");
+        }
+
+        /// <summary>
+        /// A field of the object, public or not, declared by its class or a base class.
+        /// </summary>
+        protected static T Field<T>(object target, string name)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    return (T)field.GetValue(target);
+                }
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
+        protected static object Invoke(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+        }
+
+        /// <summary>
+        /// Clicks the main window's menu item or tool button.
+        /// </summary>
+        protected void Click(string item)
+        {
+            Field<ToolStripItem>(m_form, item).PerformClick();
+            Pump();
+        }
+
+        /// <summary>
+        /// Calls the main window's event handler as its control would.
+        /// </summary>
+        protected void Raise(string handler, object sender = null)
+        {
+            Invoke(m_form, handler, sender, EventArgs.Empty);
+            Pump();
+        }
+
+        /// <summary>
+        /// A saved scenario of project P with a reference time, naming a parameter file and an
+        /// image of P.
+        /// </summary>
+        protected string ScenarioWithFiles(string name)
+        {
+            string csv = Path.Combine(ProjectFolder, "P", "variables", "users.csv");
+            File.WriteAllText(csv, "user,password\n");
+            string image = Path.Combine(ProjectFolder, "P", "images", "logo.bmp");
+            using (Bitmap bitmap = new Bitmap(30, 20))
+            {
+                bitmap.Save(image, ImageFormat.Bmp);
+            }
+            ScenarioCommandContainer scenario = CommandFactory.CreateScenario();
+            scenario.GetAttributeMember("csvfilename").SetValue(csv, false);
+            scenario.GetAttributeMember("referencetime").SetValue("1.5", false);
+            BelmetoCommand find = CommandFactory.CreateCommand("findbitmap");
+            find.GetCommandMembersInChildNodeIfExists("bitmap").Get("image").SetValue(image, false);
+            scenario.Add(find);
+            string file = Path.Combine(ProjectFolder, "P", "scenarios", name + ".xml");
+            scenario.Save(file);
+            return file;
+        }
+
+        /// <summary>
+        /// Starts the Base server stand-in (alserver.exe from the test output) on a free port of
+        /// this machine, serving the folder; returns its address. It is stopped after the test.
+        /// </summary>
+        protected string StartBase(string folder)
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            Process server = Process.Start(new ProcessStartInfo("mono", "\"" + Install + "alserver.exe\" \"" + folder + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true });
+            m_processes.Add(server);
+            server.StandardOutput.ReadLine();
+            return "http://127.0.0.1:" + port;
+        }
+    }
+}
