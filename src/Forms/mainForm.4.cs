@@ -112,6 +112,7 @@ namespace ScenarioBuilder.Forms
                 ScenarioBuilder.Utils.FileManager.SetProjectFolder(newProjectFolder);
                 m_scenarioBuilderIni.SetValue("projectfolder", newProjectFolder);
                 m_scenarioBuilderIni.Write();
+                UpdateOnProjectSwitching();
             }
         }
 
@@ -324,7 +325,7 @@ namespace ScenarioBuilder.Forms
                         if (File.Exists(path))
                         {
                             Process p = new Process();
-                            p.StartInfo.FileName = path;
+                            p.StartInfo = FileManager.ShellOpen(path);
                             p.Start();
                         }
                     }
@@ -846,7 +847,7 @@ namespace ScenarioBuilder.Forms
             if (File.Exists(helpfile))
             {
                 Process helpfileProcess = new Process();
-                helpfileProcess.StartInfo.FileName = helpfile;
+                helpfileProcess.StartInfo = ScenarioBuilder.Utils.FileManager.ShellOpen(helpfile);
 
                 try
                 {

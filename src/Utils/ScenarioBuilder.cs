@@ -137,6 +137,19 @@ namespace ScenarioBuilder.Utils
     /// </summary>
     internal class FileManager
     {
+        /// <summary>
+        /// Starts a file in the program the desktop opens it with. Mono's shell execute starts
+        /// programs alone, so off Windows the desktop's opener (xdg-open) is given the file.
+        /// </summary>
+        public static System.Diagnostics.ProcessStartInfo ShellOpen(string file)
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Unix)
+            {
+                return new System.Diagnostics.ProcessStartInfo(file);
+            }
+            return new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + file + "\"") { UseShellExecute = false };
+        }
+
         public static void SetProjectFolder(string projectfolder)
         {
             // If the folder is missing, the earlier value is kept and the user is told.
@@ -147,12 +160,12 @@ namespace ScenarioBuilder.Utils
                 TopMostMessageBox.Show("Could not find projectfolder " + projectfolder + "\r\n Please check scenariobuilder.ini", "Error");        
         }
         /// <summary>
-        /// Only a backslash counts as a separator. For example, "C:\a\b.txt" gives "b.txt". A name
-        /// with no backslash is returned unchanged.
+        /// A backslash or the platform's separator counts as a separator. For example, "C:\a\b.txt"
+        /// gives "b.txt". A name with no separator is returned unchanged.
         /// </summary>
         public static string StripPath(string fullpath)
         {
-            int idx = fullpath.LastIndexOf("\\");
+            int idx = fullpath.LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar });
             if (idx >= 0)
             {
                 fullpath = fullpath.Substring(idx+1);
@@ -162,11 +175,11 @@ namespace ScenarioBuilder.Utils
         }
         /// <summary>
         /// This is the counterpart of StripPath. For example, "C:\a\b.txt" gives "C:\a". A name
-        /// with no backslash gives "", not the input.
+        /// with no separator gives "", not the input.
         /// </summary>
         public static string GetPath(string fullpath)
         {
-            int idx = fullpath.LastIndexOf("\\");
+            int idx = fullpath.LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar });
 
             if (idx >= 0)
             {
