@@ -28,129 +28,16 @@ namespace ScenarioBuilder.Tests
     /// the window browser (J25), picking points and areas (J26), options and action help (J03, J08,
     /// J29); then the rules they rest on.
     /// </summary>
-    public class DialogTests : IDisposable
+    public class DialogTests : TestBase
     {
-        static readonly string ProjectFolder = Path.Combine(Path.GetTempPath(), "sbdialog" + Guid.NewGuid().ToString("N"));
-
-        readonly mainForm m_form;
-        readonly string m_ini;
-        readonly List<string> m_messages = new List<string>();
-        readonly System.Windows.Forms.Timer m_messageBoxes = new System.Windows.Forms.Timer { Interval = 100 };
-
         public DialogTests()
         {
-            FileManager.s_initialCurrentPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            foreach (string folder in new[] { "scenarios", "images", "variables", "components" })
-            {
-                Directory.CreateDirectory(Path.Combine(ProjectFolder, "P", folder));
-                Directory.CreateDirectory(Path.Combine(ProjectFolder, "Q", folder));
-            }
-            File.WriteAllText(Path.Combine(ProjectFolder, "projectconfig.xml"), "<projects>" + Project("P", true) + Project("Q", false) + "</projects>");
-            Seed("preferences.xml");
-            FileManager.SetProjectFolder(ProjectFolder);
-            m_ini = File.ReadAllText(FileManager.s_initialCurrentPath + "ScenarioBuilder.ini");
-            // Message boxes are closed, and their titles remembered.
-            m_messageBoxes.Tick += (sender, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
-                {
-                    m_messages.Add(box.Text);
-                    box.Close();
-                }
-            };
-            m_messageBoxes.Start();
-            m_form = new mainForm();
-            m_form.Show();
-            Pump();
-            m_messages.Clear();
-        }
-
-        /// <summary>
-        /// A settings seed, which the program copies from its install folder on first use.
-        /// </summary>
-        static void Seed(string file)
-        {
-            File.Copy(Path.Combine(FileManager.s_initialCurrentPath, "Resources", "Configuration", file), Path.Combine(ProjectFolder, file), true);
-        }
-
-        static string Project(string name, bool selected)
-        {
-            return "<project name=\"" + name + "\" selected=\"" + (selected ? "1" : "0") + "\" csvfolder=\"variables\" bmpfolder=\"images\" scenariofolder=\"scenarios\" componentfolder=\"components\" documentfolder=\"documents\"/>";
-        }
-
-        public void Dispose()
-        {
-            m_messageBoxes.Dispose();
-            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != m_form).ToList())
-            {
-                form.Close();
-            }
-            foreach (ScenarioTabPage page in m_form.scenarioTabControl.TabPages.OfType<ScenarioTabPage>())
-            {
-                page.IsSaved = true;
-            }
-            m_form.Close();
-            File.WriteAllText(FileManager.s_initialCurrentPath + "ScenarioBuilder.ini", m_ini);
-        }
-
-        static void Pump(int times = 10)
-        {
-            for (int i = 0; i < times; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(30);
-            }
-        }
-
-        /// <summary>
-        /// Pumps until the condition holds (at most about 20 seconds).
-        /// </summary>
-        static void PumpUntil(Func<bool> condition)
-        {
-            for (int i = 0; i < 700 && !condition(); i++)
-            {
-                Pump(1);
-            }
-        }
-
-        /// <summary>
-        /// Runs the answer on the dialog of type T once it shows, from a timer, so a modal dialog
-        /// can be answered while its caller waits.
-        /// </summary>
-        static void WhenShown<T>(Action<T> answer) where T : Form
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form != null)
-                {
-                    timer.Dispose();
-                    answer(form);
-                }
-            };
-            timer.Start();
-        }
-
-        static object Invoke(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
-        }
-
-        static T Control<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+            OpenWindow();
         }
 
         static void Click(object form, string button)
         {
-            Control<Button>(form, button).PerformClick();
-        }
-
-        void Raise(string handler)
-        {
-            Invoke(m_form, handler, null, EventArgs.Empty);
-            Pump();
+            Field<Button>(form, button).PerformClick();
         }
 
         /// <summary>
@@ -187,41 +74,6 @@ namespace ScenarioBuilder.Tests
         }
 
         /// <summary>
-        /// Focuses the property grid row at the path of captions (child rows after a '/').
-        /// </summary>
-        void FocusRow(string path)
-        {
-            BaseRow row = null;
-            PumpUntil(() => (row = FindRow(path)) != null);
-            m_form.propertyGridControl1.FocusedRow = row;
-        }
-
-        /// <summary>
-        /// The row once the grid shows the focused step (it is redrawn from a timer); each caption
-        /// is looked for below the row of the one before.
-        /// </summary>
-        BaseRow FindRow(string path)
-        {
-            BaseRow row = null;
-            IEnumerable<BaseRow> rows = m_form.propertyGridControl1.Rows;
-            foreach (string caption in path.Split('/'))
-            {
-                row = Below(rows).FirstOrDefault(r => r.Properties.Caption == caption);
-                if (row == null)
-                {
-                    return null;
-                }
-                rows = row.ChildRows;
-            }
-            return row;
-        }
-
-        static IEnumerable<BaseRow> Below(IEnumerable<BaseRow> rows)
-        {
-            return rows.SelectMany(r => new[] { r }.Concat(Below(r.ChildRows)));
-        }
-
-        /// <summary>
         /// Clicks the button of the focused row's editor.
         /// </summary>
         void ClickRowButton(string path, int button)
@@ -251,11 +103,11 @@ namespace ScenarioBuilder.Tests
         /// <summary>
         /// Names the new image in the Save File dialog the capture asks with.
         /// </summary>
-        static void NameImage(string name)
+        void NameImage(string name)
         {
             WhenShown<SaveFile>(dialog =>
             {
-                Control<TextBox>(dialog, "textFileName").Text = name;
+                Field<TextBox>(dialog, "textFileName").Text = name;
                 Invoke(dialog, "btnApplyChanges_Click", dialog, EventArgs.Empty);
             });
         }
@@ -263,20 +115,6 @@ namespace ScenarioBuilder.Tests
         static string Members(CommandMembersInChildNode node)
         {
             return string.Join(" ", node.m_commandMembers.Select(m => m.GetName() + "=" + m.GetValue()));
-        }
-
-        string Image(string name, Color color)
-        {
-            string file = Path.Combine(ProjectManager.sManager.GetImagesFolder(), name);
-            using (Bitmap bitmap = new Bitmap(30, 20))
-            {
-                using (Graphics g = Graphics.FromImage(bitmap))
-                {
-                    g.Clear(color);
-                }
-                bitmap.Save(file, ImageFormat.Bmp);
-            }
-            return file;
         }
 
         [Fact]
@@ -311,9 +149,9 @@ namespace ScenarioBuilder.Tests
 
             Raise("contrastToolStripMenuItem_Click_1");
             Contrast contrast = Application.OpenForms.OfType<Contrast>().Single();
-            Control<TrackBar>(contrast, "contrastTrackBar").Value = 30;
+            Field<TrackBar>(contrast, "contrastTrackBar").Value = 30;
             Invoke(contrast, "contrastTrackBar_Scroll", contrast, EventArgs.Empty);
-            Assert.NotNull(Control<PictureBox>(contrast, "contPictBox").Image);
+            Assert.NotNull(Field<PictureBox>(contrast, "contPictBox").Image);
             Invoke(contrast, "updateButton_Click", contrast, EventArgs.Empty);
 
             Assert.Equal("30", step.GetCommandMembersInChildNodeIfExists("bitmap").Get("contrast").GetValue());
@@ -328,7 +166,7 @@ namespace ScenarioBuilder.Tests
             List<string> offered = null;
             WhenShown<PickVariableForm>(dialog =>
             {
-                ListBox list = Control<ListBox>(dialog, "listVariables");
+                ListBox list = Field<ListBox>(dialog, "listVariables");
                 offered = list.Items.Cast<string>().ToList();
                 list.SelectedIndex = 0;
                 Click(dialog, "btnOk");
@@ -410,10 +248,10 @@ namespace ScenarioBuilder.Tests
             Pump();
 
             Assert.False(report.m_success);
-            Assert.Equal("step = 3\r\nscenario = s.xml\r\nmessage = Timed out\r\n", Control<Control>(report, "textBox1").Text);
-            Assert.True(Control<Control>(report, "textBox1").Visible);
+            Assert.Equal("step = 3\r\nscenario = s.xml\r\nmessage = Timed out\r\n", Field<Control>(report, "textBox1").Text);
+            Assert.True(Field<Control>(report, "textBox1").Visible);
             Assert.Equal("comment", FocusedStep.CommandType);
-            DevExpress.XtraTreeList.Nodes.TreeListNode scenarioRow = Control<TreeList>(report, "treeList1").Nodes[0].Nodes[0];
+            DevExpress.XtraTreeList.Nodes.TreeListNode scenarioRow = Field<TreeList>(report, "treeList1").Nodes[0].Nodes[0];
             Assert.Equal(new[] { "wait success", "comment fail" }, scenarioRow.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetDisplayText(1) + " " + n.GetDisplayText(2)));
             Assert.Equal("", Scenario.GetAttributeMember("referencetime").GetValue());
         }
@@ -434,22 +272,6 @@ namespace ScenarioBuilder.Tests
             Assert.Equal("7", Scenario.GetAttributeMember("actualruntime").GetValue());
         }
 
-        /// <summary>
-        /// A scenario of project P that names a parameter file and an image, as files of P.
-        /// </summary>
-        string ScenarioWithFiles(string name)
-        {
-            File.WriteAllText(Path.Combine(ProjectManager.sManager.GetCsvFolder(), "users.csv"), "user,password\n");
-            ScenarioCommandContainer scenario = CommandFactory.CreateScenario();
-            scenario.GetAttributeMember("csvfilename").SetValue(Path.Combine(ProjectManager.sManager.GetCsvFolder(), "users.csv"), false);
-            BelmetoCommand find = CommandFactory.CreateCommand("findbitmap");
-            find.GetCommandMembersInChildNodeIfExists("bitmap").Get("image").SetValue(Image("logo.bmp", Color.Red), false);
-            scenario.Add(find);
-            string file = Path.Combine(ProjectManager.sManager.GetScenarioFolder(), name + ".xml");
-            scenario.Save(file);
-            return file;
-        }
-
         [Fact]
         public void ManagerCopiesAScenarioWithItsFilesToAnotherProject()
         {
@@ -457,11 +279,11 @@ namespace ScenarioBuilder.Tests
             string[] offered = null;
             WhenShown<ComponentManager>(manager =>
             {
-                TreeList list = Control<TreeList>(manager, "treeComponents");
+                TreeList list = Field<TreeList>(manager, "treeComponents");
                 list.Nodes[0].SetValue("Select", true);
                 WhenShown<ChooseProject>(choose =>
                 {
-                    ListBox projects = Control<ListBox>(choose, "listProjects");
+                    ListBox projects = Field<ListBox>(choose, "listProjects");
                     offered = projects.Items.Cast<string>().ToArray();
                     projects.SelectedIndex = 0;
                     Click(choose, "btnApplyChanges");
@@ -478,7 +300,7 @@ namespace ScenarioBuilder.Tests
             {
                 Assert.True(File.Exists(Path.Combine(ProjectFolder, "Q", file)), file);
             }
-            Assert.Equal(new[] { "Alert" }, m_messages);
+            Assert.Equal(new[] { "Alert" }, Titles);
         }
 
         [Fact]
@@ -524,8 +346,8 @@ namespace ScenarioBuilder.Tests
             string proposed = null;
             WhenShown<Favorites>(dialog =>
             {
-                proposed = Control<TextEdit>(dialog, "textFavoriteName").Text;
-                Control<TextEdit>(dialog, "textFavoriteName").Text = "Long wait";
+                proposed = Field<TextEdit>(dialog, "textFavoriteName").Text;
+                Field<TextEdit>(dialog, "textFavoriteName").Text = "Long wait";
                 Click(dialog, "btnOk");
             });
 
@@ -546,7 +368,7 @@ namespace ScenarioBuilder.Tests
             bool stayedOpen = false;
             WhenShown<Favorites>(dialog =>
             {
-                Control<TextEdit>(dialog, "textFavoriteName").Text = "a/b";
+                Field<TextEdit>(dialog, "textFavoriteName").Text = "a/b";
                 Click(dialog, "btnOk");
                 Pump();
                 stayedOpen = dialog.Visible;
@@ -558,7 +380,7 @@ namespace ScenarioBuilder.Tests
             Assert.True(stayedOpen);
 
             Assert.Equal(favorites, Directory.GetFiles(ProjectManager.sManager.getFavoriteFolder()));
-            Assert.Equal(new[] { "Favorites" }, m_messages);
+            Assert.Equal(new[] { "Favorites" }, Titles);
         }
 
         [Fact]
@@ -571,11 +393,11 @@ namespace ScenarioBuilder.Tests
             string shown = null;
             WhenShown<NewCSV>(dialog =>
             {
-                TreeList files = Control<TreeList>(dialog, "csvTree");
+                TreeList files = Field<TreeList>(dialog, "csvTree");
                 shown = files.Nodes[0].GetValue("CSVShort") + " " + files.Nodes[0].GetValue("lastLineField");
                 files.Nodes[0].SetValue("lastLineField", "7");
                 Invoke(dialog, "simpleButtonUpdateCSV_Click", dialog, EventArgs.Empty);
-                Control<TextBox>(dialog, "csvTextBox").Text = "data";
+                Field<TextBox>(dialog, "csvTextBox").Text = "data";
                 try
                 {
                     Invoke(dialog, "okSimpleButton_Click", dialog, EventArgs.Empty);
@@ -605,12 +427,12 @@ namespace ScenarioBuilder.Tests
             Raise("searchToolStripMenuItem_Click");
             frmSearch search = Application.OpenForms.OfType<frmSearch>().Single();
 
-            Control<TextEdit>(search, "txtFind").Text = "LOG";
+            Field<TextEdit>(search, "txtFind").Text = "LOG";
             Click(search, "btnFind");
             Assert.Equal("log in", FocusedStep.GetAttributeMember("comment").GetValue());
             Click(search, "btnFind");
             Assert.Equal("log out", FocusedStep.GetAttributeMember("comment").GetValue());
-            Control<TextEdit>(search, "txtReplace").Text = "sign";
+            Field<TextEdit>(search, "txtReplace").Text = "sign";
             Click(search, "btnReplace");
 
             Assert.Equal(new[] { "log in", "sign out" }, Scenario.OfType<Comment>().Select(c => c.GetAttributeMember("comment").GetValue()));
@@ -623,7 +445,7 @@ namespace ScenarioBuilder.Tests
             m_form.Text = "Target window";
             ClickRowButton("Window", 0);
             WindowBrowser browser = Application.OpenForms.OfType<WindowBrowser>().Single();
-            ListView windows = Control<ListView>(browser, "listWindows");
+            ListView windows = Field<ListView>(browser, "listWindows");
             ListViewItem target = windows.Items.Cast<ListViewItem>().First(i => i.Text == "Target window");
 
             target.Selected = true;
@@ -642,7 +464,7 @@ namespace ScenarioBuilder.Tests
             new WindowBrowser().Show();
             Pump();
             WindowBrowser browser = Application.OpenForms.OfType<WindowBrowser>().Single();
-            ListView windows = Control<ListView>(browser, "listWindows");
+            ListView windows = Field<ListView>(browser, "listWindows");
             windows.Items[0].Selected = true;
             Click(browser, "btnOk");
             BelmetoCommand step = AddAction("Windows", "Window Action");
@@ -709,13 +531,13 @@ namespace ScenarioBuilder.Tests
             string[] offered = null;
             WhenShown<IfExpressionForm>(dialog =>
             {
-                ComboBoxEdit variable = Control<ComboBoxEdit>(dialog, "comboVariable");
+                ComboBoxEdit variable = Field<ComboBoxEdit>(dialog, "comboVariable");
                 offered = variable.Properties.Items.Cast<string>().ToArray();
                 foreach (string[] comparison in new[] { new[] { ">", "3" }, new[] { "<=", "10" } })
                 {
                     variable.Text = "%count%";
-                    Control<ComboBoxEdit>(dialog, "comboOperator").Text = comparison[0];
-                    Control<ComboBoxEdit>(dialog, "comboValue").Text = comparison[1];
+                    Field<ComboBoxEdit>(dialog, "comboOperator").Text = comparison[0];
+                    Field<ComboBoxEdit>(dialog, "comboValue").Text = comparison[1];
                     Click(dialog, "btnAdd");
                 }
                 Click(dialog, "btnOk");
@@ -730,16 +552,15 @@ namespace ScenarioBuilder.Tests
         [Fact]
         public void OptionsWriteTheIniAndTheHotKeys()
         {
-            Seed("recorderhotkey.xml");
             string otherFolder = Path.Combine(ProjectFolder, "other");
             Directory.CreateDirectory(otherFolder);
             WhenShown<Options>(dialog =>
             {
-                ListBox hotkeys = Control<ListBox>(dialog, "listHotkeys");
+                ListBox hotkeys = Field<ListBox>(dialog, "listHotkeys");
                 hotkeys.SelectedIndex = hotkeys.Items.Cast<SBEKey>().ToList().FindIndex(k => k.Name == "Stop Playing");
-                Control<ComboBoxEdit>(dialog, "comboKey3").Text = "F11";
-                Control<ComboBoxEdit>(dialog, "comboLogLevel").Text = "debug";
-                Control<TextEdit>(dialog, "textProjectFolder").Text = otherFolder;
+                Field<ComboBoxEdit>(dialog, "comboKey3").Text = "F11";
+                Field<ComboBoxEdit>(dialog, "comboLogLevel").Text = "debug";
+                Field<TextEdit>(dialog, "textProjectFolder").Text = otherFolder;
                 Click(dialog, "btnOk");
             });
 
@@ -763,8 +584,8 @@ namespace ScenarioBuilder.Tests
             help.Show();
             Pump();
             Assert.Equal("Wait help", help.Text);
-            Assert.Equal("Wait\n\nWaits a while.\n\n\u2022 one", Control<RichTextBox>(help, "richTextHelp").Text.TrimEnd('\n'));
-            Control<CheckEdit>(help, "checkDoNotShow").Checked = true;
+            Assert.Equal("Wait\n\nWaits a while.\n\n\u2022 one", Field<RichTextBox>(help, "richTextHelp").Text.TrimEnd('\n'));
+            Field<CheckEdit>(help, "checkDoNotShow").Checked = true;
             help.Close();
 
             Assert.Equal("1", m_form.m_scenarioBuilderIni.GetValue("donotopen_wait"));

@@ -21,78 +21,30 @@ namespace ScenarioBuilder.Tests
     /// licence check, with a scenario open and the view switched on by its toolbar button; the
     /// steps are driven through the events their boxes and the page raise for the mouse.
     /// </summary>
-    public class GraphicalViewTests : IDisposable
+    public class GraphicalViewTests : TestBase
     {
-        static readonly string ProjectFolder = Path.Combine(Path.GetTempPath(), "sbgraph" + Guid.NewGuid().ToString("N"));
-
-        readonly mainForm m_form;
         readonly ScenarioCommandContainer m_scenario;
 
         public GraphicalViewTests()
         {
-            FileManager.s_initialCurrentPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(Path.Combine(ProjectFolder, "P", "scenarios"));
-            File.WriteAllText(Path.Combine(ProjectFolder, "projectconfig.xml"),
-                "<projects><project name=\"P\" selected=\"1\" csvfolder=\"variables\" bmpfolder=\"images\" scenariofolder=\"scenarios\" componentfolder=\"components\" documentfolder=\"documents\"/></projects>");
-            File.Copy(Path.Combine(FileManager.s_initialCurrentPath, "Resources", "Configuration", "preferences.xml"), Path.Combine(ProjectFolder, "preferences.xml"), true);
             // The component icons a new project gets from the install.
             string icons = Path.Combine(ProjectFolder, "P", "components", "icons");
             Directory.CreateDirectory(icons);
-            foreach (string icon in Directory.GetFiles(Path.Combine(FileManager.s_initialCurrentPath, "Resources", "Images", "blocktypes")))
+            foreach (string icon in Directory.GetFiles(Path.Combine(Install, "Resources", "Images", "blocktypes")))
             {
                 File.Copy(icon, Path.Combine(icons, Path.GetFileName(icon)), true);
             }
-            FileManager.SetProjectFolder(ProjectFolder);
-            m_form = new mainForm();
-            m_form.Show();
+            OpenWindow();
             m_form.LoadScenario(ScenarioFile());
             m_scenario = m_form.scenarioTabControl.GetSelectedScenario();
-            ((ToolStripButton)typeof(mainForm).GetField("toolStripButtonGraphical", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_form)).PerformClick();
-            Pump();
-        }
-
-        public void Dispose()
-        {
-            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != m_form).ToList())
-            {
-                form.Close();
-            }
-            if (!m_form.IsDisposed)
-            {
-                foreach (ScenarioTabPage page in m_form.scenarioTabControl.TabPages.OfType<ScenarioTabPage>())
-                {
-                    page.IsSaved = true;
-                }
-                m_form.Close();
-            }
-        }
-
-        static void Pump()
-        {
-            for (int i = 0; i < 10; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(30);
-            }
-        }
-
-        static BelmetoCommand Command(string type, string member, string value)
-        {
-            BelmetoCommand command = CommandFactory.CreateCommand(type);
-            command.GetAttributeMember(member).SetValue(value, false);
-            return command;
-        }
-
-        static void Append(BelmetoCommand parent, BelmetoCommand child)
-        {
-            ((CommandContainer)parent).AddChildAtPosition(child, parent.Count);
+            Click("toolStripButtonGraphical");
         }
 
         /// <summary>
         /// A scenario running the component Login (help type "login"), then a loop, an if/else
         /// and a wait.
         /// </summary>
-        static string ScenarioFile()
+        string ScenarioFile()
         {
             ScenarioCommandContainer scenario = CommandFactory.CreateScenario();
             BelmetoCommand login = Command("block", "name", "Login");
@@ -103,13 +55,13 @@ namespace ScenarioBuilder.Tests
             BelmetoCommand loop = Command("loop", "iterations", "3");
             Append(loop, Command("wait", "delay", "2"));
             Append(scenario, loop);
-            BelmetoCommand ifCommand = CommandFactory.LoadCommand(Path.Combine(FileManager.s_initialCurrentPath, "resources", "actions", "definitions", "base_if.xml"));
+            BelmetoCommand ifCommand = Template("if");
             Append(ifCommand[0], Command("setvariable", "variable", "n"));
             Append(ifCommand[0], Command("wait", "delay", "1"));
             Append(ifCommand[1], CommandFactory.CreateCommand("exit"));
             Append(scenario, ifCommand);
             Append(scenario, Command("wait", "delay", "3"));
-            string file = Path.Combine(ProjectFolder, "P", "scenarios", "graph" + Guid.NewGuid().ToString("N") + ".xml");
+            string file = Path.Combine(ProjectFolder, "P", "scenarios", "graph.xml");
             scenario.Save(file);
             return file;
         }
@@ -215,9 +167,8 @@ namespace ScenarioBuilder.Tests
             Assert.Equal(new[] { "execute", "exit", "loop", "if", "wait" }, m_scenario.Select(c => c.CommandType));
             Assert.Equal("exit", View.vectsbgItems[1].m_command.CommandType);
 
-            ToolStripItem undo = (ToolStripItem)typeof(mainForm).GetField("undoToolStripMenuItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_form);
-            undo.PerformClick();
-            undo.PerformClick();
+            Click("undoToolStripMenuItem");
+            Click("undoToolStripMenuItem");
             Assert.Equal(new[] { "execute", "loop", "if", "wait" }, m_scenario.Select(c => c.CommandType));
             Assert.Same(exit, m_scenario[2][1].Single());
         }
@@ -298,7 +249,7 @@ namespace ScenarioBuilder.Tests
             m_form.toolStripButtonText_Click(null, EventArgs.Empty);
             m_form.scenarioTabControl.SelectedComponentPage = (BlockTabPage)m_form.scenarioTabControl.SelectedScenarioPage.TabPages[1];
 
-            typeof(mainForm).GetMethod("removeBlockToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_form, new object[] { null, EventArgs.Empty });
+            Raise("removeBlockToolStripMenuItem_Click");
 
             Assert.Empty(m_scenario.GetBlocks());
             Assert.Equal(new[] { "loop", "if", "wait" }, m_scenario.Select(c => c.CommandType));

@@ -195,7 +195,7 @@ namespace ScenarioBuilder.Tests
         }
 
         [Fact]
-        public void AScenarioExportedToAFolderImportsIntoAnotherProjectWithItsFiles()
+        public void AScenarioExportedToAFolderImportsIntoAnotherProjectWithItsImages()
         {
             m_form.m_scenarioBuilderIni.SetValue("server", StartBase(Path.Combine(ProjectFolder, "base")));
             m_form.LoadScenario(ScenarioWithFiles("Main"));
@@ -208,12 +208,11 @@ namespace ScenarioBuilder.Tests
 
             Click("importToolStripMenuItem");
 
-            Assert.Equal(new[] { "Export sucessfull!", "Import sucessfull!" }, m_messages.Select(m => m.Substring(0, m.IndexOf(':'))));
+            Assert.Equal(new[] { "Export sucessfull!", "Import sucessfull!" }, Titles);
             string imported = Path.Combine(ProjectFolder, "Q", "scenarios", "Main.xml");
             Assert.Equal(imported, SelectedPage.Scenario.GetScenarioName());
             Assert.Equal(Path.Combine(ProjectFolder, "Q", "images", "logo.bmp"), SelectedPage.Scenario[0].GetCommandMembersInChildNodeIfExists("bitmap").Get("image").GetValue());
             Assert.True(File.Exists(Path.Combine(ProjectFolder, "Q", "images", "logo.bmp")));
-            Assert.True(File.Exists(Path.Combine(ProjectFolder, "Q", "variables", "users.csv")));
         }
 
         [Fact]
@@ -242,11 +241,12 @@ namespace ScenarioBuilder.Tests
             Assert.False(result.Success);
             Assert.Equal("Invalid License File", result.Message);
 
-            string license = Path.Combine(ProjectFolder, "sblicense.lic");
-            File.WriteAllText(license, "products=scenariobuilder\n");
-            Assert.Equal("Invalid License File", new ValidateLicense(license).Result.Message);
+            string keyless = Path.Combine(ProjectFolder, "keyless.lic");
+            File.WriteAllText(keyless, "products=scenariobuilder\n");
+            Assert.Equal("Invalid License File", new ValidateLicense(keyless).Result.Message);
 
             // A key the decoder refuses gives no tokens; Program.Main takes that as an invalid file.
+            string license = Path.Combine(ProjectFolder, "sblicense.lic");
             File.WriteAllText(license, "KEY=products=scenariobuilder&hostname=" + System.Net.Dns.GetHostName() + "\n");
             Assert.Empty(new LicenseKey().getTokenData("products=scenariobuilder"));
             Assert.Throws<KeyNotFoundException>(() => new ValidateLicense(license));

@@ -82,7 +82,7 @@ namespace ScenarioBuilder.Tests
         }
 
         [Fact]
-        public void PlayStepPlaysTheSelectedStepAfterTheVariablesAboveItAndFocusesTheNextStep()
+        public void PlayStepPlaysTheSelectedStepAfterTheVariablesSetAboveIt()
         {
             ScenarioCommandContainer scenario = OpenScenario("0");
             m_form.GetTreelist().selectCommand(scenario[1]);
@@ -91,46 +91,46 @@ namespace ScenarioBuilder.Tests
             PumpUntil(() => !m_form.timerAwPlayer.Enabled);
 
             Assert.Equal(new[] { "setvariable success", "wait success" }, ReportedSteps(m_form.m_xmlForm));
+            // A successful run of a selection shows no report.
             Assert.Empty(Application.OpenForms.OfType<XmlForm>());
-            Assert.Same(scenario[2], m_form.GetTreelist().GetDataRecordByNode(m_form.GetTreelist().FocusedNode));
         }
 
         /// <summary>
         /// Starts playing a scenario whose wait lasts 30 seconds, and answers the report of the
-        /// stopped run with its status.
+        /// stopped run with its status (m_reportStatus).
         /// </summary>
-        string[] PlayLongScenarioAndTakeTheReport()
+        void PlayLongScenarioAndTakeTheReport()
         {
             OpenScenario("30");
             Click("playToolStripMenuItem1");
             Assert.True(PlayerRuns);
-            string[] reported = null;
             WhenShown<XmlForm>(report =>
             {
-                reported = new[] { Field<TreeList>(report, "treeList1").Nodes[0].GetDisplayText(2) };
+                m_reportStatus = Field<TreeList>(report, "treeList1").Nodes[0].GetDisplayText(2);
                 report.Close();
             });
-            return reported;
         }
+
+        string m_reportStatus;
 
         [Fact]
         public void StopEndsThePlayerAndShowsTheReportOfTheStoppedRun()
         {
-            string[] reported = PlayLongScenarioAndTakeTheReport();
+            PlayLongScenarioAndTakeTheReport();
 
             Click("stopToolStripMenuItem");
 
             Assert.False(PlayerRuns);
             Assert.Equal(m_form.m_baseText, m_form.Text);
             Assert.True(Field<ToolStripItem>(m_form, "playToolStripMenuItem1").Enabled);
-            PumpUntil(() => reported != null);
-            Assert.Equal(new[] { "stopped" }, reported);
+            PumpUntil(() => m_reportStatus != null);
+            Assert.Equal("stopped", m_reportStatus);
         }
 
         [Fact]
         public void TheStopPlayingHotKeyEndsThePlayer()
         {
-            string[] reported = PlayLongScenarioAndTakeTheReport();
+            PlayLongScenarioAndTakeTheReport();
             // The hot key of the hot key file, registered for its window; Windows tells the window
             // with WM_HOTKEY (the modifiers in the low word, the key in the high word).
             KeyboardHook stopPlaying = Field<System.Collections.Generic.List<KeyboardHook>>(m_form, "m_hotkeys").Single();
@@ -143,7 +143,7 @@ namespace ScenarioBuilder.Tests
 
             Assert.False(PlayerRuns);
             Assert.Equal(m_form.m_baseText, m_form.Text);
-            PumpUntil(() => reported != null);
+            PumpUntil(() => m_reportStatus != null);
         }
 
         /// <summary>

@@ -16,38 +16,14 @@ namespace ScenarioBuilder.Tests
 {
     /// <summary>
     /// The preferences and hot key files, seeded from the install folder (J29), and the scenario
-    /// recorder that turns the input it is fed into steps (J30).
+    /// recorder that turns the input it is fed into steps (J30) and folds repeated ones into loops
+    /// (J32).
     /// </summary>
-    public class PreferencesTests
+    public class PreferencesTests : TestBase
     {
-        public PreferencesTests()
-        {
-            FileManager.s_initialCurrentPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-        }
-
-        /// <summary>
-        /// A new projects folder holding the selected project P and the two seed files, which the
-        /// program copies there from its install folder (Application.StartupPath, here the test
-        /// runner's folder) on first use.
-        /// </summary>
-        static string NewProjectFolder()
-        {
-            string folder = Path.Combine(Path.GetTempPath(), "sbprefs" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(folder, "P", "scenarios"));
-            File.WriteAllText(Path.Combine(folder, "projectconfig.xml"),
-                "<projects><project name=\"P\" selected=\"1\" csvfolder=\"variables\" bmpfolder=\"images\" scenariofolder=\"scenarios\" componentfolder=\"components\" documentfolder=\"documents\"/></projects>");
-            foreach (string seed in new[] { "preferences.xml", "recorderhotkey.xml" })
-            {
-                File.Copy(Path.Combine(FileManager.s_initialCurrentPath, "Resources", "Configuration", seed), Path.Combine(folder, seed));
-            }
-            FileManager.SetProjectFolder(folder);
-            return folder;
-        }
-
         [Fact]
         public void PreferencesComeFromTheSeedAndChangesAreSavedInTheProjectsFolder()
         {
-            string folder = NewProjectFolder();
             Preferences preferences = new Preferences();
 
             Assert.Equal(70, preferences.ImageChangeContrast);
@@ -61,13 +37,12 @@ namespace ScenarioBuilder.Tests
             Assert.False(reread.ShowCommentedOutItems);
             Assert.Equal(new System.Drawing.Size(120, 40), reread.RecentFreeCaptureDimension);
             Assert.Equal(500, reread.ImageChangeTestPeriod);
-            Assert.Contains("type=\"ShowCommentedOutItems\" show=\"0\"", File.ReadAllText(Path.Combine(folder, "preferences.xml")));
+            Assert.Contains("type=\"ShowCommentedOutItems\" show=\"0\"", File.ReadAllText(Path.Combine(ProjectFolder, "preferences.xml")));
         }
 
         [Fact]
         public void HotKeysAreReadByKindAndAChangedCombinationIsKept()
         {
-            string folder = NewProjectFolder();
             Preferences preferences = new Preferences();
 
             SBEKey global = preferences.ReadGlobalHotkeys().Single();
@@ -82,29 +57,28 @@ namespace ScenarioBuilder.Tests
             preferences.UpdateRecorderHotkey(stop);
 
             Assert.Equal("Ctrl+Shift+F11", new Preferences().ReadRecorderHotkeys().Single(k => k.m_type == "stoprecording").ToKeyCombinationString());
-            Assert.Contains("key3=\"F11\"", File.ReadAllText(Path.Combine(folder, "recorderhotkey.xml")));
+            Assert.Contains("key3=\"F11\"", File.ReadAllText(Path.Combine(ProjectFolder, "recorderhotkey.xml")));
         }
 
         [Fact]
         public void HotKeyFileWithAnUnknownKeyIsRefused()
         {
-            string folder = NewProjectFolder();
-            File.WriteAllText(Path.Combine(folder, "recorderhotkey.xml"),
+            File.WriteAllText(Path.Combine(ProjectFolder, "recorderhotkey.xml"),
                 "<hotkeys><hotkey type=\"playall\" commandname=\"playall\" name=\"Play All\" key1=\"Ctrl\" key2=\"Hyper\" key3=\"F5\" /></hotkeys>");
 
             Assert.Throws<ArgumentException>(() => new Preferences().ReadHotkeys());
         }
 
         /// <summary>
-        /// Lets the windows handle the queued input and their messages for a moment.
+        /// Starts the recorder from its toolbar button and has it record.
         /// </summary>
-        static void Pump()
+        GlobalHookClass StartRecorder()
         {
-            for (int i = 0; i < 20; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(30);
-            }
+            OpenWindow();
+            Click("toolStripButtonSBExpress");
+            GlobalHookClass recorder = (GlobalHookClass)Application.OpenForms["GlobalHookClass"];
+            recorder.FireRecord();
+            return recorder;
         }
 
         static void Feed(GlobalHookClass recorder, params UserInputData[] input)
@@ -113,7 +87,7 @@ namespace ScenarioBuilder.Tests
             {
                 recorder.ProcessQueuedActivity(data);
             }
-            Pump();
+            Pump(20);
         }
 
         static UserInputData Mouse(MouseButtonAction action, int x, int y)
@@ -134,35 +108,39 @@ namespace ScenarioBuilder.Tests
         [Fact]
         public void RecorderTurnsAClickTypingAndAKeyIntoStepsAndItsPauseHotKeyStopsRecording()
         {
-            NewProjectFolder();
-            mainForm form = new mainForm();
-            form.Show();
-            Pump();
-            ((ToolStripItem)typeof(mainForm).GetField("toolStripButtonSBExpress", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).PerformClick();
-            Pump();
-            GlobalHookClass recorder = (GlobalHookClass)Application.OpenForms["GlobalHookClass"];
-            Assert.Equal(ScenarioLayoutView.Recorder, form.m_scenariolayoutview);
+            GlobalHookClass recorder = StartRecorder();
+            Assert.Equal(ScenarioLayoutView.Recorder, m_form.m_scenariolayoutview);
 
-            recorder.FireRecord();
             Feed(recorder, Mouse(MouseButtonAction.MouseKeyDown, 10, 20), Mouse(MouseButtonAction.MouseKeyUp, 11, 20),
                 new UserInputData(new KeyPressEventArgsSb('h')), new UserInputData(new KeyPressEventArgsSb('i')),
                 Key(Keys.Return, true), new UserInputData(new KeyPressEventArgsSb('\r')), Key(Keys.Return, false),
                 Key(Keys.LControlKey, true), Key(Keys.LShiftKey, true), Key(Keys.F6, true));
             Feed(recorder, Mouse(MouseButtonAction.MouseKeyDown, 30, 40), Mouse(MouseButtonAction.MouseKeyUp, 30, 40));
             recorder.FireStop();
-            Pump();
+            Pump(20);
 
-            ScenarioCommandContainer scenario = form.scenarioTabControl.GetSelectedScenario();
             Assert.Equal(new[] { "mousebutton button=left|action=click|xpos=10|ypos=20", "typetext text=hi", "keyboard action=press|key1=Enter" },
-                scenario.Cast<BelmetoCommand>().Select(Describe));
+                m_form.scenarioTabControl.GetSelectedScenario().Cast<BelmetoCommand>().Select(Describe));
             Assert.True(recorder.IsDisposed);
-            Assert.Equal(ScenarioLayoutView.Editor, form.m_scenariolayoutview);
+            Assert.Equal(ScenarioLayoutView.Editor, m_form.m_scenariolayoutview);
+        }
 
-            foreach (ScenarioTabPage page in form.scenarioTabControl.TabPages.OfType<ScenarioTabPage>())
+        [Fact]
+        public void RecordedRepeatsOfAKeyFoldIntoALoop()
+        {
+            GlobalHookClass recorder = StartRecorder();
+            for (int i = 0; i < 3; i++)
             {
-                page.IsSaved = true;
+                Feed(recorder, Key(Keys.Tab, true), Key(Keys.Tab, false));
             }
-            form.Close();
+            Feed(recorder, Mouse(MouseButtonAction.MouseKeyDown, 10, 20), Mouse(MouseButtonAction.MouseKeyUp, 10, 20));
+
+            recorder.FireStop();
+            Pump(20);
+
+            ScenarioCommandContainer scenario = m_form.scenarioTabControl.GetSelectedScenario();
+            Assert.Equal(new[] { "loop iterations=3", "mousebutton button=left|action=click|xpos=10|ypos=20" }, scenario.Cast<BelmetoCommand>().Select(Describe));
+            Assert.Equal(new[] { "keyboard action=press|key1=Tab" }, scenario[0].Cast<BelmetoCommand>().Select(Describe));
         }
     }
 }

@@ -13,53 +13,9 @@ namespace ScenarioBuilder.Tests
     /// The command model (J34): templates, saving and loading scenarios, undo and redo, and the
     /// rules the tree relies on when steps are added and dropped.
     /// </summary>
-    public class ScenarioModelTests
+    public class ScenarioModelTests : TestBase
     {
-        /// <summary>
-        /// A project folder holding one selected project "P" (images in P\images), shared by all
-        /// tests so no test touches the user's documents.
-        /// </summary>
-        static readonly string ProjectFolder = CreateProjectFolder();
-
-        static string CreateProjectFolder()
-        {
-            string folder = Path.Combine(Path.GetTempPath(), "sbmodel" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "projectconfig.xml"),
-                "<projects><project name=\"P\" selected=\"1\" csvfolder=\"variables\" bmpfolder=\"images\" scenariofolder=\"scenarios\" componentfolder=\"components\" documentfolder=\"documents\"/></projects>");
-            // The settings a project starts with (the program copies them from its install folder).
-            foreach (string settings in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "Configuration")))
-            {
-                File.Copy(settings, Path.Combine(folder, Path.GetFileName(settings)));
-            }
-            return folder;
-        }
-
-        public ScenarioModelTests()
-        {
-            FileManager.s_initialCurrentPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            FileManager.SetProjectFolder(ProjectFolder);
-            DoUndoList.Current = new DoUndoList("test");
-        }
-
-        static BelmetoCommand Template(string type)
-        {
-            return CommandFactory.LoadCommand(Path.Combine(FileManager.s_initialCurrentPath, "resources", "actions", "definitions", "base_" + type + ".xml"));
-        }
-
-        static BelmetoCommand Command(string type, string member, string value)
-        {
-            BelmetoCommand command = CommandFactory.CreateCommand(type);
-            command.GetAttributeMember(member).SetValue(value, false);
-            return command;
-        }
-
-        static void Append(BelmetoCommand parent, BelmetoCommand child)
-        {
-            ((CommandContainer)parent).AddChildAtPosition(child, parent.Count);
-        }
-
-        static string Xml(ScenarioCommandContainer scenario)
+        string Xml(ScenarioCommandContainer scenario)
         {
             string file = Path.Combine(ProjectFolder, Guid.NewGuid().ToString("N") + ".xml");
             scenario.FakeSave(file);
@@ -80,7 +36,7 @@ namespace ScenarioBuilder.Tests
         /// A scenario with a component, a loop, an if/else, a switch/case, a failure handler, a
         /// comment and an image step.
         /// </summary>
-        static ScenarioCommandContainer SampleScenario()
+        ScenarioCommandContainer SampleScenario()
         {
             ScenarioCommandContainer scenario = CommandFactory.CreateScenario();
             BelmetoCommand component = Command("block", "name", "Login");
@@ -123,7 +79,7 @@ namespace ScenarioBuilder.Tests
         /// Saves the scenario and opens the file again, as the program does when a scenario is
         /// opened.
         /// </summary>
-        static ScenarioCommandContainer SaveAndLoad(ScenarioCommandContainer scenario, string name)
+        ScenarioCommandContainer SaveAndLoad(ScenarioCommandContainer scenario, string name)
         {
             string file = Path.Combine(ProjectFolder, name);
             Assert.True(scenario.Save(file));
@@ -152,10 +108,9 @@ namespace ScenarioBuilder.Tests
         [Fact]
         public void UndoAndRedoRestoreTheXmlBeforeAndAfterAnAddARemoveAndAPropertyChange()
         {
-            mainForm form = new mainForm();
-            Singleton.s_singleton.SetMainForm(form);
+            OpenWindow();
             ScenarioCommandContainer scenario = SaveAndLoad(SampleScenario(), "undo.xml");
-            form.scenarioTabControl.AddScenario(scenario);
+            m_form.scenarioTabControl.AddScenario(scenario);
             DoUndoList.Current = new DoUndoList("test");
 
             Action[] changes =
@@ -176,8 +131,6 @@ namespace ScenarioBuilder.Tests
                 DoUndoList.Current.Redo();
                 Assert.Equal(after, Xml(scenario));
             }
-            // The window is never shown or closed; its hot keys are let go for the next window.
-            form.UnregisterHotkeys();
         }
 
         [Fact]

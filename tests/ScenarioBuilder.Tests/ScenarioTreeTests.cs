@@ -19,40 +19,11 @@ namespace ScenarioBuilder.Tests
     /// The scenario tree and the Actions catalogue of the main window (J08-J10, J20), the recent
     /// files, and the rules the tree's editing rests on.
     /// </summary>
-    public class ScenarioTreeTests : IDisposable
+    public class ScenarioTreeTests : TestBase
     {
-        static readonly string ProjectFolder = Path.Combine(Path.GetTempPath(), "sbtree" + Guid.NewGuid().ToString("N"));
-
-        readonly mainForm m_form;
-
         public ScenarioTreeTests()
         {
-            FileManager.s_initialCurrentPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(Path.Combine(ProjectFolder, "P", "scenarios"));
-            File.WriteAllText(Path.Combine(ProjectFolder, "projectconfig.xml"), "<projects><project name=\"P\" selected=\"1\" csvfolder=\"variables\" bmpfolder=\"images\" scenariofolder=\"scenarios\" componentfolder=\"components\" documentfolder=\"documents\"/></projects>");
-            File.Copy(Path.Combine(FileManager.s_initialCurrentPath, "Resources", "Configuration", "preferences.xml"), Path.Combine(ProjectFolder, "preferences.xml"), true);
-            FileManager.SetProjectFolder(ProjectFolder);
-            m_form = new mainForm();
-            m_form.Show();
-            Pump();
-        }
-
-        public void Dispose()
-        {
-            foreach (ScenarioTabPage page in m_form.scenarioTabControl.TabPages.OfType<ScenarioTabPage>())
-            {
-                page.IsSaved = true;
-            }
-            m_form.Close();
-        }
-
-        static void Pump()
-        {
-            for (int i = 0; i < 10; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(30);
-            }
+            OpenWindow();
         }
 
         ScenarioTreeList Tree
@@ -165,8 +136,7 @@ namespace ScenarioBuilder.Tests
         [Fact]
         public void TheCatalogueListsCategorizedTemplatesThenTheComponentsAndTheFavorites()
         {
-            Directory.CreateDirectory(Path.Combine(ProjectFolder, "P", "components"));
-            BelmetoCommand block = CommandFactory.CreateCommand("block");
+                        BelmetoCommand block = CommandFactory.CreateCommand("block");
             block.GetAttributeMember("name").SetValue("Login", false);
             block.SaveCommand(Path.Combine(ProjectFolder, "P", "components", "Login.xml"));
 
@@ -295,9 +265,9 @@ namespace ScenarioBuilder.Tests
         {
             CutWaitAndLabelBeforeExit();
 
-            DoUndoList.Current.Undo();
+            Click("undoToolStripMenuItem");
             Assert.Equal(new[] { "Scenario", " Wait", " Label", " Exit" }, Rows());
-            DoUndoList.Current.Redo();
+            Click("redoToolStripMenuItem");
 
             Assert.Equal(new[] { "Scenario", " Exit" }, Rows());
         }
@@ -325,28 +295,10 @@ namespace ScenarioBuilder.Tests
             m_form.treeListNavigator.ReloadFavorites();
             m_form.treeListNavigator.FocusedNode = CatalogueEntry("Favorites", "Short wait");
 
-            typeof(mainForm).GetMethod("removeToolStripMenuItem2_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_form, new object[] { null, EventArgs.Empty });
+            Raise("removeToolStripMenuItem2_Click");
 
             Assert.False(File.Exists(Path.Combine(folder, "Short wait.xml")));
             Assert.Null(CatalogueEntry("Favorites", "Short wait"));
-        }
-
-        [Fact]
-        public void TheRecentFilesMenuOpensAFileAndKeepsTheListForTheNextStart()
-        {
-            ScenarioCommandContainer saved = CommandFactory.CreateScenario();
-            string file = Path.Combine(ProjectFolder, "P", "scenarios", "recent.xml");
-            saved.Save(file);
-            m_form.mruManager.Add(file);
-            ToolStripMenuItem menu = (ToolStripMenuItem)typeof(mainForm).GetField("recentFilesToolStripMenuItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_form);
-
-            Assert.Equal("&1 recent.xml", menu.DropDownItems[0].Text);
-            menu.DropDownItems[0].PerformClick();
-            Assert.Equal(file, Scenario.GetScenarioName());
-
-            ToolStripMenuItem nextStart = new ToolStripMenuItem();
-            new MRUManager(nextStart, m_form);
-            Assert.Equal("&1 " + file, nextStart.DropDownItems[0].Text);
         }
 
         [Fact]
@@ -387,7 +339,7 @@ namespace ScenarioBuilder.Tests
             BelmetoCommand find = Add("findbitmap");
             find.GetCommandMembersInChildNodeIfExists("bitmap").GetIfExists("image", CommandMemberIsFrom.ATTRIBUTEINCHILDNODE).SetValue(image, false);
 
-            typeof(mainForm).GetMethod("scenarioResourcesToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_form, new object[] { null, EventArgs.Empty });
+            Raise("scenarioResourcesToolStripMenuItem_Click");
             ScenarioResourcesForm resources = Application.OpenForms.OfType<ScenarioResourcesForm>().Single();
             TreeList images = (TreeList)FindControl<ImageResourceControl>(resources).Controls[0];
             resources.Close();

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -10,6 +12,7 @@ using System.Threading;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
+using DevExpress.XtraVerticalGrid.Rows;
 using ScenarioBuilder.DataTypes;
 using ScenarioBuilder.Forms;
 using ScenarioBuilder.UI;
@@ -39,7 +42,12 @@ namespace ScenarioBuilder.Tests
         /// <summary>
         /// The button a message box is answered with when it has one (else it is closed).
         /// </summary>
-        protected string m_answer = "Yes";
+        protected string m_answer;
+
+        protected IEnumerable<string> Titles
+        {
+            get { return m_messages.Select(m => m.Substring(0, m.IndexOf(": "))); }
+        }
 
         readonly string m_ini = File.ReadAllText(Install + "ScenarioBuilder.ini");
         readonly List<Process> m_processes = new List<Process>();
@@ -68,7 +76,11 @@ namespace ScenarioBuilder.Tests
             {
                 File.Delete(CommonData.configFolder + file);
             }
-            Properties.Settings.Default.Reset();
+            // The window bounds the program stores start from their defaults.
+            foreach (SettingsProperty setting in Properties.Settings.Default.Properties)
+            {
+                Properties.Settings.Default[setting.Name] = TypeDescriptor.GetConverter(setting.PropertyType).ConvertFromInvariantString((string)setting.DefaultValue);
+            }
             DoUndoList.Current = new DoUndoList("test");
         }
 
@@ -237,10 +249,12 @@ namespace ScenarioBuilder.Tests
         }
 
         /// <summary>
-        /// Clicks the main window's menu item or tool button.
+        /// Clicks the main window's menu item or tool button, once the window has caught up (its
+        /// timer enables the items) as it has before a user clicks.
         /// </summary>
         protected void Click(string item)
         {
+            Pump();
             Field<ToolStripItem>(m_form, item).PerformClick();
             Pump();
         }
@@ -255,6 +269,78 @@ namespace ScenarioBuilder.Tests
         }
 
         /// <summary>
+        /// A command as its template defines it (with its fixed children, as an if's then and else).
+        /// </summary>
+        protected static BelmetoCommand Template(string type)
+        {
+            return CommandFactory.LoadCommand(Path.Combine(Install, "resources", "actions", "definitions", "base_" + type + ".xml"));
+        }
+
+        protected static BelmetoCommand Command(string type, string member, string value)
+        {
+            BelmetoCommand command = CommandFactory.CreateCommand(type);
+            command.GetAttributeMember(member).SetValue(value, false);
+            return command;
+        }
+
+        protected static void Append(BelmetoCommand parent, BelmetoCommand child)
+        {
+            ((CommandContainer)parent).AddChildAtPosition(child, parent.Count);
+        }
+
+        /// <summary>
+        /// Focuses the property grid row at the path of captions (child rows after a '/').
+        /// </summary>
+        protected void FocusRow(string path)
+        {
+            BaseRow row = null;
+            PumpUntil(() => (row = FindRow(path)) != null);
+            m_form.propertyGridControl1.FocusedRow = row;
+        }
+
+        /// <summary>
+        /// The row once the grid shows the focused step (it is redrawn from a timer); each caption
+        /// is looked for below the row of the one before.
+        /// </summary>
+        BaseRow FindRow(string path)
+        {
+            BaseRow row = null;
+            IEnumerable<BaseRow> rows = m_form.propertyGridControl1.Rows;
+            foreach (string caption in path.Split('/'))
+            {
+                row = Below(rows).FirstOrDefault(r => r.Properties.Caption == caption);
+                if (row == null)
+                {
+                    return null;
+                }
+                rows = row.ChildRows;
+            }
+            return row;
+        }
+
+        static IEnumerable<BaseRow> Below(IEnumerable<BaseRow> rows)
+        {
+            return rows.SelectMany(r => new[] { r }.Concat(Below(r.ChildRows)));
+        }
+
+        /// <summary>
+        /// A small one-coloured image in the working project's images folder.
+        /// </summary>
+        protected static string Image(string name, Color color)
+        {
+            string file = Path.Combine(ProjectManager.sManager.GetImagesFolder(), name);
+            using (Bitmap bitmap = new Bitmap(30, 20))
+            {
+                using (Graphics g = Graphics.FromImage(bitmap))
+                {
+                    g.Clear(color);
+                }
+                bitmap.Save(file, ImageFormat.Bmp);
+            }
+            return file;
+        }
+
+        /// <summary>
         /// A saved scenario of project P with a reference time, naming a parameter file and an
         /// image of P.
         /// </summary>
@@ -262,16 +348,11 @@ namespace ScenarioBuilder.Tests
         {
             string csv = Path.Combine(ProjectFolder, "P", "variables", "users.csv");
             File.WriteAllText(csv, "user,password\n");
-            string image = Path.Combine(ProjectFolder, "P", "images", "logo.bmp");
-            using (Bitmap bitmap = new Bitmap(30, 20))
-            {
-                bitmap.Save(image, ImageFormat.Bmp);
-            }
             ScenarioCommandContainer scenario = CommandFactory.CreateScenario();
             scenario.GetAttributeMember("csvfilename").SetValue(csv, false);
             scenario.GetAttributeMember("referencetime").SetValue("1.5", false);
             BelmetoCommand find = CommandFactory.CreateCommand("findbitmap");
-            find.GetCommandMembersInChildNodeIfExists("bitmap").Get("image").SetValue(image, false);
+            find.GetCommandMembersInChildNodeIfExists("bitmap").Get("image").SetValue(Image("logo.bmp", Color.Red), false);
             scenario.Add(find);
             string file = Path.Combine(ProjectFolder, "P", "scenarios", name + ".xml");
             scenario.Save(file);
