@@ -253,5 +253,22 @@ namespace ScenarioBuilder.Tests
             image.SetValueFromXml("%picture%");
             Assert.Equal("%picture%", image.GetValue());
         }
+
+        [Fact]
+        public void AnEncryptedSetVariableKeepsItsValueEncodedOnceThroughSavingAndLoading()
+        {
+            OpenWindow();
+            BelmetoCommand set = Command("setvariable", "encrypted", "1");
+            m_form.AddANewCommand(set);
+            set.GetAttributeMember("expression").SetValue("secret", true);
+            string stored = set.GetAttributeMember("expression").GetValue();
+            Assert.NotEqual("secret", stored);
+
+            BelmetoCommand loaded = SaveAndLoad(m_form.scenarioTabControl.GetSelectedScenario(), "secret.xml")[0];
+            loaded.GetAttributeMember("variable").SetValue("password", true);
+
+            Assert.Equal(stored, loaded.GetAttributeMember("expression").GetValue());
+            Assert.Equal("secret", BelmetoUtils.Decrypt(stored, "<ENCRYPTION_KEY>"));
+        }
     }
 }

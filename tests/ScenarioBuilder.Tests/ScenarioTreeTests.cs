@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using ScenarioBuilder.DataTypes;
@@ -191,6 +192,21 @@ namespace ScenarioBuilder.Tests
             Assert.Equal(new[] { "Scenario", " Wait", " Exit" }, Rows());
             Assert.Equal("wait", Tree.Clipboard.Single().GetCommandType());
             Assert.Same(exit, Tree.GetDataRecordByNode(Tree.FocusedNode));
+        }
+
+        [Fact]
+        public void AValueTypedInThePropertyGridChangesTheStepAndUndoTakesItBack()
+        {
+            BelmetoCommand wait = Add("wait");
+            FocusRow("Delay");
+            m_form.propertyGridControl1.ShowEditor();
+
+            m_form.propertyGridControl1.Controls.OfType<BaseEdit>().Single().EditValue = "4";
+            m_form.propertyGridControl1.PostEditor();
+
+            Assert.Equal("4", wait.GetAttributeMember("delay").GetValue());
+            Click("undoToolStripMenuItem");
+            Assert.Equal("1", wait.GetAttributeMember("delay").GetValue());
         }
 
         [Fact]

@@ -152,6 +152,7 @@ namespace ScenarioBuilder.Tests
                     m_form.Close();
                 }
                 m_messageBoxes.Dispose();
+                Singleton.s_singleton.SetMainForm(null);
             }
             foreach (Process process in m_processes.Where(p => !p.HasExited))
             {
