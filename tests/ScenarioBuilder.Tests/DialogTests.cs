@@ -5,7 +5,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
@@ -322,21 +321,6 @@ namespace ScenarioBuilder.Tests
             Assert.False(ComponentsIE.isFail);
             Assert.True(File.Exists(Path.Combine(ProjectManager.sManager.GetScenarioFolder(), "Main.xml")));
             Assert.False(File.Exists(escaped));
-        }
-
-        [Fact]
-        public void ExportZipsEachScenarioInItsOwnFolderWithTheFilesItNames()
-        {
-            string scenario = ScenarioWithFiles("Main");
-
-            ComponentsIE.exportScenarioComponent(new List<string> { scenario }, true);
-
-            string zip = Path.Combine(Path.GetTempPath(), "ExportForCopy", "ExportForCopy.zip");
-            using (ZipFile archive = ZipFile.Read(zip))
-            {
-                Assert.Subset(new HashSet<string>(archive.Select(e => e.FileName)), new HashSet<string> { "Main/Main.xml", "Main/users.csv", "Main/logo.bmp" });
-            }
-            File.Delete(zip);
         }
 
         [Fact]

@@ -4,14 +4,11 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using ScenarioBuilder.DataTypes;
-using ScenarioBuilder.Forms;
 using ScenarioBuilder.SBGraphical;
 using ScenarioBuilder.UI;
-using ScenarioBuilder.Utils;
 using Xunit;
 
 namespace ScenarioBuilder.Tests

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Docking;
 using ScenarioBuilder.DataTypes;
@@ -229,6 +227,21 @@ namespace ScenarioBuilder.Tests
 
             Assert.Equal("About: Copyright © Contoso\n\nBuilds automation scenarios and plays them with awplayer.\n\nVersion : 7.5", m_messages[0]);
             Assert.Equal("Check for Updates: ScenarioBuilder 7.6 is available (installed: 7.5).\n\nver=7.6\nnotes=Faster playing\n", m_messages[1]);
+        }
+
+        [Fact]
+        public void SampleScenariosOpensTheSampleChosen()
+        {
+            WhenShown<LoadFile>(dialog =>
+            {
+                Field<ListView>(dialog, "listViewDisplay").Items[0].Selected = true;
+                Invoke(dialog, "btnApplyChanges_Click", dialog, EventArgs.Empty);
+            });
+
+            Click("mnuSampleScenarios");
+
+            Assert.Equal(Path.Combine(Install, "Resources", "Samples", "Counting Loop.xml"), SelectedPage.Scenario.GetScenarioName());
+            Assert.NotEmpty(SelectedPage.Scenario);
         }
 
         [Fact]

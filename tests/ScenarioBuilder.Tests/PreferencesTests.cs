@@ -1,14 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using GlobalHook;
 using ScenarioBuilder.DataTypes;
 using ScenarioBuilder.Forms;
-using ScenarioBuilder.UI;
 using ScenarioBuilder.Utils;
 using Xunit;
 

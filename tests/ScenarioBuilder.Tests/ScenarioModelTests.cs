@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ScenarioBuilder.DataTypes;
-using ScenarioBuilder.Forms;
 using ScenarioBuilder.Utils;
 using Xunit;
 

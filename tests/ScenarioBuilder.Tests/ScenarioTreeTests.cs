@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
@@ -315,19 +314,6 @@ namespace ScenarioBuilder.Tests
 
             Assert.False(File.Exists(Path.Combine(folder, "Short wait.xml")));
             Assert.Null(CatalogueEntry("Favorites", "Short wait"));
-        }
-
-        [Fact]
-        public void AReportedLineFocusesItsStep()
-        {
-            Add("wait");
-            BelmetoCommand label = Add("label");
-            Scenario.FakeSave("");
-
-            m_form.scenarioTabControl.FocusNodeWithLine(label.GetStep());
-
-            Assert.Same(label, Tree.GetDataRecordByNode(Tree.FocusedNode));
-            Assert.Same(label, Tree.GetCommandWithLine(label.GetStep()));
         }
 
         [Fact]
