@@ -25,7 +25,7 @@ namespace ScenarioBuilder.Tests
     /// the program's data and the stand-ins), a new projects folder holds the projects P (selected)
     /// and Q with the settings seeds, and what an earlier run left in the user's folders (dock
     /// layouts, recent files, window bounds) is gone. OpenWindow constructs the main window as
-    /// Program.Main does behind the licence check; its message boxes are answered and remembered.
+    /// Program.Main does behind the licence check; its message boxes are closed and remembered.
     /// </summary>
     public abstract class TestBase : IDisposable
     {
@@ -38,11 +38,6 @@ namespace ScenarioBuilder.Tests
         /// "title: text" of each message box, in the order they were shown.
         /// </summary>
         protected readonly List<string> m_messages = new List<string>();
-
-        /// <summary>
-        /// The button a message box is answered with when it has one (else it is closed).
-        /// </summary>
-        protected string m_answer;
 
         protected IEnumerable<string> Titles
         {
@@ -118,15 +113,7 @@ namespace ScenarioBuilder.Tests
             foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
             {
                 m_messages.Add(box.Text + ": " + Field<string>(box, "msgbox_text"));
-                Button answer = Field<Button[]>(box, "buttons").FirstOrDefault(b => b != null && b.Text.Replace("&", "") == m_answer);
-                if (answer != null)
-                {
-                    answer.PerformClick();
-                }
-                else
-                {
-                    box.Close();
-                }
+                box.Close();
             }
         }
 
@@ -160,6 +147,7 @@ namespace ScenarioBuilder.Tests
             }
             File.WriteAllText(Install + "ScenarioBuilder.ini", m_ini);
             Singleton.s_singleton.m_bSaveForSend = false;
+            Directory.Delete(ProjectFolder, true);
             Xunit.Assert.False(m_timedOut, "A window was left open for a minute.");
         }
 
