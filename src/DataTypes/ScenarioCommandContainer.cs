@@ -104,12 +104,13 @@ namespace ScenarioBuilder.DataTypes
         #region Commands
 
         /// <summary>
-        /// Every command of the scenario, parents before their children: the steps, then each
-        /// component followed by its steps.
+        /// Every command of the scenario, parents before their children: the scenario itself (its
+        /// members, such as the parameters file, belong to it), its steps, then each component
+        /// followed by its steps.
         /// </summary>
         public List<BelmetoCommand> GetAllCommands()
         {
-            List<BelmetoCommand> commands = GetAllCommands(new List<BelmetoCommand>(), this);
+            List<BelmetoCommand> commands = GetAllCommands(new List<BelmetoCommand>() { this }, this);
             foreach (BlockCommandContainer block in m_componentBlocks)
             {
                 commands.Add(block);
@@ -234,7 +235,6 @@ namespace ScenarioBuilder.DataTypes
         public void GetVariablesFromOtherProperties(ScenarioCommandContainer scenario, ref List<string> variables)
         {
             List<BelmetoCommand> commands = scenario.GetAllCommands();
-            commands.Insert(0, scenario);
             foreach (BelmetoCommand command in commands)
             {
                 foreach (CommandMember member in command.GetAllCommandMembers())

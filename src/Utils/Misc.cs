@@ -98,7 +98,6 @@ namespace ScenarioBuilder.Utils
                       || inputStr[i] == ' '
                       || inputStr[i] == '('
                       || inputStr[i] == ')'
-                      || inputStr[i] != ' '
                       ))
                 {
                     return false;

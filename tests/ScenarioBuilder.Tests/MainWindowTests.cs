@@ -193,7 +193,7 @@ namespace ScenarioBuilder.Tests
         }
 
         [Fact]
-        public void AScenarioExportedToAFolderImportsIntoAnotherProjectWithItsImages()
+        public void AScenarioExportedToAFolderImportsIntoAnotherProjectWithItsFiles()
         {
             m_form.m_scenarioBuilderIni.SetValue("server", StartBase(Path.Combine(ProjectFolder, "base")));
             m_form.LoadScenario(ScenarioWithFiles("Main"));
@@ -211,6 +211,7 @@ namespace ScenarioBuilder.Tests
             Assert.Equal(imported, SelectedPage.Scenario.GetScenarioName());
             Assert.Equal(Path.Combine(ProjectFolder, "Q", "images", "logo.bmp"), SelectedPage.Scenario[0].GetCommandMembersInChildNodeIfExists("bitmap").Get("image").GetValue());
             Assert.True(File.Exists(Path.Combine(ProjectFolder, "Q", "images", "logo.bmp")));
+            Assert.True(File.Exists(Path.Combine(ProjectFolder, "Q", "variables", "users.csv")));
         }
 
         [Fact]

@@ -55,6 +55,7 @@ namespace ScenarioBuilder.Tests
             // A path segment or a file name left empty is refused.
             Assert.False(Misc.IsValidFileName("C:\\images\\\\Login.bmp", true));
             Assert.False(Misc.IsValidFileName("C:\\images\\.bmp", true));
+            Assert.False(Misc.IsValidFileName("C:\\images\\a*b.bmp", true));
         }
 
         [Fact]
