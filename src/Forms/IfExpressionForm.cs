@@ -45,10 +45,6 @@ namespace ScenarioBuilder.Forms
         /// </summary>
         private void AddVariables(List<string> names)
         {
-            if (names == null)
-            {
-                return;
-            }
             foreach (string name in names)
             {
                 string variable = "%" + name + "%";

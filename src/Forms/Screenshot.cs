@@ -35,11 +35,6 @@ namespace ScenarioBuilder.Forms
         public bool RequireRecalculateCoordinates { get; set; }
 
         /// <summary>
-        /// The file the last capture was saved to; empty when none was taken.
-        /// </summary>
-        public string m_imageFile = "";
-
-        /// <summary>
         /// newImage: a capture for a new step, saved under a new name; otherwise the step's own
         /// image file (when it has one) is taken again.
         /// </summary>
@@ -187,7 +182,6 @@ namespace ScenarioBuilder.Forms
             {
                 image.Save(file, ImageFormat.Bmp);
             }
-            m_imageFile = file;
             SetMember("image", file);
             SetMember("xsize", area.Width.ToString());
             SetMember("ysize", area.Height.ToString());

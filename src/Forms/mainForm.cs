@@ -752,7 +752,7 @@ namespace ScenarioBuilder.Forms
         }
 
         /// <summary>
-        /// Redraws the diagram of the component in front after an undo or redo.
+        /// Redraws the diagram of the component in front after its steps changed.
         /// </summary>
         private void ReloadDiagram()
         {
@@ -781,10 +781,7 @@ namespace ScenarioBuilder.Forms
             {
                 GetTreelist().DropHere(parentCommand, commandFrom, previous.GetPreviousSibling());
             }
-            if (m_scenariolayoutview == ScenarioLayoutView.Graphical)
-            {
-                sbgTabControl.reloadSBGItems(Singleton.s_singleton.GetSelectedScenarioTreeList());
-            }
+            ReloadDiagram();
         }
 
         private void commentToolStripMenuItem_Click(object sender, EventArgs e)

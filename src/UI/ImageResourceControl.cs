@@ -19,7 +19,6 @@ namespace ScenarioBuilder.UI
         private const int m_maxPictureWidth = 160;
 
         private readonly TreeList treeListImages = new TreeList();
-        private object m_dataSource;
 
         public ImageResourceControl()
         {
@@ -44,26 +43,15 @@ namespace ScenarioBuilder.UI
         /// </summary>
         public object DataSource
         {
-            get { return m_dataSource; }
             set
             {
-                m_dataSource = value;
                 treeListImages.ClearNodes();
-                IEnumerable<ComponentDetails> components = value as IEnumerable<ComponentDetails>;
-                if (components == null)
-                {
-                    return;
-                }
-                foreach (ComponentDetails component in components)
+                foreach (ComponentDetails component in (IEnumerable<ComponentDetails>)value)
                 {
                     TreeListNode componentNode = treeListImages.AppendNode(new object[] { component.Name, Thumbnail(component.Icon) }, null);
-                    IEnumerable<ComponentDetails> images = component.ResourceUsage == null ? null : component.ResourceUsage.ImagesHierarchy as IEnumerable<ComponentDetails>;
-                    if (images != null)
+                    foreach (ComponentDetails image in (IEnumerable<ComponentDetails>)component.ResourceUsage.ImagesHierarchy)
                     {
-                        foreach (ComponentDetails image in images)
-                        {
-                            treeListImages.AppendNode(new object[] { image.Name, Thumbnail(image.Icon) }, componentNode);
-                        }
+                        treeListImages.AppendNode(new object[] { image.Name, Thumbnail(image.Icon) }, componentNode);
                     }
                 }
                 treeListImages.ExpandAll();
