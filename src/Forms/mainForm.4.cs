@@ -847,7 +847,7 @@ namespace ScenarioBuilder.Forms
             if (File.Exists(helpfile))
             {
                 Process helpfileProcess = new Process();
-                helpfileProcess.StartInfo = ScenarioBuilder.Utils.FileManager.ShellOpen(helpfile);
+                helpfileProcess.StartInfo = FileManager.ShellOpen(helpfile);
 
                 try
                 {
