@@ -3,18 +3,10 @@ using System.Windows.Forms;
 namespace SplashScreen
 {
     /// <summary>
-    /// The start-up splash: a borderless window in the middle of the screen with the program's
-    /// name and version, shown while the main window is being built.
+    /// The start-up splash window. mainForm only declares a field of this type (m_splash); nothing
+    /// creates or shows one.
     /// </summary>
-    public partial class frmSplash : Form
+    public class frmSplash : Form
     {
-        public frmSplash()
-        {
-            InitializeComponent();
-
-            labelProduct.Text = Application.ProductName;
-            labelVersion.Text = "Version " + Application.ProductVersion;
-            pictureBoxLogo.Image = ScenarioBuilder.Properties.Resources.Builder7.ToBitmap();
-        }
     }
 }
