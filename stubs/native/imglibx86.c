@@ -53,12 +53,6 @@ EXPORT void *Load(const char *file, int contrast)
     return result;
 }
 
-/* CharSet.Unicode: Mono looks for "LoadW" first. */
-EXPORT void *LoadW(const uint16_t *file, int contrast)
-{
-    return load(file, contrast);
-}
-
 EXPORT void *compatiblebitmap(void *ptr)
 {
     BlackAndWhite *image = ptr;

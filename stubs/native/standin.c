@@ -107,21 +107,6 @@ uint16_t *utf16_from_utf8(const char *s)
     return out;
 }
 
-int utf8_copy(char *buf, int size, const char *s)
-{
-    int n = (int)strlen(s);
-    if (size <= 0)
-        return 0;
-    if (n > size - 1) {
-        n = size - 1;
-        while (n > 0 && ((unsigned char)s[n] & 0xC0) == 0x80)
-            n--;
-    }
-    memcpy(buf, s, (size_t)n);
-    buf[n] = 0;
-    return n;
-}
-
 int utf16_copy(uint16_t *buf, int size, const char *s)
 {
     uint16_t *wide = utf16_from_utf8(s);

@@ -22,8 +22,6 @@ int x_end(void *display);
 
 /* A malloc'ed UTF-16 copy of a UTF-8 string. */
 uint16_t *utf16_from_utf8(const char *s);
-/* Writes s into buf as UTF-8, cut to at most size-1 bytes on a character boundary; returns the length. */
-int utf8_copy(char *buf, int size, const char *s);
 /* Writes s (UTF-8) into buf as UTF-16, at most size-1 units; returns the length. */
 int utf16_copy(uint16_t *buf, int size, const char *s);
 

@@ -7,7 +7,7 @@
    - the window menu (SystemMenu): kept per window here, as the window manager shows no such menu;
    - window enumeration (WindowBrowser): EnumWindows goes through the root window's children, GetWindowText and
      GetClassName read WM_NAME and WM_CLASS, IsWindowVisible asks whether the window is mapped.
-   Strings: CharSet.Auto/Ansi entry points (plain names) take UTF-8, the ...W ones UTF-16. */
+   Strings: the CharSet.Auto entry points (plain names) take UTF-8, the CharSet.Unicode ones (...W) UTF-16. */
 #include <pthread.h>
 #include <stdlib.h>
 #include <string.h>
@@ -298,22 +298,10 @@ EXPORT int InsertMenu(void *menu, int position, int flags, int id, const char *t
     return add_item(menu);
 }
 
-EXPORT int InsertMenuW(void *menu, int position, int flags, int id, const uint16_t *text)
-{
-    (void)text;
-    return InsertMenu(menu, position, flags, id, NULL);
-}
-
 EXPORT int AppendMenu(void *menu, int flags, int id, const char *text)
 {
     (void)flags; (void)id; (void)text;
     return add_item(menu);
-}
-
-EXPORT int AppendMenuW(void *menu, int flags, int id, const uint16_t *text)
-{
-    (void)text;
-    return AppendMenu(menu, flags, id, NULL);
 }
 
 /* ---- window enumeration ---- */
@@ -368,38 +356,21 @@ static char *window_text(void *hwnd, int which)
     return result;
 }
 
-static int copy_text(char *text, char *buffer, int size)
-{
-    int n = text ? utf8_copy(buffer, size, text) : utf8_copy(buffer, size, "");
-    free(text);
-    return n;
-}
-
-static int copy_text_w(char *text, uint16_t *buffer, int size)
+static int copy_text(char *text, uint16_t *buffer, int size)
 {
     int n = text ? utf16_copy(buffer, size, text) : utf16_copy(buffer, size, "");
     free(text);
     return n;
 }
 
-EXPORT int GetWindowText(void *hwnd, char *buffer, int size)
+EXPORT int GetWindowTextW(void *hwnd, uint16_t *buffer, int size)
 {
     return copy_text(window_text(hwnd, 0), buffer, size);
 }
 
-EXPORT int GetWindowTextW(void *hwnd, uint16_t *buffer, int size)
-{
-    return copy_text_w(window_text(hwnd, 0), buffer, size);
-}
-
-EXPORT int GetClassName(void *hwnd, char *buffer, int size)
-{
-    return copy_text(window_text(hwnd, 1), buffer, size);
-}
-
 EXPORT int GetClassNameW(void *hwnd, uint16_t *buffer, int size)
 {
-    return copy_text_w(window_text(hwnd, 1), buffer, size);
+    return copy_text(window_text(hwnd, 1), buffer, size);
 }
 
 EXPORT int IsWindowVisible(void *hwnd)
