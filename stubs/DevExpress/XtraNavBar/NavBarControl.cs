@@ -15,11 +15,6 @@ namespace DevExpress.XtraNavBar
         public NavBarItemLink Link { get; internal set; }
 
         public bool InGroupCaption { get; internal set; }
-
-        public bool InLink
-        {
-            get { return Link != null; }
-        }
     }
 
     /// <summary>

@@ -158,7 +158,7 @@ namespace DevExpress.XtraTreeList
             m_focusedNode = newFocused;
             if (GetDataRecordByNode(newFocused) != focused || (newFocused == null) != (oldFocused == null))
             {
-                OnFocusedNodeChanged(new FocusedNodeChangedEventArgs(oldFocused, newFocused));
+                OnFocusedNodeChanged(new FocusedNodeChangedEventArgs(newFocused));
             }
             OnNodesReloaded();
         }
@@ -297,9 +297,8 @@ namespace DevExpress.XtraTreeList
             m_selection.Clear();
             if (m_focusedNode != null)
             {
-                TreeListNode old = m_focusedNode;
                 m_focusedNode = null;
-                OnFocusedNodeChanged(new FocusedNodeChangedEventArgs(old, null));
+                OnFocusedNodeChanged(new FocusedNodeChangedEventArgs(null));
             }
             OnStructureChanged();
         }
@@ -346,8 +345,7 @@ namespace DevExpress.XtraTreeList
             {
                 if (column != null)
                 {
-                    object old = GetNodeValue(node, column, fieldName);
-                    VirtualData(node.Record).VirtualTreeSetCellValue(new VirtualTreeSetCellValueInfo(old, value, node.Record, column));
+                    VirtualData(node.Record).VirtualTreeSetCellValue(new VirtualTreeSetCellValueInfo(node.Record, column));
                 }
             }
             else if (node.Record != null)
@@ -395,7 +393,7 @@ namespace DevExpress.XtraTreeList
         {
             if (node != m_focusedNode)
             {
-                BeforeFocusNodeEventArgs before = new BeforeFocusNodeEventArgs(m_focusedNode, node);
+                BeforeFocusNodeEventArgs before = new BeforeFocusNodeEventArgs(node);
                 OnBeforeFocusNode(before);
                 if (!before.CanFocus)
                 {
@@ -408,7 +406,6 @@ namespace DevExpress.XtraTreeList
                 return true;
             }
             CloseEditor();
-            TreeListNode old = m_focusedNode;
             m_focusedNode = node;
             for (TreeListNode parent = node == null ? null : node.ParentNode; parent != null; parent = parent.ParentNode)
             {
@@ -416,7 +413,7 @@ namespace DevExpress.XtraTreeList
             }
             MakeNodeVisible(node);
             Invalidate();
-            OnFocusedNodeChanged(new FocusedNodeChangedEventArgs(old, node));
+            OnFocusedNodeChanged(new FocusedNodeChangedEventArgs(node));
             return true;
         }
 

@@ -13,11 +13,7 @@ namespace DevExpress.XtraTreeList
     /// <summary>When the buttons of cell editors are shown; the stand-in shows them in the open editor.</summary>
     public enum ShowButtonModeEnum
     {
-        Default,
-        ShowAlways,
-        ShowForFocusedRow,
-        ShowForFocusedCell,
-        ShowOnlyInEditor
+        Default
     }
 
     /// <summary>The part of a tree list under a point.</summary>
@@ -203,15 +199,9 @@ namespace DevExpress.XtraTreeList
     /// <summary>Hands a virtual data record the new value of one of its cells.</summary>
     public partial class VirtualTreeSetCellValueInfo : VirtualTreeCellInfo
     {
-        internal VirtualTreeSetCellValueInfo(object oldCellData, object newCellData, object node, TreeListColumn column)
-            : base(node, column)
+        internal VirtualTreeSetCellValueInfo(object node, TreeListColumn column) : base(node, column)
         {
-            OldCellData = oldCellData;
-            NewCellData = newCellData;
         }
-
-        public object OldCellData { get; }
-        public object NewCellData { get; }
     }
 
     public class NodeEventArgs : EventArgs
@@ -226,17 +216,14 @@ namespace DevExpress.XtraTreeList
 
     public class FocusedNodeChangedEventArgs : NodeEventArgs
     {
-        public FocusedNodeChangedEventArgs(TreeListNode oldNode, TreeListNode node) : base(node)
+        public FocusedNodeChangedEventArgs(TreeListNode node) : base(node)
         {
-            OldNode = oldNode;
         }
-
-        public TreeListNode OldNode { get; }
     }
 
     public class BeforeFocusNodeEventArgs : FocusedNodeChangedEventArgs
     {
-        public BeforeFocusNodeEventArgs(TreeListNode oldNode, TreeListNode node) : base(oldNode, node)
+        public BeforeFocusNodeEventArgs(TreeListNode node) : base(node)
         {
         }
 

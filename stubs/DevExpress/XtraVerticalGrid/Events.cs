@@ -4,17 +4,15 @@ using DevExpress.XtraVerticalGrid.Rows;
 
 namespace DevExpress.XtraVerticalGrid.Events
 {
-    /// <summary>Arguments of FocusedRowChanged: the row now focused and the one before.</summary>
+    /// <summary>Arguments of FocusedRowChanged: the row now focused.</summary>
     public partial class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(BaseRow row, BaseRow oldRow)
+        public FocusedRowChangedEventArgs(BaseRow row)
         {
             Row = row;
-            OldRow = oldRow;
         }
 
         public BaseRow Row { get; }
-        public BaseRow OldRow { get; }
     }
 
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);

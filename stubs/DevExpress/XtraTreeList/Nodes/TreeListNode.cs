@@ -98,16 +98,6 @@ namespace DevExpress.XtraTreeList.Nodes
             }
         }
 
-        /// <summary>The previous node of the same parent, or null for the first one.</summary>
-        public TreeListNode PrevNode
-        {
-            get
-            {
-                int index = Owner.IndexOf(this);
-                return index > 0 ? Owner[index - 1] : null;
-            }
-        }
-
         /// <summary>The nesting depth: 0 for a root node.</summary>
         public int Level
         {
