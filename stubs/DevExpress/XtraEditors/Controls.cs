@@ -39,9 +39,7 @@ namespace DevExpress.XtraEditors.Controls
     /// <summary>How a picture is fitted into a picture editor.</summary>
     public enum PictureSizeMode
     {
-        Clip,
-        Stretch,
-        Zoom
+        Clip
     }
 
     /// <summary>When a combo box opens its list.</summary>

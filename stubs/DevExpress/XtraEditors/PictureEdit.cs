@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Popup;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
@@ -50,7 +49,6 @@ namespace DevExpress.XtraEditors
         protected override void OnPropertiesChanged()
         {
             base.OnPropertiesChanged();
-            m_pictureBox.SizeMode = RepositoryItemPictureEdit.ToPictureBoxSizeMode(Properties.SizeMode);
             m_pictureBox.BackColor = BackColor;
             ContextMenuStrip = Properties.ContextMenuStrip;
             m_pictureBox.ContextMenuStrip = Properties.ContextMenuStrip;
@@ -65,61 +63,6 @@ namespace DevExpress.XtraEditors
             }
         }
     }
-
-    /// <summary>
-    /// A drop-down image editor: shows the image that is EditValue small, and at full size in its
-    /// popup.
-    /// </summary>
-    public partial class ImageEdit : PopupBaseEdit
-    {
-        private ImagePopupForm m_popupForm;
-        private PictureBox m_pictureBox;
-
-        public new RepositoryItemImageEdit Properties
-        {
-            get { return (RepositoryItemImageEdit)base.Properties; }
-        }
-
-        protected override RepositoryItem CreateRepositoryItem()
-        {
-            return new RepositoryItemImageEdit();
-        }
-
-        protected override Control CreateTextControl()
-        {
-            m_pictureBox = new PictureBox { SizeMode = PictureBoxSizeMode.Zoom, BackColor = SystemColors.Window };
-            return m_pictureBox;
-        }
-
-        public override object EditValue
-        {
-            get { return base.EditValue; }
-            set
-            {
-                base.EditValue = value;
-                m_pictureBox.Image = RepositoryItemPictureEdit.ToImage(value);
-            }
-        }
-
-        protected override bool DoShowPopup()
-        {
-            Image image = m_pictureBox.Image;
-            if (image == null)
-            {
-                return false;
-            }
-            m_popupForm = new ImagePopupForm(this, image);
-            m_popupForm.ShowUnder(new Size(Math.Min(image.Width, 800) + 2, Math.Min(image.Height, 600) + 2));
-            return true;
-        }
-
-        protected override void DoClosePopup(bool accept)
-        {
-            m_popupForm.Close();
-            m_popupForm.Dispose();
-            m_popupForm = null;
-        }
-    }
 }
 
 namespace DevExpress.XtraEditors.Repository
@@ -127,14 +70,9 @@ namespace DevExpress.XtraEditors.Repository
     /// <summary>Describes a picture editor.</summary>
     public partial class RepositoryItemPictureEdit : RepositoryItem
     {
-        private PictureSizeMode m_sizeMode;
         private ContextMenuStrip m_contextMenuStrip;
 
-        public PictureSizeMode SizeMode
-        {
-            get { return m_sizeMode; }
-            set { m_sizeMode = value; OnPropertiesChanged(); }
-        }
+        public PictureSizeMode SizeMode { get; set; }
 
         /// <summary>The context menu of the editors.</summary>
         public ContextMenuStrip ContextMenuStrip
@@ -156,30 +94,10 @@ namespace DevExpress.XtraEditors.Repository
                 base.PaintValue(g, bounds, editValue, font, foreColor);
                 return;
             }
-            PaintImage(g, bounds, image, ToPictureBoxSizeMode(SizeMode));
-        }
-
-        /// <summary>Draws an image into a cell: clipped at its top left, stretched or zoomed.</summary>
-        internal static void PaintImage(Graphics g, Rectangle bounds, Image image, PictureBoxSizeMode mode)
-        {
-            Rectangle target;
-            if (mode == PictureBoxSizeMode.StretchImage)
-            {
-                target = bounds;
-            }
-            else if (mode == PictureBoxSizeMode.Zoom)
-            {
-                float scale = Math.Min((float)bounds.Width / image.Width, (float)bounds.Height / image.Height);
-                Size size = new Size((int)(image.Width * scale), (int)(image.Height * scale));
-                target = new Rectangle(bounds.X + (bounds.Width - size.Width) / 2, bounds.Y + (bounds.Height - size.Height) / 2, size.Width, size.Height);
-            }
-            else
-            {
-                target = new Rectangle(bounds.Location, image.Size);
-            }
+            // Clipped at its top left, as SizeMode Clip shows it.
             Region clip = g.Clip;
             g.SetClip(bounds);
-            g.DrawImage(image, target);
+            g.DrawImage(image, new Rectangle(bounds.Location, image.Size));
             g.Clip = clip;
         }
 
@@ -205,40 +123,11 @@ namespace DevExpress.XtraEditors.Repository
             }
             return null;
         }
-
-        internal static PictureBoxSizeMode ToPictureBoxSizeMode(PictureSizeMode mode)
-        {
-            switch (mode)
-            {
-                case PictureSizeMode.Stretch:
-                    return PictureBoxSizeMode.StretchImage;
-                case PictureSizeMode.Zoom:
-                    return PictureBoxSizeMode.Zoom;
-                default:
-                    return PictureBoxSizeMode.Normal;
-            }
-        }
     }
 
     /// <summary>Describes a drop-down image editor.</summary>
     public partial class RepositoryItemImageEdit : RepositoryItemPopupBase
     {
         public bool AutoHeight { get; set; } = true;
-
-        public override BaseEdit CreateEditor()
-        {
-            return ConnectEditor(new ImageEdit());
-        }
-
-        internal override void PaintValue(Graphics g, Rectangle bounds, object editValue, Font font, Color foreColor)
-        {
-            Image image = RepositoryItemPictureEdit.ToImage(editValue);
-            if (image == null)
-            {
-                base.PaintValue(g, bounds, editValue, font, foreColor);
-                return;
-            }
-            RepositoryItemPictureEdit.PaintImage(g, bounds, image, PictureBoxSizeMode.Zoom);
-        }
     }
 }

@@ -156,21 +156,4 @@ namespace DevExpress.XtraEditors.Popup
             }));
         }
     }
-
-    /// <summary>The popup of an ImageEdit: the image at full size.</summary>
-    public partial class ImagePopupForm : PopupBaseForm
-    {
-        internal ImagePopupForm(ImageEdit ownerEdit, Image image) : base(ownerEdit)
-        {
-            PictureBox pictureBox = new PictureBox
-            {
-                Dock = DockStyle.Fill,
-                Image = image,
-                SizeMode = PictureBoxSizeMode.Zoom,
-                BackColor = SystemColors.Window
-            };
-            pictureBox.Click += (sender, e) => ClosePopup(true);
-            Controls.Add(pictureBox);
-        }
-    }
 }
