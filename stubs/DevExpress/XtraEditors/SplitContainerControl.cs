@@ -1,5 +1,4 @@
 // Stand-in for DevExpress (DevExpress.XtraEditors SplitContainerControl), which can't be had here: the members ScenarioBuilder uses, on WinForms.
-using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -23,7 +22,7 @@ namespace DevExpress.XtraEditors
     /// <summary>
     /// Two panels with a splitter between them: side by side when Horizontal, else one above the
     /// other. SplitterPosition is the size of the fixed panel (Panel2 when FixedPanel is Panel2,
-    /// else Panel1); dragging the splitter changes it and raises SplitterPositionChanged.
+    /// else Panel1); dragging the splitter changes it.
     /// </summary>
     public partial class SplitContainerControl : Panel, ISupportInitialize
     {
@@ -31,8 +30,6 @@ namespace DevExpress.XtraEditors
         private SplitFixedPanel m_fixedPanel = SplitFixedPanel.Panel1;
         private bool m_horizontal = true;
         private int m_splitterPosition = 100;
-
-        public event EventHandler SplitterPositionChanged;
 
         public SplitContainerControl()
         {
@@ -74,7 +71,6 @@ namespace DevExpress.XtraEditors
                 }
                 m_splitterPosition = value;
                 SizeFixedPanel();
-                SplitterPositionChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 

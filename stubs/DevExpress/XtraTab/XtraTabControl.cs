@@ -43,17 +43,13 @@ namespace DevExpress.XtraTab
 
     public delegate void TabPageChangedEventHandler(object sender, TabPageChangedEventArgs e);
 
-    /// <summary>Arguments of SelectedPageChanging; setting Cancel keeps the current page.</summary>
+    /// <summary>Arguments of a page change about to happen: the page left and the page to be selected.</summary>
     public partial class TabPageChangingEventArgs : TabPageChangedEventArgs
     {
         public TabPageChangingEventArgs(XtraTabPage prevPage, XtraTabPage page) : base(prevPage, page)
         {
         }
-
-        public bool Cancel { get; set; }
     }
-
-    public delegate void TabPageChangingEventHandler(object sender, TabPageChangingEventArgs e);
 
     /// <summary>Arguments of CloseButtonClick: the page whose close button was clicked.</summary>
     public partial class ClosePageButtonEventArgs : EventArgs
@@ -171,7 +167,7 @@ namespace DevExpress.XtraTab
     }
 
     /// <summary>
-    /// Tab control on WinForms' TabControl: page changing/changed events raised for every change of
+    /// Tab control on WinForms' TabControl: the page changed event raised for every change of
     /// the selected page (by the user or by code, with or without a window handle), close buttons
     /// drawn on the page headers, and hit testing of the headers.
     /// </summary>
@@ -182,7 +178,6 @@ namespace DevExpress.XtraTab
         private bool m_moving;
         private ClosePageButtonShowMode m_closeMode = ClosePageButtonShowMode.Default;
 
-        public event TabPageChangingEventHandler SelectedPageChanging;
         public event TabPageChangedEventHandler SelectedPageChanged;
         /// <summary>Raised with ClosePageButtonEventArgs when a page's close button is clicked.</summary>
         public event EventHandler CloseButtonClick;
@@ -226,11 +221,6 @@ namespace DevExpress.XtraTab
             set
             {
                 if (value == SelectedTabPage)
-                {
-                    return;
-                }
-                // With a handle TabControl raises Selecting itself, which raises the changing event.
-                if (!IsHandleCreated && !RaisePageChanging(value))
                 {
                     return;
                 }
@@ -293,13 +283,6 @@ namespace DevExpress.XtraTab
             OnSelectedPageChanged(this, new ViewInfoTabPageChangedEventArgs(prev, page));
         }
 
-        private bool RaisePageChanging(XtraTabPage page)
-        {
-            TabPageChangingEventArgs e = new TabPageChangingEventArgs(m_lastPage, page);
-            SelectedPageChanging?.Invoke(this, e);
-            return !e.Cancel;
-        }
-
         /// <summary>Takes the page out and puts it back at the position, keeping the selection.</summary>
         internal void MovePage(XtraTabPage page, int position)
         {
@@ -318,15 +301,6 @@ namespace DevExpress.XtraTab
                 m_moving = false;
             }
             Invalidate();
-        }
-
-        protected override void OnSelecting(TabControlCancelEventArgs e)
-        {
-            base.OnSelecting(e);
-            if (!m_moving && !e.Cancel && e.TabPage != m_lastPage)
-            {
-                e.Cancel = !RaisePageChanging(e.TabPage as XtraTabPage);
-            }
         }
 
         protected override void OnSelectedIndexChanged(EventArgs e)
