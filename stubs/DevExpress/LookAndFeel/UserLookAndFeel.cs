@@ -8,7 +8,6 @@ namespace DevExpress.LookAndFeel
     /// <summary>Paint styles.</summary>
     public enum LookAndFeelStyle
     {
-        Flat,
         UltraFlat,
         Style3D,
         Office2003,

@@ -61,7 +61,7 @@ namespace DevExpress.Utils
 
         public ToolTipController(IContainer container) : this()
         {
-            container?.Add(this);
+            container.Add(this);
         }
 
         /// <summary>Starts showing tips over the given control.</summary>

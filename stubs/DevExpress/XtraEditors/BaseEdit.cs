@@ -20,10 +20,6 @@ namespace DevExpress.XtraEditors
 
         public event EventHandler EditValueChanged;
 
-        public BaseEdit()
-        {
-        }
-
         /// <summary>The repository item that describes this editor.</summary>
         [Browsable(false)]
         public RepositoryItem Properties

@@ -21,8 +21,6 @@ namespace DevExpress.XtraEditors
     public enum LabelAutoSizeMode
     {
         Default,
-        None,
-        Horizontal,
         Vertical
     }
 
@@ -206,7 +204,7 @@ namespace DevExpress.XtraEditors
             set
             {
                 m_autoSizeMode = value;
-                AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal;
+                AutoSize = value == LabelAutoSizeMode.Default;
                 FitHeight();
             }
         }

@@ -124,13 +124,7 @@ namespace DevExpress.XtraEditors.Repository
             get { return Find(item => item.Name == name); }
         }
 
-        public new int Add(RepositoryItem item)
-        {
-            base.Add(item);
-            return Count - 1;
-        }
-
-        /// <summary>Creates, adds and returns the item of the named editor (e.g. "ComboBoxEdit", "ButtonEdit").</summary>
+        /// <summary>Creates, adds and returns the item of the named editor ("ComboBoxEdit" or "ButtonEdit").</summary>
         public RepositoryItem Add(string editorName)
         {
             RepositoryItem item = CreateItem(editorName);
@@ -142,24 +136,10 @@ namespace DevExpress.XtraEditors.Repository
         {
             switch (editorName)
             {
-                case "TextEdit":
-                    return new RepositoryItemTextEdit();
-                case "ButtonEdit":
-                    return new RepositoryItemButtonEdit();
                 case "ComboBoxEdit":
                     return new RepositoryItemComboBox();
-                case "CheckEdit":
-                    return new RepositoryItemCheckEdit();
-                case "ColorEdit":
-                    return new RepositoryItemColorEdit();
-                case "MemoEdit":
-                    return new RepositoryItemMemoEdit();
-                case "MemoExEdit":
-                    return new RepositoryItemMemoExEdit();
-                case "PictureEdit":
-                    return new RepositoryItemPictureEdit();
-                case "ImageEdit":
-                    return new RepositoryItemImageEdit();
+                case "ButtonEdit":
+                    return new RepositoryItemButtonEdit();
                 default:
                     throw new ArgumentException("Unknown editor: " + editorName, nameof(editorName));
             }

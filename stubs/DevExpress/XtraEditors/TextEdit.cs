@@ -234,7 +234,7 @@ namespace DevExpress.XtraEditors.Repository
     /// <summary>Describes a text editor.</summary>
     public partial class RepositoryItemTextEdit : RepositoryItem
     {
-        /// <summary>The input mask; its settings take effect with EndInit.</summary>
+        /// <summary>The input mask that typed text is held to.</summary>
         public MaskProperties Mask { get; } = new MaskProperties();
 
         public override BaseEdit CreateEditor()
