@@ -16,8 +16,8 @@ using Xunit;
 namespace ScenarioBuilder.Tests
 {
     /// <summary>
-    /// The scenario tree and the Actions catalogue of the main window (J08-J10, J20), the recent
-    /// files, and the rules the tree's editing rests on.
+    /// The scenario tree and the Actions catalogue of the main window (J08-J10, J20), and the rules
+    /// the tree's editing rests on.
     /// </summary>
     public class ScenarioTreeTests : TestBase
     {
@@ -136,7 +136,7 @@ namespace ScenarioBuilder.Tests
         [Fact]
         public void TheCatalogueListsCategorizedTemplatesThenTheComponentsAndTheFavorites()
         {
-                        BelmetoCommand block = CommandFactory.CreateCommand("block");
+            BelmetoCommand block = CommandFactory.CreateCommand("block");
             block.GetAttributeMember("name").SetValue("Login", false);
             block.SaveCommand(Path.Combine(ProjectFolder, "P", "components", "Login.xml"));
 
