@@ -188,11 +188,6 @@ namespace DevExpress.XtraEditors
                         case ButtonPredefines.OK:
                             g.DrawLines(pen, new[] { new Point(cx - 4, cy), new Point(cx - 1, cy + 3), new Point(cx + 4, cy - 3) });
                             break;
-                        case ButtonPredefines.Glyph:
-                            break;
-                        default:
-                            g.FillPolygon(brush, new[] { new Point(cx - 4, cy - 2), new Point(cx + 4, cy - 2), new Point(cx, cy + 3) });
-                            break;
                     }
                 }
             }

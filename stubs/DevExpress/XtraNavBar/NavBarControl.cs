@@ -116,12 +116,7 @@ namespace DevExpress.XtraNavBar
                     continue;
                 }
                 NavBarItemLink link = (NavBarItemLink)part.Key;
-                int x = r.Left + 12;
-                if (link.Item.SmallImage != null)
-                {
-                    e.Graphics.DrawImage(link.Item.SmallImage, new Rectangle(x, r.Top + 2, 16, 16));
-                }
-                x += 20;
+                int x = r.Left + 32;
                 Color color = link == m_hotLink ? SystemColors.HotTrack : SystemColors.ControlText;
                 using (Font font = link == m_hotLink ? new Font(Font, FontStyle.Underline) : (Font)Font.Clone())
                 {

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing;
 
 namespace DevExpress.XtraNavBar
 {
@@ -22,10 +21,6 @@ namespace DevExpress.XtraNavBar
     /// <summary>An item of a nav bar; groups show it through links.</summary>
     public partial class NavBarItem : Component
     {
-        public NavBarItem()
-        {
-        }
-
         public NavBarItem(string caption)
         {
             Caption = caption;
@@ -37,8 +32,6 @@ namespace DevExpress.XtraNavBar
         public string Caption { get; set; } = "";
 
         public string Hint { get; set; } = "";
-
-        public Image SmallImage { get; set; }
 
         public object Tag { get; set; }
 
