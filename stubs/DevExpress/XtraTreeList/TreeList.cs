@@ -276,14 +276,15 @@ namespace DevExpress.XtraTreeList
             return node;
         }
 
-        /// <summary>Adds an unbound node under the node with the given Id (-1 for a root node).</summary>
+        /// <summary>
+        /// Adds an unbound node under the node with the given Id (-1 for a root node) with its state
+        /// image; the tree list has no select image list, so the other two indexes show nothing.
+        /// </summary>
         public TreeListNode AppendNode(object nodeData, int parentNodeId, int imageIndex, int selectImageIndex, int stateImageIndex)
         {
             TreeListNode parent;
             m_nodesById.TryGetValue(parentNodeId, out parent);
             TreeListNode node = AppendNode(nodeData, parent);
-            node.ImageIndex = imageIndex;
-            node.SelectImageIndex = selectImageIndex;
             node.InitStateImageIndex(stateImageIndex);
             return node;
         }
@@ -385,25 +386,20 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>
-        /// Moves the focus to a node (BeforeFocusNode can refuse), expanding its parents and scrolling
-        /// it into view. A non-null select action updates the selection before FocusedNodeChanged is
-        /// raised. Returns whether the node has the focus now.
+        /// Moves the focus to a node (raising BeforeFocusNode first), expanding its parents and
+        /// scrolling it into view. A non-null select action updates the selection before
+        /// FocusedNodeChanged is raised.
         /// </summary>
-        internal bool SetFocusedNode(TreeListNode node, Action select)
+        internal void SetFocusedNode(TreeListNode node, Action select)
         {
             if (node != m_focusedNode)
             {
-                BeforeFocusNodeEventArgs before = new BeforeFocusNodeEventArgs(node);
-                OnBeforeFocusNode(before);
-                if (!before.CanFocus)
-                {
-                    return false;
-                }
+                OnBeforeFocusNode(new BeforeFocusNodeEventArgs(node));
             }
             select?.Invoke();
             if (node == m_focusedNode)
             {
-                return true;
+                return;
             }
             CloseEditor();
             m_focusedNode = node;
@@ -414,7 +410,6 @@ namespace DevExpress.XtraTreeList
             MakeNodeVisible(node);
             Invalidate();
             OnFocusedNodeChanged(new FocusedNodeChangedEventArgs(node));
-            return true;
         }
 
         protected virtual void OnBeforeFocusNode(BeforeFocusNodeEventArgs e)

@@ -226,9 +226,6 @@ namespace DevExpress.XtraTreeList
         public BeforeFocusNodeEventArgs(TreeListNode node) : base(node)
         {
         }
-
-        /// <summary>Set to false to keep the focus where it is.</summary>
-        public bool CanFocus { get; set; } = true;
     }
 
     public class BeforeDragNodeEventArgs : NodeEventArgs

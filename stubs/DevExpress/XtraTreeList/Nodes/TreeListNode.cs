@@ -45,9 +45,6 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public object Tag { get; set; }
 
-        public int ImageIndex { get; set; } = -1;
-        public int SelectImageIndex { get; set; } = -1;
-
         /// <summary>The index of the image drawn from the tree list's StateImageList; -1 draws none.</summary>
         public int StateImageIndex
         {
