@@ -53,7 +53,7 @@ namespace ScenarioBuilder.Tests
             {
                 Assert.Equal(DockVisibility.Visible, Field<DockPanel>(m_form, panel).Visibility);
             }
-            Assert.NotEqual(0, m_form.treeListNavigator.Nodes.Count);
+            Assert.NotEmpty(m_form.treeListNavigator.Nodes);
             Assert.StartsWith("ScenarioBuilder - [P]", m_form.Text);
         }
 

@@ -77,7 +77,7 @@ namespace ScenarioBuilder.Tests
             PumpUntil(() => reported != null);
 
             Assert.Equal(new[] { "setvariable success", "wait success", "label success" }, reported);
-            Assert.False(m_form.Text.Contains("PLAYING"));
+            Assert.DoesNotContain("PLAYING", m_form.Text);
             Assert.False(m_form.timerAwPlayer.Enabled);
         }
 
