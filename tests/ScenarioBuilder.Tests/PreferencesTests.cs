@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using GlobalHook;
 using ScenarioBuilder.DataTypes;
-using ScenarioBuilder.Forms;
 using ScenarioBuilder.Utils;
 using Xunit;
 
