@@ -228,7 +228,7 @@ namespace DevExpress.XtraEditors.Controls
 
     public delegate void BaseContainerValidateEditorEventHandler(object sender, BaseContainerValidateEditorEventArgs e);
 
-    /// <summary>Raised before an editor shows its context menu.</summary>
+    /// <summary>Arguments of an editor's "before the context menu shows" event; a handler names the type, the stand-in raises no such event.</summary>
     public partial class BeforeShowMenuEventArgs : EventArgs
     {
     }

@@ -104,8 +104,6 @@ namespace DevExpress.XtraNavBar
 
         public string Caption { get; set; } = "";
 
-        public object Tag { get; set; }
-
         public bool Expanded
         {
             get { return m_expanded; }
