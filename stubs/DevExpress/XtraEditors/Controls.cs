@@ -39,9 +39,7 @@ namespace DevExpress.XtraEditors.Controls
     /// <summary>How a picture is fitted into a picture editor.</summary>
     public enum PictureSizeMode
     {
-        Clip,
-        Stretch,
-        Zoom
+        Clip
     }
 
     /// <summary>When a combo box opens its list.</summary>
@@ -230,7 +228,7 @@ namespace DevExpress.XtraEditors.Controls
 
     public delegate void BaseContainerValidateEditorEventHandler(object sender, BaseContainerValidateEditorEventArgs e);
 
-    /// <summary>Raised before an editor shows its context menu.</summary>
+    /// <summary>Arguments of an editor's "before the context menu shows" event; a handler names the type, the stand-in raises no such event.</summary>
     public partial class BeforeShowMenuEventArgs : EventArgs
     {
     }

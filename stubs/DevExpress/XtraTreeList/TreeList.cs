@@ -158,7 +158,7 @@ namespace DevExpress.XtraTreeList
             m_focusedNode = newFocused;
             if (GetDataRecordByNode(newFocused) != focused || (newFocused == null) != (oldFocused == null))
             {
-                OnFocusedNodeChanged(new FocusedNodeChangedEventArgs(oldFocused, newFocused));
+                OnFocusedNodeChanged(new FocusedNodeChangedEventArgs(newFocused));
             }
             OnNodesReloaded();
         }
@@ -276,14 +276,15 @@ namespace DevExpress.XtraTreeList
             return node;
         }
 
-        /// <summary>Adds an unbound node under the node with the given Id (-1 for a root node).</summary>
+        /// <summary>
+        /// Adds an unbound node under the node with the given Id (-1 for a root node) with its state
+        /// image; the tree list has no select image list, so the other two indexes show nothing.
+        /// </summary>
         public TreeListNode AppendNode(object nodeData, int parentNodeId, int imageIndex, int selectImageIndex, int stateImageIndex)
         {
             TreeListNode parent;
             m_nodesById.TryGetValue(parentNodeId, out parent);
             TreeListNode node = AppendNode(nodeData, parent);
-            node.ImageIndex = imageIndex;
-            node.SelectImageIndex = selectImageIndex;
             node.InitStateImageIndex(stateImageIndex);
             return node;
         }
@@ -297,9 +298,8 @@ namespace DevExpress.XtraTreeList
             m_selection.Clear();
             if (m_focusedNode != null)
             {
-                TreeListNode old = m_focusedNode;
                 m_focusedNode = null;
-                OnFocusedNodeChanged(new FocusedNodeChangedEventArgs(old, null));
+                OnFocusedNodeChanged(new FocusedNodeChangedEventArgs(null));
             }
             OnStructureChanged();
         }
@@ -346,8 +346,7 @@ namespace DevExpress.XtraTreeList
             {
                 if (column != null)
                 {
-                    object old = GetNodeValue(node, column, fieldName);
-                    VirtualData(node.Record).VirtualTreeSetCellValue(new VirtualTreeSetCellValueInfo(old, value, node.Record, column));
+                    VirtualData(node.Record).VirtualTreeSetCellValue(new VirtualTreeSetCellValueInfo(node.Record, column));
                 }
             }
             else if (node.Record != null)
@@ -387,28 +386,22 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>
-        /// Moves the focus to a node (BeforeFocusNode can refuse), expanding its parents and scrolling
-        /// it into view. A non-null select action updates the selection before FocusedNodeChanged is
-        /// raised. Returns whether the node has the focus now.
+        /// Moves the focus to a node (raising BeforeFocusNode first), expanding its parents and
+        /// scrolling it into view. A non-null select action updates the selection before
+        /// FocusedNodeChanged is raised.
         /// </summary>
-        internal bool SetFocusedNode(TreeListNode node, Action select)
+        internal void SetFocusedNode(TreeListNode node, Action select)
         {
             if (node != m_focusedNode)
             {
-                BeforeFocusNodeEventArgs before = new BeforeFocusNodeEventArgs(m_focusedNode, node);
-                OnBeforeFocusNode(before);
-                if (!before.CanFocus)
-                {
-                    return false;
-                }
+                OnBeforeFocusNode(new BeforeFocusNodeEventArgs(node));
             }
             select?.Invoke();
             if (node == m_focusedNode)
             {
-                return true;
+                return;
             }
             CloseEditor();
-            TreeListNode old = m_focusedNode;
             m_focusedNode = node;
             for (TreeListNode parent = node == null ? null : node.ParentNode; parent != null; parent = parent.ParentNode)
             {
@@ -416,8 +409,7 @@ namespace DevExpress.XtraTreeList
             }
             MakeNodeVisible(node);
             Invalidate();
-            OnFocusedNodeChanged(new FocusedNodeChangedEventArgs(old, node));
-            return true;
+            OnFocusedNodeChanged(new FocusedNodeChangedEventArgs(node));
         }
 
         protected virtual void OnBeforeFocusNode(BeforeFocusNodeEventArgs e)

@@ -45,9 +45,6 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public object Tag { get; set; }
 
-        public int ImageIndex { get; set; } = -1;
-        public int SelectImageIndex { get; set; } = -1;
-
         /// <summary>The index of the image drawn from the tree list's StateImageList; -1 draws none.</summary>
         public int StateImageIndex
         {
@@ -95,16 +92,6 @@ namespace DevExpress.XtraTreeList.Nodes
                 TreeListNodes owner = Owner;
                 int index = owner.IndexOf(this);
                 return index >= 0 && index + 1 < owner.Count ? owner[index + 1] : null;
-            }
-        }
-
-        /// <summary>The previous node of the same parent, or null for the first one.</summary>
-        public TreeListNode PrevNode
-        {
-            get
-            {
-                int index = Owner.IndexOf(this);
-                return index > 0 ? Owner[index - 1] : null;
             }
         }
 
