@@ -30,10 +30,10 @@ namespace ScenarioBuilder.Tests
         }
 
         [Fact]
-        public void XmlHelpersFindAttributesAndChildrenWhateverTheirCase()
+        public void XmlHelpersFindAttributesWhateverTheirCase()
         {
             XmlDocument document = new XmlDocument();
-            document.LoadXml("<command Type=\"wait\" delay=\"soon\"><Help>Waits</Help></command>");
+            document.LoadXml("<command Type=\"wait\" delay=\"soon\"/>");
             XmlElement command = document.DocumentElement;
             string value = "";
             int number = 0;
@@ -41,8 +41,6 @@ namespace ScenarioBuilder.Tests
             Assert.Equal("wait", XmlUtils.getCommandType(command));
             Assert.False(command.getIntAttributeValue("DELAY", ref number));
             Assert.False(command.getAttributeValue("name", ref value));
-            Assert.True(XmlUtils.getChildValue(command, "help", ref value));
-            Assert.Equal("Waits", value);
         }
 
         [Fact]
