@@ -139,7 +139,8 @@ namespace ScenarioBuilder.Utils
     {
         /// <summary>
         /// Starts a file in the program the desktop opens it with. Mono's shell execute starts
-        /// programs alone, so off Windows the desktop's opener (xdg-open) is given the file.
+        /// programs alone, so off Windows the desktop's opener (xdg-open) is given the file, with
+        /// the platform's separator (MONO_IOMAP maps backslashes only for Mono's own file calls).
         /// </summary>
         public static System.Diagnostics.ProcessStartInfo ShellOpen(string file)
         {
@@ -147,7 +148,7 @@ namespace ScenarioBuilder.Utils
             {
                 return new System.Diagnostics.ProcessStartInfo(file);
             }
-            return new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + file + "\"") { UseShellExecute = false };
+            return new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + file.Replace('\\', Path.DirectorySeparatorChar) + "\"") { UseShellExecute = false };
         }
 
         public static void SetProjectFolder(string projectfolder)

@@ -380,14 +380,7 @@ namespace ScenarioBuilder.Tests
                 files.Nodes[0].SetValue("lastLineField", "7");
                 Invoke(dialog, "simpleButtonUpdateCSV_Click", dialog, EventArgs.Empty);
                 Field<TextBox>(dialog, "csvTextBox").Text = "data";
-                try
-                {
-                    Invoke(dialog, "okSimpleButton_Click", dialog, EventArgs.Empty);
-                }
-                catch (TargetInvocationException e) when (e.InnerException is System.ComponentModel.Win32Exception)
-                {
-                    // No program is associated with .csv files on this machine.
-                }
+                Invoke(dialog, "okSimpleButton_Click", dialog, EventArgs.Empty);
             });
 
             new CSVButton(Scenario.GetAttributeMember("csvfilename")).ButtonClick();

@@ -147,8 +147,25 @@ namespace ScenarioBuilder.Tests
             }
             File.WriteAllText(Install + "ScenarioBuilder.ini", m_ini);
             Singleton.s_singleton.m_bSaveForSend = false;
+            // The desktop's opener, started on one of the test's files, finishes before they go.
+            PumpUntil(() => !Directory.GetDirectories("/proc").Any(IsOpener));
             Directory.Delete(ProjectFolder, true);
             Xunit.Assert.False(m_timedOut, "A window was left open for a minute.");
+        }
+
+        /// <summary>
+        /// Whether the process folder in /proc is xdg-open's, by its command line.
+        /// </summary>
+        static bool IsOpener(string process)
+        {
+            try
+            {
+                return File.ReadAllText(Path.Combine(process, "cmdline")).Contains("xdg-open");
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         /// <summary>
