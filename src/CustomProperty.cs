@@ -151,9 +151,9 @@ public class CustomProperty
     {
         get
         {
-            // Requires a command member; the nested-object constructor leaves it null, so this
-            // throws there.
-            if (m_commandMemberBase.GetEditor().CompareTo("color") == 0)
+            // The nested-object constructor leaves the command member null; such a property is
+            // no colour and returns its object below.
+            if (m_commandMemberBase != null && m_commandMemberBase.GetEditor().CompareTo("color") == 0)
             {
                 CommandMembersInChildNode col = m_commandMemberBase as CommandMembersInChildNode;
                 // Each channel defaults to 128, but a failed TryParse resets its out value to 0,
@@ -201,12 +201,12 @@ public class CustomProperty
                             path = System.IO.Path.Combine(FileManager.s_initialCurrentPath, @"Resources\Images\misc\variable.png");                                                
                         else
                             path = cmd.GetValue();
-                        FileStream rendered = new FileStream(path, FileMode.Open);
-                        Image img = Image.FromStream(rendered);
-                        m_image = img;
-
-                        rendered.Close();
-                        rendered.Dispose();
+                        // The grid gets a copy, as GDI+ reads an image's stream again when it draws.
+                        using (FileStream rendered = new FileStream(path, FileMode.Open, FileAccess.Read))
+                        using (Image img = Image.FromStream(rendered))
+                        {
+                            m_image = new Bitmap(img);
+                        }
                     }
                     catch
                     {
@@ -248,7 +248,7 @@ public class CustomProperty
         }
         set
         {
-            if (m_commandMemberBase.GetEditor().CompareTo("color") == 0)
+            if (m_commandMemberBase != null && m_commandMemberBase.GetEditor().CompareTo("color") == 0)
             {
                 // The channels are written as decimal strings, the same form the getter parses.
                 Color color = (Color)value;

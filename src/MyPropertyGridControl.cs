@@ -387,7 +387,8 @@ namespace ScenarioBuilder
 
         public void propertyGridControl1_ValidatingEditor(object sender, DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs e)
         {
-            e.Valid = IsValidated(((object)e.Value).ToString());
+            // A cleared editor gives null, which is checked as an empty value.
+            e.Valid = IsValidated(Convert.ToString(e.Value));
         }
         /// <summary>
         /// Adds a Close button that removes the child node holding this property; the property may
@@ -901,7 +902,7 @@ namespace ScenarioBuilder
                         for (int i = contextMenuStripScreenshot.Items.Count - 1; i >= 6; i--)
                             contextMenuStripScreenshot.Items.RemoveAt(i);
                     }
-                    // This Variables submenu is filled but never added to the context menu.
+                    // The Variables submenu, filled below, is added after the fixed items.
                     ToolStripMenuItem toolstripimagevariable = new ToolStripMenuItem("Variables");
                     List<string> variables = new List<string>();
                     Dictionary<string, List<string>> thelistofcsvfiles = new Dictionary<string, List<string>>();
@@ -921,6 +922,7 @@ namespace ScenarioBuilder
                         toto.Click += ImageContextMenuItem_Click;
                         toolstripimagevariable.DropDownItems.Add(toto);
                     }
+                    contextMenuStripScreenshot.Items.Add(toolstripimagevariable);
                     picEdit.ContextMenuStrip = contextMenuStripScreenshot;
 
                     MyRepositoryItemButtonEdit dependancytxt = new MyRepositoryItemButtonEdit();
@@ -1117,10 +1119,14 @@ namespace ScenarioBuilder
             }
 
             {
-                // Runs for new and existing editors alike, so each rebuild adds another Click
-                // handler to an editor that already had one.
+                // Runs for new and existing editors alike; the handler is taken off first, so an
+                // editor holds it once however often it is asked for.
                 edit=e.Row.Properties.RowEdit;
-                if (edit != null) edit.Click += CustomEditor_Click;
+                if (edit != null)
+                {
+                    edit.Click -= CustomEditor_Click;
+                    edit.Click += CustomEditor_Click;
+                }
             }
 
         }

@@ -204,6 +204,10 @@ namespace ScenarioBuilder.Tests
             m_form.propertyGridControl1.PostEditor();
 
             Assert.Equal("4", wait.GetAttributeMember("delay").GetValue());
+            // A cleared editor gives no value at all; it passes as an empty one.
+            DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs cleared = new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs(null);
+            m_form.propertyGridControl1.propertyGridControl1_ValidatingEditor(m_form.propertyGridControl1, cleared);
+            Assert.True(cleared.Valid);
             Click("undoToolStripMenuItem");
             Assert.Equal("1", wait.GetAttributeMember("delay").GetValue());
         }
