@@ -65,40 +65,41 @@ namespace ScenarioBuilder.DataTypes
         }
         /// <summary>
         /// Reads one character at a time until the '&gt;' after the opening tag, so only the head
-        /// of a large file is read. Returns "" if the tag is never found. The reader is not
-        /// disposed here.
+        /// of a large file is read. Returns "" if the tag is never found.
         /// </summary>
         private string ReadXmlNodeText(string filePath, string nodeName)
         {
-            StreamReader reader = new StreamReader(filePath);
-            string pattern = "<" + nodeName + " ";
-            int patternLength = pattern.Count();
-           
-            int read = 1;
-            char[] buf = new char[2];
-            string txt = "";
-            int startpos = -1;
-            int length = 0;
-
-            while ((read = reader.Read(buf, 0, read)) > 0)
+            using (StreamReader reader = new StreamReader(filePath))
             {
-                txt += buf[0];
+                string pattern = "<" + nodeName + " ";
+                int patternLength = pattern.Count();
+           
+                int read = 1;
+                char[] buf = new char[2];
+                string txt = "";
+                int startpos = -1;
+                int length = 0;
+
+                while ((read = reader.Read(buf, 0, read)) > 0)
+                {
+                    txt += buf[0];
+                    if (startpos < 0)
+                    {
+                        // Tag search runs on every character until it matches; after that, characters
+                        // are collected up to the closing '>'.
+                        startpos = (txt).IndexOf(pattern);
+                        continue;
+                    }
+                    if (buf[0] == '>')
+                        break;
+                    length++;
+                }
                 if (startpos < 0)
                 {
-                    // Tag search runs on every character until it matches; after that, characters
-                    // are collected up to the closing '>'.
-                    startpos = (txt).IndexOf(pattern);
-                    continue;
+                    return "";
                 }
-                if (buf[0] == '>')
-                    break;
-                length++;
+                return txt.Substring(startpos);
             }
-            if (startpos < 0)
-            {
-                return "";
-            }
-            return txt.Substring(startpos);
         }
     }
 }   

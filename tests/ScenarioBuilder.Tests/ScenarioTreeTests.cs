@@ -148,6 +148,8 @@ namespace ScenarioBuilder.Tests
             Assert.NotNull(CatalogueEntry("Components", "Define Component"));
             Assert.Equal(Path.Combine(ProjectFolder, "P", "components", "Login.xml"), ((TreeListNavigatorDescriptor)CatalogueEntry("Components", "Login").Tag).m_filename);
             Assert.Null(CatalogueEntry("Flow Control", "Then"));
+            // Reading the catalogue leaves the component's file free to be saved again.
+            block.SaveCommand(Path.Combine(ProjectFolder, "P", "components", "Login.xml"));
         }
 
         [Fact]
