@@ -164,15 +164,17 @@ namespace ScenarioBuilder.DataTypes
 
         internal bool WasPressed(List<Keys> pressedKeys)
         {
+            // A slot left as None asks for no key; a combination without any key is never
+            // pressed.
             var checks = new[] { m_key1, m_key2, m_key3 };
             foreach (var k in checks)
             {
-                if (!HasKey(pressedKeys, k))
+                if (k != SBEKeyOption2.None && !HasKey(pressedKeys, k))
                 {
                     return false;
                 }
             }
-            return true;
+            return Array.Exists(checks, k => k != SBEKeyOption2.None);
         }
 
         private bool HasKey(List<Keys> pressedKeys, SBEKeyOption2 k)

@@ -121,6 +121,21 @@ namespace ScenarioBuilder.Tests
         }
 
         [Fact]
+        public void AHotKeyOfTwoKeysFiresWithItsThirdKeyLeftAsNone()
+        {
+            File.WriteAllText(Path.Combine(ProjectFolder, "recorderhotkey.xml"),
+                "<hotkeys><hotkey type=\"pauserecording\" commandname=\"pauserecording\" name=\"Pause Recording\" key1=\"Ctrl\" key2=\"F6\" key3=\"None\" /></hotkeys>");
+            GlobalHookClass recorder = StartRecorder();
+
+            Feed(recorder, Key(Keys.LControlKey, true), Key(Keys.F6, true));
+            Feed(recorder, Mouse(MouseButtonAction.MouseKeyDown, 30, 40), Mouse(MouseButtonAction.MouseKeyUp, 30, 40));
+            recorder.FireStop();
+            Pump(20);
+
+            Assert.Empty(m_form.scenarioTabControl.GetSelectedScenario());
+        }
+
+        [Fact]
         public void RecordedRepeatsOfAKeyFoldIntoALoop()
         {
             GlobalHookClass recorder = StartRecorder();
