@@ -572,7 +572,8 @@ namespace ScenarioBuilder.DataTypes
                         m_helps.Add(str1);
                     }
 
-                    foreach (XmlElement xmlnode in node)
+                    // Comments and other non-element nodes under the root are skipped.
+                    foreach (XmlElement xmlnode in node.ChildNodes.OfType<XmlElement>())
                     {
                         if (xmlnode.Name.ToLower() == "commandmember")
                         {

@@ -105,6 +105,22 @@ namespace ScenarioBuilder.Tests
         }
 
         [Fact]
+        public void ATemplateMayHoldACommentBetweenItsMembers()
+        {
+            // The window answers the error box a template that fails to load shows.
+            OpenWindow();
+            string definitions = Path.Combine(Install, "resources", "actions", "definitions");
+            string copy = Path.Combine(ProjectFolder, "resources", "actions", "definitions");
+            Directory.CreateDirectory(copy);
+            File.Copy(Path.Combine(definitions, "base_command.xml"), Path.Combine(copy, "base_command.xml"));
+            File.WriteAllText(Path.Combine(copy, "base_wait.xml"), File.ReadAllText(Path.Combine(definitions, "base_wait.xml")).Replace("<commandmember", "<!-- how long -->\n  <commandmember"));
+            FileManager.s_initialCurrentPath = ProjectFolder + Path.DirectorySeparatorChar;
+
+            Assert.Equal("1", CommandFactory.CreateCommand("wait").GetAttributeMember("delay").GetValue());
+            FileManager.s_initialCurrentPath = Install;
+        }
+
+        [Fact]
         public void UndoAndRedoRestoreTheXmlBeforeAndAfterAnAddARemoveAndAPropertyChange()
         {
             OpenWindow();
