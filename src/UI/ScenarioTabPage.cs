@@ -382,8 +382,9 @@ namespace ScenarioBuilder.UI
         internal bool SaveScenario(string filePath)
         {
             // The block order has to come from the tabs before Save writes the file, or a reorder
-            // would be lost.
+            // would be lost; the end transactions are renamed as for a plain save.
             UpdateComponentOrder();
+            FixEndTransactions();
             WarnIfOnFailureMissing();
             bool result = Scenario.Save(filePath);
 

@@ -36,7 +36,8 @@ namespace ScenarioBuilder.UI
             }
             Point p = tc.PointToClient(new Point(e.X, e.Y));
             XtraTabHitInfo info = tc.CalcHitInfo(p);
-            if (info.Page != null)
+            // Only a page drag started on this control carries the control as its data.
+            if (info.Page != null && e.Data.GetData(tc.GetType()) == tc)
             {
                 if (info.Page != page)
                 {
@@ -59,8 +60,8 @@ namespace ScenarioBuilder.UI
                         PageOrderChanged(this, null);
                     }
                 }
-                // Move is reported only over a tab header; anywhere else the drop cursor shows
-                // None.
+                // Move is reported only for this control's page drag over a tab header; anything
+                // else shows None.
                 e.Effect = DragDropEffects.Move;
             }
             else

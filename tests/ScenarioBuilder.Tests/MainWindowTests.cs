@@ -138,6 +138,48 @@ namespace ScenarioBuilder.Tests
         }
 
         [Fact]
+        public void SaveAsNamesEachEndTransactionAfterItsBegin()
+        {
+            m_form.LoadScenario(ScenarioFile("timed"));
+            m_form.AddANewCommand(Command("transaction", "name", "login"));
+            BelmetoCommand end = Command("transaction", "begin", "0");
+            end.GetAttributeMember("end").SetValue("1", false);
+            m_form.AddANewCommand(end);
+            Pump();
+            WhenShown<SaveFile>(dialog =>
+            {
+                Field<TextBox>(dialog, "textFileName").Text = "timed2";
+                Invoke(dialog, "btnApplyChanges_Click", dialog, EventArgs.Empty);
+            });
+
+            Click("saveScenarioAsToolStripMenuItem");
+
+            ScenarioCommandContainer reloaded = CommandFactory.CreateScenario();
+            reloaded.Load(Path.Combine(ProjectFolder, "P", "scenarios", "timed2.xml"), false);
+            Assert.Equal(new[] { "login", "login" }, reloaded.OfType<TransactionCommand>().Select(t => t.m_thename.GetValue()));
+        }
+
+        [Fact]
+        public void AFileDraggedOverTheTabsAfterAClickOnATabMovesNoPage()
+        {
+            m_form.LoadScenario(ScenarioFile("first"));
+            m_form.LoadScenario(ScenarioFile("second"));
+            ScenarioTabControl tabs = m_form.scenarioTabControl;
+            List<string> order = tabs.TabPages.Select(p => p.Text).ToList();
+            System.Drawing.Rectangle first = tabs.GetTabRect(0);
+            System.Drawing.Rectangle last = tabs.GetTabRect(order.Count - 1);
+            Invoke(tabs, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, first.X + 5, first.Y + 5, 0));
+            Invoke(tabs, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, first.X + 5, first.Y + 5, 0));
+
+            System.Drawing.Point over = tabs.PointToScreen(new System.Drawing.Point(last.X + 5, last.Y + 5));
+            DragEventArgs drag = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { Path.Combine(ProjectFolder, "users.csv") }), 0, over.X, over.Y, DragDropEffects.Copy, DragDropEffects.Copy);
+            Invoke(tabs, "OnDragOver", drag);
+
+            Assert.Equal(order, tabs.TabPages.Select(p => p.Text));
+            Assert.Equal(DragDropEffects.None, drag.Effect);
+        }
+
+        [Fact]
         public void ClosingAndDeletingScenarioPages()
         {
             string closed = ScenarioFile("closed");
