@@ -95,11 +95,15 @@ namespace ScenarioBuilder.SBGraphical
                 DialogResult res = openFileDialog1.ShowDialog();
                 if (res == DialogResult.OK)
                 {
+                    // The file is read through a stream opened for reading only; the picture box
+                    // gets a copy, as GDI+ reads an image's stream again when it draws. The name is
+                    // taken once the image has loaded.
+                    using (System.IO.FileStream fs = new System.IO.FileStream(openFileDialog1.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                    using (System.Drawing.Bitmap loaded = new System.Drawing.Bitmap(fs))
+                    {
+                        picComponentImage.Image = new System.Drawing.Bitmap(loaded);
+                    }
                     textBlockImage = System.IO.Path.GetFileName(openFileDialog1.FileName);
-                    // The file is read through a stream opened for reading only.
-                    System.IO.FileStream fs = new System.IO.FileStream(openFileDialog1.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                    picComponentImage.Image = new System.Drawing.Bitmap(fs);
-                    fs.Dispose();
                 }
             }
             catch { }

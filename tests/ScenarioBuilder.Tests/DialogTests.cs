@@ -366,6 +366,25 @@ namespace ScenarioBuilder.Tests
         }
 
         [Fact]
+        public void ComponentPropertiesKeepTheImageAndItsNameWhenThePickedFileIsNoImage()
+        {
+            string notes = Path.Combine(ProjectFolder, "notes.txt");
+            File.WriteAllText(notes, "no image");
+            using (ScenarioBuilder.SBGraphical.ComponentProperty dialog = new ScenarioBuilder.SBGraphical.ComponentProperty())
+            {
+                dialog.Show();
+                foreach (string picked in new[] { Image("login.bmp", Color.Blue), notes })
+                {
+                    PickInDialog(picked);
+                    Invoke(dialog, "btnImageSelection_Click", dialog, EventArgs.Empty);
+                }
+
+                Assert.Equal("login.bmp", dialog.textBlockImage);
+                Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)Field<PictureBox>(dialog, "picComponentImage").Image).GetPixel(0, 0).ToArgb());
+            }
+        }
+
+        [Fact]
         public void ParametersDialogCreatesACsvFileAndUpdatesTheLastLineUsed()
         {
             OpenNewScenario("params");
