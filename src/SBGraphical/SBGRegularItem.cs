@@ -127,8 +127,8 @@ namespace ScenarioBuilder.SBGraphical
         {
             if (e.Button == MouseButtons.Left)
             {
-                // A click is raised only if the press was not already turned into a drag by
-                // MouseMove.
+                // A click is raised here, and only if the press was not already turned into a
+                // drag by MouseMove; the button's own Click event is not wired, so it counts once.
                 if (isMouseDown)
                 {
                     btnCommand_Click(this, e);
@@ -215,7 +215,6 @@ namespace ScenarioBuilder.SBGraphical
             this.btnCommand.Size = new System.Drawing.Size(277, 21);
             this.btnCommand.TabIndex = 0;
             this.btnCommand.Text = "simpleButton1";
-            this.btnCommand.Click += new System.EventHandler(this.btnCommand_Click);
             this.btnCommand.DragDrop += new System.Windows.Forms.DragEventHandler(this.btnCommand_DragDrop);
             this.btnCommand.DragEnter += new System.Windows.Forms.DragEventHandler(this.btnCommand_DragEnter);
             this.btnCommand.Enter += new System.EventHandler(this.btnCommand_Enter);

@@ -397,7 +397,8 @@ namespace ScenarioBuilder.SBGraphical
 
                     if (item == anchorItem || item == clickItem)
                     {
-                        if (canSelect)
+                        // Shift-click on the anchor itself selects only the anchor.
+                        if (canSelect || anchorItem == clickItem)
                         {
                             break;
                         }
@@ -1069,8 +1070,8 @@ namespace ScenarioBuilder.SBGraphical
                 // add a new tab Page called "NoName"
                 Singleton.s_singleton.GetMainForm().sbgTabControl.initTabControl();
 
-                // The page is looked up by its text.
-                XtraTabPage page = this.getXtraTabPage("NoName");
+                // The page is looked up by its text on the main tab control, where it was added.
+                XtraTabPage page = Singleton.s_singleton.GetMainForm().sbgTabControl.getXtraTabPage("NoName");
 
                 if (page != null)
                 {
@@ -1749,7 +1750,8 @@ namespace ScenarioBuilder.SBGraphical
 
         private void scenarioTreeListMenuStrip_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            this.calculateMenuOptions("scenarioTabPage");
+            // The placeholder of a right-click on empty page space is no item of the diagram.
+            this.calculateMenuOptions(this.vectsbgItems.Contains(this.sbgRightClickItem) ? "scenarioTabPage" : "scenarioTabControl");
         }
 
         /// <summary>

@@ -132,6 +132,15 @@ namespace ScenarioBuilder.Tests
 
             Assert.Equal(new[] { Item("exit") }, View.sbgSelectedItems);
             Assert.Same(Item("exit").m_command, m_form.GetTreelist().GetDataRecordByNode(m_form.GetTreelist().FocusedNode));
+
+            // A click as the window system sends it (button down, button up) is one click.
+            int clicks = 0;
+            Item("exit").sbgOnClick += (sender, e) => clicks++;
+            Control box = ((SBGRegularItem)Item("exit")).btnCommand;
+            Invoke(box, "WndProc", Message.Create(box.Handle, 0x201, (IntPtr)1, (IntPtr)((5 << 16) | 5)));
+            Invoke(box, "WndProc", Message.Create(box.Handle, 0x202, IntPtr.Zero, (IntPtr)((5 << 16) | 5)));
+            Pump();
+            Assert.Equal(1, clicks);
         }
 
         [Fact]
