@@ -339,7 +339,8 @@ namespace ScenarioBuilder.DataTypes
             return m;
         }
         /// <summary>
-        /// Copies template and value fields into an existing member. m_parent, m_quickaddingrid,
+        /// Copies template and value fields into an existing member and drops its cached value
+        /// list, so value indexes follow the copied values. m_parent, m_quickaddingrid,
         /// m_allowShowInDescription and m_bValueSetFromXml are not copied. A clone therefore holds
         /// no parent member and writes no empty value unless it is set from XML.
         /// </summary>
@@ -352,6 +353,7 @@ namespace ScenarioBuilder.DataTypes
             member.m_value = this.m_value;
             member.m_editor = this.m_editor;
             member.m_values = this.m_values;
+            member.m_valuesList = null;
             member.m_displayName = this.m_displayName;
             member.m_help = this.m_help;
             member.m_parentCommand = this.m_parentCommand;

@@ -528,9 +528,9 @@ namespace ScenarioBuilder.DataTypes
                     Singleton.s_singleton.GetPropertyGridControl().RedrawGrid();
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                //nothing
+                TopMostMessageBox.Show(ex.Message, "Error!", MessageBoxButtons.OK);
             }
 
            

@@ -17,12 +17,12 @@ namespace ScenarioBuilder.UI {
             // The node is expanded even when it is the match.
             if (!node.Expanded && treeList1.AllowAutoExpand) node.Expanded = true;
             // Matching uses Equals, so it follows whatever equality BelmetoCommand defines.
-            if (cmd != null && cmd.Equals(m_command)) foundNode = node;
+            if (foundNode == null && cmd != null && cmd.Equals(m_command)) foundNode = node;
         }
 
         public override bool NeedsVisitChildren(TreeListNode node) {
-            // Once a node is found, children of nodes visited later are skipped, but siblings are
-            // still visited and can replace the match.
+            // Once a node is found, children of nodes visited later are skipped; siblings are
+            // still visited but keep the first match.
             return (foundNode == null);
         }
 
