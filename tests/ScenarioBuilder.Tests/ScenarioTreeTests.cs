@@ -148,6 +148,8 @@ namespace ScenarioBuilder.Tests
             Assert.NotNull(CatalogueEntry("Components", "Define Component"));
             Assert.Equal(Path.Combine(ProjectFolder, "P", "components", "Login.xml"), ((TreeListNavigatorDescriptor)CatalogueEntry("Components", "Login").Tag).m_filename);
             Assert.Null(CatalogueEntry("Flow Control", "Then"));
+            // Reading the catalogue leaves the component's file free to be saved again.
+            block.SaveCommand(Path.Combine(ProjectFolder, "P", "components", "Login.xml"));
         }
 
         [Fact]
@@ -204,6 +206,10 @@ namespace ScenarioBuilder.Tests
             m_form.propertyGridControl1.PostEditor();
 
             Assert.Equal("4", wait.GetAttributeMember("delay").GetValue());
+            // A cleared editor gives no value at all; it passes as an empty one.
+            DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs cleared = new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs(null);
+            m_form.propertyGridControl1.propertyGridControl1_ValidatingEditor(m_form.propertyGridControl1, cleared);
+            Assert.True(cleared.Valid);
             Click("undoToolStripMenuItem");
             Assert.Equal("1", wait.GetAttributeMember("delay").GetValue());
         }
