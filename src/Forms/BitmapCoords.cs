@@ -140,22 +140,22 @@ namespace ScenarioBuilder.Forms
             {
                 for (int bigBitmapY = 0; bigBitmapY < bigBitmap.Size.Height - smallBitmap.Size.Height; bigBitmapY++)
                 {
-                    bool notMatching = true;
+                    bool notMatching = false;
 
                     for (int smallBitmap_X = 0; smallBitmap_X < smallBitmap.Width; smallBitmap_X++)
                     {
                         for (int smallBitmap_Y = 0; smallBitmap_Y < smallBitmap.Height; smallBitmap_Y++)
                         {
-                            if (smallBitmap_X == smallBitmap.Width - 1 && smallBitmap_Y == smallBitmap.Height - 1)
+                            if (smallBitmap.GetPixel(smallBitmap_X, smallBitmap_Y) != bigBitmap.GetPixel(bigBitmapX + smallBitmap_X, bigBitmapY + smallBitmap_Y))
                             {
-                                notMatching = false;
+                                notMatching = true;
                                 break;
                             }
                         }
-                        if (notMatching == false)
+                        if (notMatching == true)
                             break;
                     }
-                    if (notMatching == true)
+                    if (notMatching == false)
                     {
                         xfound = bigBitmapX;
                         yfound = bigBitmapY;

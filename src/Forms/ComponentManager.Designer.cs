@@ -115,8 +115,14 @@ namespace ScenarioBuilder.Forms
                     if ((bool)node.GetValue("Select") == true)
                     {
                         string name = node.Tag as string;
-                        System.IO.File.Delete(System.IO.Path.Combine(ScenarioBuilder.Utils.ProjectManager.sManager.GetScenarioFolder(), name)); // delete block
-                        System.IO.File.Delete(System.IO.Path.Combine(ScenarioBuilder.Utils.ProjectManager.sManager.GetComponentFolder(), name)); // delete component ( belmeto )
+                        if (radioButtonScen.Checked)
+                        {
+                            System.IO.File.Delete(System.IO.Path.Combine(ScenarioBuilder.Utils.ProjectManager.sManager.GetScenarioFolder(), name)); // delete block
+                        }
+                        else
+                        {
+                            System.IO.File.Delete(System.IO.Path.Combine(ScenarioBuilder.Utils.ProjectManager.sManager.GetComponentFolder(), name)); // delete component ( belmeto )
+                        }
 
                     }
                 }
@@ -191,6 +197,10 @@ namespace ScenarioBuilder.Forms
                 }
                 catch
                 {
+                    if (fs != null)
+                    {
+                        fs.Dispose();
+                    }
                 }
             }
         }

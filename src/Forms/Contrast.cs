@@ -28,12 +28,12 @@ namespace ScenarioBuilder.Forms {
 
             displayedImg = currentImg;
             contrastCommand = currentContrast;
-            // Convert.ToInt32 throws if the stored value is empty or not a number, so the fallback
-            // below only covers numeric values.
-            displayedContrast = Convert.ToInt32(currentContrast.GetValue());
+            // A stored value that is empty or not a number reads as 0, so the fallback below
+            // covers it.
+            int.TryParse(currentContrast.GetValue(), out displayedContrast);
 
             // Another failsafe so that if the contrast is either 0 or some really high number, we default to 67%
-            if ((displayedContrast == 0) || (displayedContrast >= 101))
+            if ((displayedContrast <= 0) || (displayedContrast >= 101))
                 displayedContrast = 67;                        
         }
 
@@ -49,8 +49,7 @@ namespace ScenarioBuilder.Forms {
             imgLibBmp = new AutoImgLibPtr(ref retPtr);                                              // Create the image with its tolerance
             paintContrast();                                                                        // Paint the contrast
 
-            // The track bar range is 1-100, and the constructor keeps values in that range unless
-            // the stored value is negative.
+            // The track bar range is 1-100, and the constructor keeps values in that range.
             contrastTrackBar.Value = displayedContrast;
             // The binding is added after the track bar is set, so the text box starts with that
             // value.
@@ -81,15 +80,24 @@ namespace ScenarioBuilder.Forms {
             // before this is called.
             IntPtr retPtr = imgLib.compatiblebitmap(imgLibBmp.GetIntPtr());                       
             // Image.FromHbitmap copies the pixels, and each call assigns a new Image to the
-            // picture box.
+            // picture box and releases the one shown before.
+            Image shown = contPictBox.Image;
             contPictBox.Image = Image.FromHbitmap(retPtr);                              // Paint the image with the contrast
+            if (shown != null)
+                shown.Dispose();
         }  
 
         // User confirms their changes by accepting the new contrast value, which returns back to the PropertyPanel
         private void updateButton_Click(object sender, EventArgs e)
         {
-            // The text is saved as it stands; typed text not confirmed with Enter is saved without
-            // the 1-100 check.
+            // The text is saved as it stands, also when typed without Enter, once it is a number
+            // from 1 to 100; otherwise the user is told and the dialog stays open.
+            int value;
+            if (!int.TryParse(contrastTextBox.Text, out value) || value <= 0 || value > 100)
+            {
+                MessageBox.Show("That value is out of range. Please input a numerical value between 1-100");
+                return;
+            }
             contrastCommand.SetValue(contrastTextBox.Text, true);
 
             this.Close();                                                               // User satisfied, return them to the Panel, new value is stored for a new contrast

@@ -120,11 +120,12 @@ namespace ScenarioBuilder.Forms
         }
         /// <summary>
         /// This closes every other open form whose Name is "htmldisplay" in any letter case, and
-        /// skips this dialog by its handle.
+        /// skips this dialog by its handle. It walks a copy of the open forms, as closing one takes
+        /// it out of the list.
         /// </summary>
         private void closeSplashScreen()
         {
-            foreach (Form f in Application.OpenForms)
+            foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
             {
                 if(f!=null && !f.IsDisposed && f.Handle != this.Handle)
                     if (f != null && f.Name.ToLower() == "htmldisplay")
@@ -142,18 +143,18 @@ namespace ScenarioBuilder.Forms
 
         /// <summary>
         /// The image is keyed by the file name without extension, the same key loadFiles assigns to
-        /// ImageKey. Files that fail to open or decode are skipped and get no thumbnail.
+        /// ImageKey. Files that fail to open or decode are skipped and get no thumbnail; the file is
+        /// closed either way.
         /// </summary>
         public void addImageToImageList(string file)
         {
             try
             {
-                FileStream fstream = new FileStream(file, FileMode.Open);
-
-                Image img = Image.FromStream(fstream);
-                imageList1.Images.Add(System.IO.Path.GetFileNameWithoutExtension(file), img);
-
-                fstream.Close();
+                using (FileStream fstream = new FileStream(file, FileMode.Open, FileAccess.Read))
+                {
+                    Image img = Image.FromStream(fstream);
+                    imageList1.Images.Add(System.IO.Path.GetFileNameWithoutExtension(file), img);
+                }
             }catch(Exception)
             {
 

@@ -378,8 +378,12 @@ namespace ScenarioBuilder.Forms
             {
                 string csvStrCR = csvLastLine.csvNameStr;
                 // A row is appended for every entry before matching, so an entry whose name has no
-                // ".csv" part still gets a row, with no values set.
+                // ".csv" part still gets a row, with no short name. The full path stays in
+                // csvField, which is hidden and read-only. The Update button writes that field
+                // back, so the short name is for display only.
                 TreeListNode node = csvTree.AppendNode(null, null);
+                node.SetValue("csvField", csvLastLine.csvNameStr);
+                node.SetValue("lastLineField", csvLastLine.lastLineUsedStr);
 
                 try
                 {
@@ -395,12 +399,7 @@ namespace ScenarioBuilder.Forms
 
                         // If several matches occur, each one overwrites the same row, so the last
                         // match wins.
-                        node.SetValue("csvField", csvLastLine.csvNameStr);
-                        // The full path stays in csvField, which is hidden and read-only. The
-                        // Update button writes that field back, so the short name is for display
-                        // only.
                         node.SetValue("CSVShort", match.ToString());
-                        node.SetValue("lastLineField", csvLastLine.lastLineUsedStr);
                     }
                 }
                 catch
@@ -434,27 +433,33 @@ namespace ScenarioBuilder.Forms
             // the tree, in tree order.
             XmlTextWriter writer = new XmlTextWriter(@appdataPath, System.Text.Encoding.UTF8);
 
-            //Start Root element
-            writer.WriteStartElement("csvmanager");
-
-            treeList = new List<string>();
-            // Only top-level nodes are written. The tree is built flat, with a null parent.
-            for (int i = 0; i < csvTree.Nodes.Count; i++)
+            try
             {
-                DevExpress.XtraTreeList.Nodes.TreeListNode childNode = csvTree.Nodes[i];
+                //Start Root element
+                writer.WriteStartElement("csvmanager");
 
-                writer.WriteStartElement("csvfile");
+                treeList = new List<string>();
+                // Only top-level nodes are written. The tree is built flat, with a null parent.
+                for (int i = 0; i < csvTree.Nodes.Count; i++)
+                {
+                    DevExpress.XtraTreeList.Nodes.TreeListNode childNode = csvTree.Nodes[i];
 
-                string txtAttributeValue1 = childNode.GetValue("csvField").ToString();
-                writer.WriteAttributeString("name", txtAttributeValue1);
-                string txtAttributeValue2 = childNode.GetValue("lastLineField").ToString();
-                writer.WriteAttributeString("lastlineused", txtAttributeValue2);
+                    writer.WriteStartElement("csvfile");
 
-                writer.WriteEndElement();
+                    string txtAttributeValue1 = childNode.GetValue("csvField").ToString();
+                    writer.WriteAttributeString("name", txtAttributeValue1);
+                    string txtAttributeValue2 = childNode.GetValue("lastLineField").ToString();
+                    writer.WriteAttributeString("lastlineused", txtAttributeValue2);
+
+                    writer.WriteEndElement();
                 }
 
-            writer.WriteEndElement();
-            writer.Close();
+                writer.WriteEndElement();
+            }
+            finally
+            {
+                writer.Close();
+            }
         }
 
         // 1 - Create CSV
@@ -466,10 +471,6 @@ namespace ScenarioBuilder.Forms
                 return;
             }
 
-            // The path is built from the name as typed, before any extension is appended. For
-            // example, "data" gives <csv folder>\data.csv.
-            filePath = ProjectManager.sManager.GetCsvFolder() + "\\" + csvTextBox.Text + ".csv";
-
             //Check if the name is valid, or else do not create it.
             if (!SBEManager.isValidString(csvTextBox.Text))
             {
@@ -480,10 +481,12 @@ namespace ScenarioBuilder.Forms
             //Check to see if the user has entered the .csv extension, if not then add it to the end of the text
             if (Path.GetExtension(csvTextBox.Text) != ".csv")
             {
-                // This changes only the text shown in the overwrite prompt. filePath is already
-                // fixed above.
                 csvTextBox.Text = csvTextBox.Text + ".csv";
             }
+
+            // The path is built from the name with its extension, the name the overwrite prompt
+            // shows. For example, "data" and "data.csv" both give <csv folder>\data.csv.
+            filePath = ProjectManager.sManager.GetCsvFolder() + "\\" + csvTextBox.Text;
 
             if (File.Exists(filePath))
             {

@@ -248,7 +248,8 @@ namespace ScenarioBuilder.Forms {
         private void PropertyGrid_Load(object sender, EventArgs e)
         {
             int x = 0, y = 0;
-            // Places the form relative to the cursor, then keeps it on the primary screen.
+            // With a manual start position, places the form relative to the cursor, then keeps it
+            // on the primary screen.
             // Example: screen width 1920, Width 356, x 1700 gives an overflow of 136, so x becomes
             // 1564. The zero clamp runs first, so a form wider than the screen ends with a
             // negative x.
@@ -263,6 +264,8 @@ namespace ScenarioBuilder.Forms {
 
             if ((y + this.Height) > System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height)
                 y = y - (y + this.Height - System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height);
+            if (this.StartPosition == FormStartPosition.Manual)
+                this.Location = new Point(x, y);
             // These handlers are attached in Load, so each Load adds one more subscription.
             propertyGridControl1.EditorKeyDown += new System.Windows.Forms.KeyEventHandler(propertyGridControl1_EditorKeyDown);
             propertyGridControl1.KeyPress += new KeyPressEventHandler(propertyGridControl1_KeyPress);

@@ -91,27 +91,28 @@ namespace ScenarioBuilder.Forms
                     BelmetoCommand temp = CommandFactory.LoadCommand(filename);
                     if (temp.BuildCustomDataForGrid() != null)
                     {
-                        PropertyGrid propGrid = new PropertyGrid();
-
-                        propGrid.propertyGridControl1.SetCommand(newCmd);
-                        propGrid.propertyGridControl1.SelectedObject = newCmd.BuildCustomDataForGrid();
-
-                        // When the grid has quick add, no dialog is shown and neither play flag is
-                        // set, so nothing plays.
-                        if (propGrid.propertyGridControl1.HasQuickAdd() == false)
+                        using (PropertyGrid propGrid = new PropertyGrid())
                         {
-                            propGrid.StartPosition = FormStartPosition.CenterScreen;
-                            propGrid.ShowDialog();
+                            propGrid.propertyGridControl1.SetCommand(newCmd);
+                            propGrid.propertyGridControl1.SelectedObject = newCmd.BuildCustomDataForGrid();
 
-                            // Cancelling skips only the play step. The command was already added
-                            // to the scenario above.
-                            if (propGrid.m_bOk == false)
-                                return;
+                            // When the grid has quick add, no dialog is shown and neither play flag is
+                            // set, so nothing plays.
+                            if (propGrid.propertyGridControl1.HasQuickAdd() == false)
+                            {
+                                propGrid.StartPosition = FormStartPosition.CenterScreen;
+                                propGrid.ShowDialog();
 
-                            Singleton.s_singleton.GetMainForm().sbePrevCommand = newCmd;
+                                // Cancelling skips only the play step. The command was already added
+                                // to the scenario above.
+                                if (propGrid.m_bOk == false)
+                                    return;
 
-                            playThisStep = propGrid.m_playthisstep;
-                            playAll = propGrid.m_playall;
+                                Singleton.s_singleton.GetMainForm().sbePrevCommand = newCmd;
+
+                                playThisStep = propGrid.m_playthisstep;
+                                playAll = propGrid.m_playall;
+                            }
                         }
                     }
 

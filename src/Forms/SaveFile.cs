@@ -124,18 +124,17 @@ namespace ScenarioBuilder.Forms
 
         /// <summary>
         /// A file that cannot be opened or decoded is skipped silently and its list item shows no
-        /// image.
+        /// image. The file is opened for reading only and closed either way.
         /// </summary>
         public void addImageToImageList(string file)
         {
             try
             {
-                FileStream fileStream = new FileStream(file, FileMode.Open);
-                Image image = Image.FromStream(fileStream);
-                imageList1.Images.Add(Path.GetFileNameWithoutExtension(file), image);
-                // The stream is closed only on success; if FromStream throws, the stream stays
-                // open.
-                fileStream.Close();
+                using (FileStream fileStream = new FileStream(file, FileMode.Open, FileAccess.Read))
+                {
+                    Image image = Image.FromStream(fileStream);
+                    imageList1.Images.Add(Path.GetFileNameWithoutExtension(file), image);
+                }
             }
             catch { }
         }

@@ -65,15 +65,19 @@ namespace ScenarioBuilder.Forms
                     string filePathToEdit = Path.Combine(ProjectManager.sManager.GetCsvFolder(), csvDetails.Name);
                     try
                     {
-                        // Starting a bare file path opens it with the shell's associated program,
-                        // and any launch failure is swallowed without notice.
-                        new Process()
+                        // Starting a bare file path opens it with the shell's associated program;
+                        // a launch failure is told to the user.
+                        using (Process process = new Process()
                             {
                                 StartInfo = FileManager.ShellOpen(filePathToEdit)
-                            }.Start();
+                            })
+                        {
+                            process.Start();
+                        }
                     }
                     catch (Exception)
                     {
+                        MessageBox.Show("The file " + filePathToEdit + " cannot be opened", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
                 }
             }

@@ -145,7 +145,7 @@ namespace ScenarioBuilder.Forms
 
         private void SearchArea_Paint(object sender, PaintEventArgs e)
         {
-            Graphics g = this.CreateGraphics();
+            Graphics g = e.Graphics;
             Point a = new Point(0, 0);
             Point b, c, d;
             Size s = Size;

@@ -309,9 +309,11 @@ namespace ScenarioBuilder.Forms
             // Opens the screenshot with the shell's default viewer. Nothing happens when no
             // screenshot file exists.
             if (!File.Exists(m_screenshot)) return;
-            Process p = new Process();
-            p.StartInfo = FileManager.ShellOpen(m_screenshot);
-            p.Start();
+            using (Process p = new Process())
+            {
+                p.StartInfo = FileManager.ShellOpen(m_screenshot);
+                p.Start();
+            }
         }
 
         void doNormalLayout()

@@ -63,10 +63,9 @@ namespace ScenarioBuilder.Forms
                 return;
             }
 
-            // The search text is lowercased even when Match Case is checked, so a case-sensitive
-            // search looks for the lowercased text.
+            // The search text goes as typed; without Match Case the search ignores case.
             Singleton.s_singleton.GetMainForm().Search(
-                    this.txtFind.Text.ToLower(),
+                    this.txtFind.Text,
                     this.chkMatchCase.Checked,
                     this.chkMatchWholeWord.Checked,
                     this
@@ -81,8 +80,8 @@ namespace ScenarioBuilder.Forms
         private void btnReplace_Click(object sender, EventArgs e)
         {
             Singleton.s_singleton.GetMainForm().Replace(
-                this.txtFind.Text.ToLower(), 
-                this.txtReplace.Text.ToLower(), 
+                this.txtFind.Text, 
+                this.txtReplace.Text, 
                 this.chkMatchCase.Checked,
                 this.chkMatchWholeWord.Checked,
                 this

@@ -146,12 +146,35 @@ namespace ScenarioBuilder.Tests
 
             Raise("contrastToolStripMenuItem_Click_1");
             Contrast contrast = Application.OpenForms.OfType<Contrast>().Single();
+            Image shown = Field<PictureBox>(contrast, "contPictBox").Image;
             Field<TrackBar>(contrast, "contrastTrackBar").Value = 30;
             Invoke(contrast, "contrastTrackBar_Scroll", contrast, EventArgs.Empty);
             Assert.NotNull(Field<PictureBox>(contrast, "contPictBox").Image);
+            Assert.Throws<ArgumentException>(() => shown.Width);
             Invoke(contrast, "updateButton_Click", contrast, EventArgs.Empty);
 
             Assert.Equal("30", step.GetCommandMembersInChildNodeIfExists("bitmap").Get("contrast").GetValue());
+        }
+
+        [Fact]
+        public void ContrastDialogOpensAtTheDefaultForAnUnsetContrastAndStoresOnlyANumberInRange()
+        {
+            BelmetoCommand step = AddAction("Images", "Find Image");
+            CommandMembersInChildNode bitmap = step.GetCommandMembersInChildNodeIfExists("bitmap");
+            bitmap.Get("image").SetValue(Image("logo.bmp", Color.Gray), true);
+            bitmap.Get("contrast").SetValue("", true);
+            m_form.propertyGridControl1.RedrawGridNow();
+            FocusRow("Image/Image");
+
+            Raise("contrastToolStripMenuItem_Click_1");
+            Contrast contrast = Application.OpenForms.OfType<Contrast>().Single();
+            Assert.Equal(67, Field<TrackBar>(contrast, "contrastTrackBar").Value);
+            Field<TextBox>(contrast, "contrastTextBox").Text = "150";
+            Invoke(contrast, "updateButton_Click", contrast, EventArgs.Empty);
+            Pump();
+
+            Assert.Equal("", bitmap.Get("contrast").GetValue());
+            Assert.True(contrast.Visible);
         }
 
         [Fact]
@@ -301,6 +324,25 @@ namespace ScenarioBuilder.Tests
         }
 
         [Fact]
+        public void ManagerDeletesTheSelectedScenarioAndNotAComponentOfTheSameName()
+        {
+            string scenario = ScenarioWithFiles("Main");
+            string component = Path.Combine(ProjectManager.sManager.GetComponentFolder(), "Main.xml");
+            File.WriteAllText(component, "<commandcontainer type=\"block\"/>");
+            WhenShown<ComponentManager>(manager =>
+            {
+                Field<TreeList>(manager, "treeComponents").Nodes[0].SetValue("Select", true);
+                Click(manager, "btnDelete");
+                manager.Close();
+            });
+
+            new ComponentManager().ShowDialog();
+
+            Assert.False(File.Exists(scenario));
+            Assert.True(File.Exists(component));
+        }
+
+        [Fact]
         public void ImportSkipsAZipEntryThatLeavesTheTemporaryFolder()
         {
             string zip = Path.Combine(ProjectFolder, "crafted.zip");
@@ -371,7 +413,8 @@ namespace ScenarioBuilder.Tests
             OpenNewScenario("params");
             string played = Path.Combine(Application.LocalUserAppDataPath, "params");
             Directory.CreateDirectory(played);
-            File.WriteAllText(Path.Combine(played, "params_csv.xml"), "<csvmanager><csvfile name=\"C:\\p\\variables\\users.csv\" lastlineused=\"3\"/></csvmanager>");
+            File.WriteAllText(Path.Combine(played, "params_csv.xml"), "<csvmanager><csvfile name=\"C:\\p\\variables\\users.csv\" lastlineused=\"3\"/>"
+                + "<csvfile name=\"C:\\p\\variables\\users (1).csv\" lastlineused=\"2\"/></csvmanager>");
             string shown = null;
             WhenShown<NewCSV>(dialog =>
             {
@@ -387,6 +430,7 @@ namespace ScenarioBuilder.Tests
 
             Assert.Equal("users.csv 3", shown);
             Assert.Contains("lastlineused=\"7\"", File.ReadAllText(Path.Combine(played, "params_csv.xml")));
+            Assert.Contains("name=\"C:\\p\\variables\\users (1).csv\" lastlineused=\"2\"", File.ReadAllText(Path.Combine(played, "params_csv.xml")));
             string csv = Path.Combine(ProjectManager.sManager.GetCsvFolder(), "data.csv");
             Assert.Equal("ColName1,ColName2", File.ReadAllText(csv));
             Assert.Equal(Path.GetFullPath(csv), Path.GetFullPath(Scenario.GetAttributeMember("csvfilename").GetValue().Replace('\\', '/')));
@@ -407,10 +451,29 @@ namespace ScenarioBuilder.Tests
             Assert.Equal("log in", FocusedStep.GetAttributeMember("comment").GetValue());
             Click(search, "btnFind");
             Assert.Equal("log out", FocusedStep.GetAttributeMember("comment").GetValue());
-            Field<TextEdit>(search, "txtReplace").Text = "sign";
+            Field<TextEdit>(search, "txtReplace").Text = "Sign";
+            Click(search, "btnReplace");
+            Assert.Equal(new[] { "log in", "Sign out" }, Scenario.OfType<Comment>().Select(c => c.GetAttributeMember("comment").GetValue()));
+            Field<CheckEdit>(search, "chkMatchCase").Checked = true;
+            Field<TextEdit>(search, "txtFind").Text = "Sign";
+            Click(search, "btnFind");
+            Assert.Equal("Sign out", FocusedStep.GetAttributeMember("comment").GetValue());
+            Field<TextEdit>(search, "txtReplace").Text = "Log";
             Click(search, "btnReplace");
 
-            Assert.Equal(new[] { "log in", "sign out" }, Scenario.OfType<Comment>().Select(c => c.GetAttributeMember("comment").GetValue()));
+            Assert.Equal(new[] { "log in", "Log out" }, Scenario.OfType<Comment>().Select(c => c.GetAttributeMember("comment").GetValue()));
+        }
+
+        [Fact]
+        public void PropertyDialogOpensBesideTheCursor()
+        {
+            Cursor.Position = new Point(600, 400);
+            ScenarioBuilder.Forms.PropertyGrid dialog = new ScenarioBuilder.Forms.PropertyGrid();
+
+            dialog.Show();
+            Pump();
+
+            Assert.Equal(new Point(246, 344), dialog.Location);
         }
 
         [Fact]

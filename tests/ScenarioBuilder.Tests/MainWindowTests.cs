@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using DevExpress.XtraBars.Docking;
 using ScenarioBuilder.DataTypes;
 using ScenarioBuilder.Forms;
+using ScenarioBuilder.Forms.HTML;
 using ScenarioBuilder.License;
 using ScenarioBuilder.UI;
 using ScenarioBuilder.Utils;
@@ -233,8 +234,12 @@ namespace ScenarioBuilder.Tests
         [Fact]
         public void SampleScenariosOpensTheSampleChosen()
         {
+            string page = Path.Combine(ProjectFolder, "help.html");
+            File.WriteAllText(page, "<html><body>Wait</body></html>");
+            HtmlDisplay help = new HtmlDisplay(page, "donotopen_wait", 300, 200);
             WhenShown<LoadFile>(dialog =>
             {
+                help.Show();
                 Field<ListView>(dialog, "listViewDisplay").Items[0].Selected = true;
                 Invoke(dialog, "btnApplyChanges_Click", dialog, EventArgs.Empty);
             });
@@ -243,6 +248,7 @@ namespace ScenarioBuilder.Tests
 
             Assert.Equal(Path.Combine(Install, "Resources", "Samples", "Counting Loop.xml"), SelectedPage.Scenario.GetScenarioName());
             Assert.NotEmpty(SelectedPage.Scenario);
+            Assert.True(help.IsDisposed);
         }
 
         [Fact]

@@ -230,9 +230,12 @@ namespace ScenarioBuilder.Forms.CustomCoords
                 getBoxParams(gfx, text, out x, out y, out width, out height);
 
                 // The box extends 3 pixels beyond the text on the left and top.
-                gfx.FillRectangle(new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(254, 254, 230)), new Rectangle(x - 3, y - 3, width + 3, height + 3));
-                gfx.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.Red), new Rectangle(x - 3, y - 3, width + 3, height + 3));
-                gfx.DrawString(text, m_font, new SolidBrush(Color.Red), new PointF(x, y - 1));
+                using (SolidBrush back = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(254, 254, 230)))
+                {
+                    gfx.FillRectangle(back, new Rectangle(x - 3, y - 3, width + 3, height + 3));
+                }
+                gfx.DrawRectangle(Pens.Red, new Rectangle(x - 3, y - 3, width + 3, height + 3));
+                gfx.DrawString(text, m_font, Brushes.Red, new PointF(x, y - 1));
                 gfx.Dispose();
             }
             else
