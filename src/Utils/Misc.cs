@@ -18,7 +18,7 @@ namespace ScenarioBuilder.Utils
 
         public int GetHashCode(string obj)
         {
-            return int.Parse(obj).ToString().ToLower().GetHashCode();
+            return obj.ToLower().GetHashCode();
         }
     }
     class BelmetoUtils
@@ -43,9 +43,8 @@ namespace ScenarioBuilder.Utils
             }
             else
             {
-                int retval = valueonerror;
-                int.TryParse(str, out retval);
-                return retval;
+                int retval;
+                return int.TryParse(str, out retval) ? retval : valueonerror;
             }
         }
         public static float ParseToFloat(string str, float valueonerror)
@@ -56,9 +55,8 @@ namespace ScenarioBuilder.Utils
             }
             else
             {
-                float retval = valueonerror;
-                float.TryParse(str,out retval);
-                return retval;
+                float retval;
+                return float.TryParse(str, out retval) ? retval : valueonerror;
             }
         }
         public static string Encrypt(string intext, string key)

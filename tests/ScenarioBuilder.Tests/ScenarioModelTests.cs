@@ -102,6 +102,12 @@ namespace ScenarioBuilder.Tests
             string copy = Path.Combine(ProjectFolder, "copy.xml");
             Assert.True(loaded.Save(copy));
             Assert.Equal(xml, File.ReadAllText(copy));
+
+            // A step number that is no number loads as none.
+            File.WriteAllText(copy, xml.Replace("step=\"2\"", "step=\"two\""));
+            ScenarioCommandContainer edited = CommandFactory.CreateScenario();
+            edited.Load(copy, false);
+            Assert.Equal(-1, edited[0].GetStep());
         }
 
         [Fact]
