@@ -153,11 +153,14 @@ namespace ScenarioBuilder.Utils
         /// <summary>
         /// The type is matched case-insensitively across all depths, and the first match wins, so
         /// later duplicates are ignored. The attribute name is matched case-sensitively.
-        /// isNewlyCreated is also true when no element matched and nothing was created.
+        /// isNewlyCreated is also true when no element matched and nothing was created. With no
+        /// document loaded, the result is null.
         /// </summary>
         private XAttribute FindPropertyAttribute(string typeName, string attributeName, bool doForceCreate, out bool isNewlyCreated)
         {
             isNewlyCreated = false;
+            if (PreferencesItem == null)
+                return null;
             IEnumerable<XElement> preferenceItems = from XElement v in PreferencesItem.Descendants(OnePreferenceName)
                                                     where v.Attribute(TypeName) != null
                                                         && 0 == string.Compare(v.Attribute(TypeName).Value, typeName, true)

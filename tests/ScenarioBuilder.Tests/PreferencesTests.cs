@@ -36,6 +36,21 @@ namespace ScenarioBuilder.Tests
         }
 
         [Fact]
+        public void AnUnreadablePreferencesFileGivesTheDefaultsAndIsLeftAsItIs()
+        {
+            OpenWindow();
+            string file = Path.Combine(ProjectFolder, "preferences.xml");
+            File.WriteAllText(file, "");
+            Preferences preferences = new Preferences();
+
+            preferences.ImageChangeContrast = 40;
+
+            Assert.Equal(70, preferences.ImageChangeContrast);
+            Assert.Equal("", File.ReadAllText(file));
+            Assert.Contains(m_messages, m => m.Contains("Missing preferences.xml"));
+        }
+
+        [Fact]
         public void HotKeysAreReadByKindAndAChangedCombinationIsKept()
         {
             Preferences preferences = new Preferences();
