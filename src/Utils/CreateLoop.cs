@@ -61,16 +61,17 @@ namespace ScenarioBuilder.Utils
            
         }
         /// <summary>
-        /// Order is ignored but duplicates are not fully checked: {a,a} and {a,b} have equal counts
-        /// and every key of the first is in the second.
+        /// Order is ignored, and each key of the first takes its own match in the second, so
+        /// {a,a} and {a,b} differ.
         /// </summary>
         private bool AreEqualKeys(IEnumerable<string> keys1, IEnumerable<string> keys2)
         {
             if (keys1.Count() != keys2.Count())
                 return false;
+            List<string> unmatched = keys2.ToList();
             foreach (string s in keys1)
             {
-                if (!keys2.Contains(s))
+                if (!unmatched.Remove(s))
                     return false;
             }
             return true;
@@ -155,7 +156,8 @@ namespace ScenarioBuilder.Utils
             }
             catch (Exception e)
             {
-                ;
+                Singleton.s_singleton.GetMainForm().Enabled = true;
+                TopMostMessageBox.Show(e.Message, "Error");
             }
         }
     }

@@ -183,18 +183,24 @@ namespace ScenarioBuilder.Utils
 
         public void Redo()
         {
-            frozen = true;
-            if (m_undoListPos < undoList.Count)
+            try
             {
-               bool linkedWithNext = undoList[m_undoListPos].b_linkedWithNext;
-               undoList[m_undoListPos].Redo();
-               m_undoListPos++;
-               // Linked entries chain by recursion, one call per entry, and stop at the end of the
-               // list.
-               if (linkedWithNext)
-                   Redo();
+                frozen = true;
+                if (m_undoListPos < undoList.Count)
+                {
+                   bool linkedWithNext = undoList[m_undoListPos].b_linkedWithNext;
+                   undoList[m_undoListPos].Redo();
+                   m_undoListPos++;
+                   // Linked entries chain by recursion, one call per entry, and stop at the end of
+                   // the list.
+                   if (linkedWithNext)
+                       Redo();
+                }
             }
-            frozen = false;
+            finally
+            {
+                frozen = false;
+            }
         }
 
         public void Undo()
@@ -214,7 +220,13 @@ namespace ScenarioBuilder.Utils
                 }
                 frozen = false;
             }
-            catch { }
+            catch (Exception e)
+            {
+                // The entry that failed still counts as applied.
+                m_undoListPos++;
+                frozen = false;
+                TopMostMessageBox.Show(e.Message, "Error");
+            }
         }
 
         public bool IsUndoButtonActive()
