@@ -19,6 +19,7 @@ namespace ScenarioBuilder.Utils
                 loadingForm = new Loading();
                 loadingForm.StartPosition = FormStartPosition.CenterParent;
                 loadingForm.ShowDialog();
+                loadingForm.Dispose();
 
             }
             catch { }

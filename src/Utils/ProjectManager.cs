@@ -532,9 +532,9 @@ namespace ScenarioBuilder.Utils
                     foreach (System.Xml.XmlAttribute attr in element.Attributes)
                     {
 
-                        // Substring test on the path, so project "A" also matches a scenario under
-                        // project "AB".
-                        if (attr.Name.ToLower() == "name" && scenarioPath.Contains(parentDir + "\\" + attr.Value))
+                        // The project's folder must be followed by a backslash, so project "A"
+                        // doesn't match a scenario under project "AB".
+                        if (attr.Name.ToLower() == "name" && scenarioPath.Contains(parentDir + "\\" + attr.Value + "\\"))
                         {
                             return true;
                         }

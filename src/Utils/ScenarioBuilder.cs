@@ -398,12 +398,12 @@ namespace ScenarioBuilder.Utils
                 }
 
                 // The config is saved only if every project was processed. Any exception ends the
-                // method with nothing written.
+                // method with nothing written, and is shown.
                 doc.Save(strProjectConfigFile);
             }
-            catch
+            catch (Exception e)
             {
-                
+                TopMostMessageBox.Show(e.Message, "Error");
             }
         }
         internal static string[] GetFiles(string folderPath)
