@@ -47,6 +47,7 @@ namespace ScenarioBuilder.Utils
             // tempImportFolderName is rooted, so Combine discards the zip's directory and the
             // extraction always lands under the system temp folder.
             string tempFolder = Path.Combine(Path.GetDirectoryName(zipFile), tempImportFolderName);
+            isFail = false;
 
             try
             {
@@ -132,12 +133,10 @@ namespace ScenarioBuilder.Utils
                         }
                         catch
                         {
+                            isFail = true;
                             MessageBox.Show(@"There were no files that could be imported");
                         }
                     }
-                    // Reset after every folder, so an earlier per-file failure never surfaces as a
-                    // failed import.
-                    isFail = false;
                 }
             }
             catch(Exception ex)
@@ -232,9 +231,8 @@ namespace ScenarioBuilder.Utils
                 }
 
                 // Nested scenarios are copied and then scanned in turn, so the export carries the
-                // whole chain of references. Only a direct self-reference is skipped, so two
-                // scenarios that refer to each other recurse until the stack overflows, which the
-                // empty catch cannot handle.
+                // whole chain of references. A scenario already in the folder has been copied and
+                // scanned, so two scenarios that refer to each other are each copied once.
                 foreach(Match m in scenarioMc)
                 {
                     string scenarioFile = ProjectManager.sManager.GetScenarioFolder() + @"\" + FileManager.StripPath(m.ToString());
@@ -242,7 +240,7 @@ namespace ScenarioBuilder.Utils
                     // fileScenario was given as a path inside the scenario folder.
                     if(string.Compare(scenarioFile, fileScenario, true) != 0) //Does not refer to myself!
                     {
-                        if(File.Exists(scenarioFile))
+                        if(File.Exists(scenarioFile) && !File.Exists(tempFolder + @"\" + FileManager.StripPath(m.ToString())))
                         {
                             File.Copy(scenarioFile, tempFolder + @"\" + FileManager.StripPath(m.ToString()), true);
                             copyAllFiles(scenarioFile, tempFolder);
@@ -275,6 +273,18 @@ namespace ScenarioBuilder.Utils
             }
         }
 
+        /// <summary>
+        /// Empties the staging folder, making it if needed, so an export zips only its own items.
+        /// </summary>
+        private static void MakeEmptyFolder(string folder)
+        {
+            if(Directory.Exists(folder))
+            {
+                Directory.Delete(folder, true);
+            }
+            Directory.CreateDirectory(folder);
+        }
+
         public static void exportScenarioComponent(string tempFolder, string fileScenarioComponent)
         {
             try
@@ -286,9 +296,6 @@ namespace ScenarioBuilder.Utils
                 Directory.CreateDirectory(subF);
                 File.Copy(fileScenarioComponent, subF + @"\" + Path.GetFileName(fileScenarioComponent), true);
                 copyAllFiles(fileScenarioComponent, subF);
-                // This overwrites a failure from an earlier item in the same batch, so only the
-                // last item's result decides whether the batch is zipped.
-                isFail = false;
             }
             catch(Exception ex)
             {
@@ -307,10 +314,16 @@ namespace ScenarioBuilder.Utils
             {
                 string baseFolder = fldBrowserDlg.SelectedPath;
                 string zipPath = Path.Combine(baseFolder, Path.GetFileNameWithoutExtension(fileScenarioComponent) + ".zip");
-                
-                // The zip path is passed as the temp folder, so this creates a directory named
-                // like the zip and copies the files into it; no archive is written.
-                exportScenarioComponent(zipPath, fileScenarioComponent);
+
+                // The files are staged in the temp export folder and zipped from there, as the
+                // multi-file export does.
+                isFail = false;
+                MakeEmptyFolder(tempExportFolderName);
+                exportScenarioComponent(tempExportFolderName, fileScenarioComponent);
+                if(!isFail)
+                {
+                    makeZipFolder(tempExportFolderName, zipPath);
+                }
             }
         }
 
@@ -323,7 +336,7 @@ namespace ScenarioBuilder.Utils
             if(isCopy) //for copy, we do not brownse a folder
             {
                 string tempFolder = Path.GetTempPath() + @"\ExportForCopy";
-                Directory.CreateDirectory(tempFolder);
+                MakeEmptyFolder(tempFolder);
 
                 foreach(string f in fileScenarioComponents)
                 {
@@ -332,8 +345,8 @@ namespace ScenarioBuilder.Utils
 
                 if(!isFail)
                 {
-                    // The zip is written inside the folder being zipped, and the folder is neither
-                    // cleared before nor deleted after, so items from earlier copies remain in it.
+                    // The zip is written inside the folder being zipped, which was emptied above,
+                    // so it holds only this copy's items.
                     makeZipFolder(tempFolder, tempFolder + @"\ExportForCopy.zip");
                 }
             }
@@ -357,13 +370,13 @@ namespace ScenarioBuilder.Utils
                     // rather than the chosen destination.
                     tempFolder = Path.Combine(Path.GetDirectoryName(zipFile), tempExportFolderName);
 
-                    Directory.CreateDirectory(tempFolder);
+                    MakeEmptyFolder(tempFolder);
 
                     foreach(string f in fileScenarioComponents)
                     {
                         exportScenarioComponent(tempFolder, f);
                     }
-                    // On failure the temp folder is left in place and reused by the next export.
+                    // On failure the temp folder is left in place; the next export empties it.
                     if(!isFail) //end processing only if there wasn't any errors
                     {
                         makeZipFolder(tempFolder, zipFile);

@@ -321,6 +321,79 @@ namespace ScenarioBuilder.Tests
             Assert.False(File.Exists(escaped));
         }
 
+        /// <summary>
+        /// A saved scenario of project P whose one step plays the other scenario of P.
+        /// </summary>
+        static string ScenarioPlaying(string name, string played)
+        {
+            ScenarioCommandContainer scenario = CommandFactory.CreateScenario();
+            scenario.Add(Command("playscenario", "filename", Path.Combine(ProjectManager.sManager.GetScenarioFolder(), played + ".xml")));
+            string file = Path.Combine(ProjectManager.sManager.GetScenarioFolder(), name + ".xml");
+            scenario.Save(file);
+            return file;
+        }
+
+        /// <summary>
+        /// The files in the zip, in order.
+        /// </summary>
+        static string[] Entries(string zip)
+        {
+            using (ZipFile archive = ZipFile.Read(zip))
+            {
+                return archive.Select(e => e.FileName).Where(n => !n.EndsWith("/")).OrderBy(n => n, StringComparer.Ordinal).ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Exports the files as the manager's Export does, answering its dialogs with the folder
+        /// and the zip's name.
+        /// </summary>
+        void ExportToZip(string folder, string zip, params string[] files)
+        {
+            PickInDialog(folder);
+            WhenShown<GroupZipFiles>(dialog =>
+            {
+                Field<Control>(dialog, "textZipName").Text = zip;
+                Invoke(dialog, "btnOk_Click", dialog, EventArgs.Empty);
+            });
+            ComponentsIE.exportScenarioComponent(files.ToList(), false);
+        }
+
+        [Fact]
+        public void ExportOfOneScenarioZipsItWithTheScenariosItPlays()
+        {
+            string a = ScenarioPlaying("A", "B");
+            ScenarioPlaying("B", "A");
+            string exported = Path.Combine(ProjectFolder, "exported");
+            Directory.CreateDirectory(exported);
+            PickInDialog(exported);
+
+            ComponentsIE.exportScenario(a);
+
+            Assert.Equal(new[] { "A/A.xml", "A/B.xml" }, Entries(Path.Combine(exported, "A.zip")));
+        }
+
+        [Fact]
+        public void ExportsZipOnlyTheirOwnItemsAndAFailedItemFailsTheBatch()
+        {
+            string main = ScenarioWithFiles("Main");
+            string other = ScenarioPlaying("Other", "Main");
+            string missing = Path.Combine(ProjectManager.sManager.GetScenarioFolder(), "missing.xml");
+            ComponentsIE.exportScenarioComponent(new List<string> { other }, true);
+            ComponentsIE.exportScenarioComponent(new List<string> { main }, true);
+            Assert.Equal(new[] { "Main/Main.xml", "Main/logo.bmp", "Main/users.csv" }, Entries(Path.Combine(Path.GetTempPath(), "ExportForCopy", "ExportForCopy.zip")));
+
+            ComponentsIE.exportScenarioComponent(new List<string> { missing, main }, true);
+            Assert.True(ComponentsIE.isFail);
+
+            string exported = Path.Combine(ProjectFolder, "exported");
+            Directory.CreateDirectory(exported);
+            ExportToZip(exported, "failed", other, missing);
+            ExportToZip(exported, "main", main);
+            Assert.False(File.Exists(Path.Combine(exported, "failed.zip")));
+            Assert.Equal(new[] { "Main/Main.xml", "Main/logo.bmp", "Main/users.csv" }, Entries(Path.Combine(exported, "main.zip")));
+        }
+
         [Fact]
         public void AddToFavoritesSavesTheStepUnderItsNameForTheCatalogue()
         {
