@@ -589,8 +589,7 @@ namespace ScenarioBuilder.Forms
                             {
                                 pg.StartPosition = FormStartPosition.CenterScreen;
                                 pg.ShowDialog();
-                                // Cancelling the property dialog stops here, before the second add
-                                // and before any playback.
+                                // Cancelling the property dialog stops here, before any playback.
                                 if (!pg.m_bOk)
                                     return;
                                 doplaythisstep = pg.m_playthisstep;
@@ -598,7 +597,6 @@ namespace ScenarioBuilder.Forms
                             }
                         }
                         m_pressTheButton = true;
-                        AddANewCommand(object3);
                         m_pressTheButton = false;
 
                         // After adding, the dialog's choice can play just the new step or the

@@ -623,6 +623,19 @@ namespace ScenarioBuilder.Tests
         }
 
         [Fact]
+        public void QuickAddPutsTheActionInOnce()
+        {
+            TreeListNavigator catalogue = m_form.treeListNavigator;
+            catalogue.FocusedNode = catalogue.Nodes.First(n => n.GetDisplayText(0) == "Components").Nodes.First(n => n.GetDisplayText(0) == "Define Component");
+            WhenShown<ScenarioBuilder.Forms.PropertyGrid>(dialog => Invoke(dialog, "simpleButton3_Click", dialog, EventArgs.Empty));
+
+            Raise("quickAddToolStripMenuItem_Click");
+
+            Assert.Single(Scenario.GetBlocks());
+            Assert.IsType<ExecuteCommand>(Assert.Single(Scenario));
+        }
+
+        [Fact]
         public void ActionHelpShowsThePageAndCanBeTurnedOff()
         {
             string page = Path.Combine(ProjectFolder, "help.html");
