@@ -485,7 +485,9 @@ namespace ScenarioBuilder.Forms
                         filesnotsentreasons.Add("Unrecognized extension of file " + a);
                     }
 
-                    if (p != "")
+                    // A file already in the destination folder is its own target and stays
+                    // as it is.
+                    if (p != "" && string.Compare(Path.GetFullPath(a), Path.GetFullPath(p), true) != 0)
                     {
                         // File.Delete does nothing when the target is missing, so a first-time
                         // export does not fail here. Deleting first is needed because File.Copy
@@ -799,10 +801,17 @@ namespace ScenarioBuilder.Forms
 
                 if (File.Exists(s.GetScenarioName()))
                 {
-                    // If the user declines the overwrite, Save still runs on the existing path.
+                    // If the user declines the overwrite, the project's scenario is kept and the
+                    // import stops.
                     if (TopMostMessageBox.Show("Do you want to overwrite the file " + s.GetScenarioName() + " ?", "Warning",
                             MessageBoxButtons.YesNo) == DialogResult.Yes)
                         File.Delete(s.GetScenarioName());
+                    else
+                    {
+                        noncopiedfiles.Add(scenario);
+                        reasonnoncopiedfiles.Add(s.GetScenarioName() + " already exists and was kept");
+                        return "";
+                    }
                 }
 
                 s.Save();
@@ -872,9 +881,9 @@ namespace ScenarioBuilder.Forms
         public void Send(string sendfolder)
         {
             string server;
-            // Reachability is checked even when exporting to a folder, so export also needs a
-            // working server.
-            if (!isBaseReachable(out server))
+            // Reachability is checked only when sending to Base; exporting to a folder needs no
+            // server.
+            if (sendfolder == null && !isBaseReachable(out server))
             {
                 TopMostMessageBox.Show("Cannot send scenario. Reason: Unable to connect to Base: " + server + ". " +
                     "\n\nPlease verify that you have specified correct address/port and then try again.", 

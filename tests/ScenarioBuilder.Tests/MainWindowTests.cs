@@ -215,6 +215,36 @@ namespace ScenarioBuilder.Tests
         }
 
         [Fact]
+        public void ExportToAFolderNeedsNoServerAndKeepsTheFilesAlreadyThere()
+        {
+            m_form.m_scenarioBuilderIni.SetValue("server", "http://127.0.0.1:9");
+            m_form.LoadScenario(ScenarioWithFiles("Main"));
+            string images = ProjectManager.sManager.GetImagesFolder();
+            PickInDialog(images);
+
+            Click("toolStripMenuItem10");
+
+            Assert.Equal(new[] { "Export sucessfull!" }, Titles);
+            Assert.True(File.Exists(Path.Combine(images, "logo.bmp")));
+        }
+
+        [Fact]
+        public void ImportAnsweredNoKeepsTheProjectsScenario()
+        {
+            string shared = Path.Combine(ProjectFolder, "shared");
+            Directory.CreateDirectory(shared);
+            File.Copy(ScenarioFile("Plain"), Path.Combine(shared, "Plain.xml"));
+            string kept = Path.Combine(ProjectFolder, "P", "scenarios", "Plain.xml");
+            File.WriteAllText(kept, "<commandcontainer type=\"scenario\"/>");
+            PickInDialog(Path.Combine(shared, "Plain.xml"));
+
+            Click("importToolStripMenuItem");
+
+            Assert.Equal(new[] { "Warning", "Import failure!" }, Titles);
+            Assert.Equal("<commandcontainer type=\"scenario\"/>", File.ReadAllText(kept));
+        }
+
+        [Fact]
         public void AboutShowsTheVersionAndCheckForUpdatesTellsOfANewerOne()
         {
             string site = Path.Combine(ProjectFolder, "site");
