@@ -32,6 +32,11 @@ namespace ScenarioBuilder.Forms
                 // still runs.
                 Application.Exit();
             }
+            else
+            {
+                // Declining the restart keeps the saved layout.
+                return;
+            }
 
             //remove saved layout for new layout
             try

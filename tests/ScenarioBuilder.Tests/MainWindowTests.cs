@@ -70,6 +70,18 @@ namespace ScenarioBuilder.Tests
         }
 
         [Fact]
+        public void DecliningTheRestartKeepsTheSavedLayout()
+        {
+            string layout = CommonData.configFolder + "ApplicationLayout.xml";
+            File.WriteAllText(layout, "<XtraSerializer/>");
+
+            Click("restartAndRestoreLayoutToolStripMenuItem");
+
+            Assert.Contains("ScenarioBuilder: Scenario Builder will shut down now.", m_messages.Last());
+            Assert.True(File.Exists(layout));
+        }
+
+        [Fact]
         public void FileMenuSwitchesTheWorkingProject()
         {
             File.WriteAllText(Path.Combine(ProjectFolder, "Q", "scenarios", "inq.xml"), "<scenario/>");
