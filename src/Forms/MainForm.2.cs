@@ -696,9 +696,9 @@ namespace ScenarioBuilder.Forms
                 fav.m_theFavCommand = command;
                 fav.ShowDialog();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                TopMostMessageBox.Show(ex.Message, "Error");
             }
         }
 

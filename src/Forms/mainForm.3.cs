@@ -281,8 +281,8 @@ namespace ScenarioBuilder.Forms
                     Properties.Settings.Default.Location = m_location1;
 
                     // Store the current layout size.
-                    Properties.Settings.Default.Layout2Size = Size;
-                    Properties.Settings.Default.Layout2Location = Location;
+                    Properties.Settings.Default.Layout2Size = stored_size;
+                    Properties.Settings.Default.Layout2Location = stored_location;
                 }
                 Properties.Settings.Default.Save();
 

@@ -893,7 +893,10 @@ namespace ScenarioBuilder.Forms
                     PlaySelection(false, false, true, false);
                 }
             }
-            catch (Exception){ }
+            catch (Exception ex)
+            {
+                TopMostMessageBox.Show(ex.Message, "Error");
+            }
         }
 
         private void toolStripButtonStop_Click(object sender, EventArgs e)

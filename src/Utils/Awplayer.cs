@@ -216,6 +216,11 @@ namespace ScenarioBuilder.Utils
 			catch (Exception ex)
 			{
 				TopMostMessageBox.Show(ex.Message, "Error");
+				this.Stop();
+				if (Singleton.s_singleton.GetMainForm().m_scenariolayoutview != ScenarioLayoutView.Recorder)
+				{
+					Singleton.s_singleton.GetMainForm().RestoreWindowState();
+				}
 				SBEManager.isDisabledSBE = false;
 				return;
 			}
@@ -364,7 +369,7 @@ namespace ScenarioBuilder.Utils
 						Singleton.s_singleton.GetSelectedScenarioTreeList().Selection.Clear();
 						Singleton.s_singleton.GetSelectedScenarioTreeList().FocusedNode = SBEManager.lastNode;
 						Singleton.s_singleton.GetSelectedScenarioTreeList().Selection.Add(SBEManager.lastNode);
-						Console.WriteLine("Set FocusedNode in FinalReport({1}, {2}): {0} {3} - {4}", new object[]
+						Console.WriteLine("Set FocusedNode in FinalReport: {0}, {1} - {2}", new object[]
 						{
 							Singleton.s_singleton.GetSelectedScenarioTreeList().FocusedNode.GetDisplayText(0),
 							Singleton.s_singleton.GetSelectedScenarioTreeList().Handle,

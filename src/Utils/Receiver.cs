@@ -13,6 +13,7 @@ namespace ScenarioBuilder.Utils
         public int m_port = -1;
         
         Socket m_listenSocket = null;
+        Random m_random = new Random();
 
         public void ReceiveCallback(IAsyncResult AsyncCall)
         {
@@ -25,13 +26,14 @@ namespace ScenarioBuilder.Utils
             byte[] sendBytes = enc.GetBytes("ok");
 
             // Blocking for now.
+            Socket sendSocket = null;
             try
             {
                 List<ArraySegment<byte>> buffers = new List<ArraySegment<byte>>(2);
                 byte[] data = new byte[1024];
                 buffers.Add(new ArraySegment<byte>(data, 0, 1024));
 
-                Socket sendSocket = theSocket.EndAccept(AsyncCall);
+                sendSocket = theSocket.EndAccept(AsyncCall);
                 // Only one Receive is made, so a message longer than 1024 bytes or split across
                 // packets is cut short.
                 int recv = sendSocket.Receive(buffers);
@@ -69,13 +71,16 @@ namespace ScenarioBuilder.Utils
             }
             catch
             {
+                if (sendSocket != null)
+                {
+                    sendSocket.Close();
+                }
             }
         }
 
         private int RandomNumber(int min, int max)
         {
-            Random random = new Random();
-            return random.Next(min, max);
+            return m_random.Next(min, max);
         }
 
         public void Start()
