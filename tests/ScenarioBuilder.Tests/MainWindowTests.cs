@@ -71,6 +71,18 @@ namespace ScenarioBuilder.Tests
         }
 
         [Fact]
+        public void DecliningTheRestartKeepsTheSavedLayout()
+        {
+            string layout = CommonData.configFolder + "ApplicationLayout.xml";
+            File.WriteAllText(layout, "<XtraSerializer/>");
+
+            Click("restartAndRestoreLayoutToolStripMenuItem");
+
+            Assert.Contains("ScenarioBuilder: Scenario Builder will shut down now.", m_messages.Last());
+            Assert.True(File.Exists(layout));
+        }
+
+        [Fact]
         public void FileMenuSwitchesTheWorkingProject()
         {
             File.WriteAllText(Path.Combine(ProjectFolder, "Q", "scenarios", "inq.xml"), "<scenario/>");
@@ -255,6 +267,36 @@ namespace ScenarioBuilder.Tests
             Assert.Equal(Path.Combine(ProjectFolder, "Q", "images", "logo.bmp"), SelectedPage.Scenario[0].GetCommandMembersInChildNodeIfExists("bitmap").Get("image").GetValue());
             Assert.True(File.Exists(Path.Combine(ProjectFolder, "Q", "images", "logo.bmp")));
             Assert.True(File.Exists(Path.Combine(ProjectFolder, "Q", "variables", "users.csv")));
+        }
+
+        [Fact]
+        public void ExportToAFolderNeedsNoServerAndKeepsTheFilesAlreadyThere()
+        {
+            m_form.m_scenarioBuilderIni.SetValue("server", "http://127.0.0.1:9");
+            m_form.LoadScenario(ScenarioWithFiles("Main"));
+            string images = ProjectManager.sManager.GetImagesFolder();
+            PickInDialog(images);
+
+            Click("toolStripMenuItem10");
+
+            Assert.Equal(new[] { "Export sucessfull!" }, Titles);
+            Assert.True(File.Exists(Path.Combine(images, "logo.bmp")));
+        }
+
+        [Fact]
+        public void ImportAnsweredNoKeepsTheProjectsScenario()
+        {
+            string shared = Path.Combine(ProjectFolder, "shared");
+            Directory.CreateDirectory(shared);
+            File.Copy(ScenarioFile("Plain"), Path.Combine(shared, "Plain.xml"));
+            string kept = Path.Combine(ProjectFolder, "P", "scenarios", "Plain.xml");
+            File.WriteAllText(kept, "<commandcontainer type=\"scenario\"/>");
+            PickInDialog(Path.Combine(shared, "Plain.xml"));
+
+            Click("importToolStripMenuItem");
+
+            Assert.Equal(new[] { "Warning", "Import failure!" }, Titles);
+            Assert.Equal("<commandcontainer type=\"scenario\"/>", File.ReadAllText(kept));
         }
 
         [Fact]
