@@ -1,5 +1,5 @@
 // Stand-in for the "Base" server (alserver.php) and the update site that ScenarioBuilder calls
-// (Forms/mainForm.3.cs isBaseReachable and Send, and the update check). It answers on http://127.0.0.1:<port>/
+// (Forms/mainForm.SendImportExport.cs isBaseReachable and Send, and the update check). It answers on http://127.0.0.1:<port>/
 // from the folder it is given:
 //   GET  /alserver.php?command=test                               -> ok
 //   POST /alserver.php/?command=sendscenario&folder=F&filename=N  (the file, as WebClient.UploadFile sends it)
