@@ -149,7 +149,7 @@ namespace ScenarioBuilder.Forms
             this.uncommentToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator20 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripMenuSelectSimilar = new System.Windows.Forms.ToolStripMenuItem();
-            this.newToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.quickAddToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.removeToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
             this.loadToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.screenshotToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -1195,16 +1195,16 @@ namespace ScenarioBuilder.Forms
             // contextMenuTreeListNavigator
             // 
             this.contextMenuTreeListNavigator.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.newToolStripMenuItem,
+            this.quickAddToolStripMenuItem,
             this.removeToolStripMenuItem2});
             this.contextMenuTreeListNavigator.Name = "contextMenuTreeListNavigator";
             this.contextMenuTreeListNavigator.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenuTreeListNavigator_Opening);
             // 
-            // newToolStripMenuItem
+            // quickAddToolStripMenuItem
             // 
-            this.newToolStripMenuItem.Name = "newToolStripMenuItem";
-            this.newToolStripMenuItem.Text = "Quick add";
-            this.newToolStripMenuItem.Click += new System.EventHandler(this.quickAddToolStripMenuItem_Click);
+            this.quickAddToolStripMenuItem.Name = "quickAddToolStripMenuItem";
+            this.quickAddToolStripMenuItem.Text = "Quick add";
+            this.quickAddToolStripMenuItem.Click += new System.EventHandler(this.quickAddToolStripMenuItem_Click);
             // 
             // removeToolStripMenuItem2
             // 

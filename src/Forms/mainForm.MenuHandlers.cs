@@ -664,7 +664,7 @@ namespace ScenarioBuilder.Forms
 
         private void contextMenuTreeListNavigator_Opening(object sender, CancelEventArgs e)
         {
-            this.newToolStripMenuItem.Visible = false;
+            this.quickAddToolStripMenuItem.Visible = false;
             this.removeToolStripMenuItem2.Visible = false;
             TreeListNode node = treeListNavigator.FocusedNode;
             if (node != null)

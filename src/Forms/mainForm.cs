@@ -68,7 +68,7 @@ namespace ScenarioBuilder.Forms
         private TreeListColumn col2;
         public ContextMenuStrip scenarioTreeListMenuStrip;
         private ContextMenuStrip contextMenuTreeListNavigator;
-        public ToolStripMenuItem newToolStripMenuItem;
+        public ToolStripMenuItem quickAddToolStripMenuItem;
         private MenuStrip menuStrip1;
         private ToolStripMenuItem fileToolStripMenuItem;
         private ToolStripMenuItem gLuuuToolStripMenuItem;
