@@ -19,7 +19,7 @@ namespace ScenarioBuilder.Forms
             this.tabControlMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.contextMenuStripTray = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.gLuuuToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.newToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.scenarioToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.openToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.recentFilesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -243,7 +243,7 @@ namespace ScenarioBuilder.Forms
             // fileToolStripMenuItem
             // 
             this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.gLuuuToolStripMenuItem,
+            this.newToolStripMenuItem,
             this.openToolStripMenuItem,
             this.recentFilesToolStripMenuItem,
             this.toolStripSeparator2,
@@ -262,19 +262,19 @@ namespace ScenarioBuilder.Forms
             this.fileToolStripMenuItem.Text = "&File";
             this.fileToolStripMenuItem.DropDownOpening += new System.EventHandler(this.fileToolStripMenuItem_DropDownOpening);
             // 
-            // gLuuuToolStripMenuItem
+            // newToolStripMenuItem
             // 
-            this.gLuuuToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.newToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.scenarioToolStripMenuItem});
-            this.gLuuuToolStripMenuItem.Name = "gLuuuToolStripMenuItem";
-            this.gLuuuToolStripMenuItem.Text = "&New";
+            this.newToolStripMenuItem.Name = "newToolStripMenuItem";
+            this.newToolStripMenuItem.Text = "&New";
             // 
             // scenarioToolStripMenuItem
             // 
             this.scenarioToolStripMenuItem.Name = "scenarioToolStripMenuItem";
             this.scenarioToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N)));
             this.scenarioToolStripMenuItem.Text = "&Scenario";
-            this.scenarioToolStripMenuItem.Click += new System.EventHandler(this.gLuuuToolStripMenuItem_Click);
+            this.scenarioToolStripMenuItem.Click += new System.EventHandler(this.scenarioToolStripMenuItem_Click);
             // 
             // openToolStripMenuItem
             // 

@@ -729,7 +729,7 @@ namespace ScenarioBuilder.Forms
 
         }
 
-        private void gLuuuToolStripMenuItem_Click(object sender, EventArgs e)
+        private void scenarioToolStripMenuItem_Click(object sender, EventArgs e)
         {
             NewScenario(null);
         }

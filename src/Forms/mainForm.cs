@@ -71,7 +71,7 @@ namespace ScenarioBuilder.Forms
         public ToolStripMenuItem quickAddToolStripMenuItem;
         private MenuStrip menuStrip1;
         private ToolStripMenuItem fileToolStripMenuItem;
-        private ToolStripMenuItem gLuuuToolStripMenuItem;
+        private ToolStripMenuItem newToolStripMenuItem;
         private ToolStripMenuItem openToolStripMenuItem;
         private ToolStripMenuItem saveScenarioToolStripMenuItem;
         private ToolStripMenuItem saveScenarioAsToolStripMenuItem;
