@@ -124,7 +124,7 @@ namespace ScenarioBuilder.Forms
                 e.Cancel = true;
         }
 
-        public void SetDoDoUndoButtonsState()
+        public void SetDoUndoButtonsState()
         {
             toolStripButtonRedo.Enabled = DoUndoList.Current.IsRedoButtonActive();
             toolStripButtonUndo.Enabled = DoUndoList.Current.IsUndoButtonActive();
@@ -186,7 +186,7 @@ namespace ScenarioBuilder.Forms
                 return ;
             
             CalculateButtonsState();
-            SetDoDoUndoButtonsState();
+            SetDoUndoButtonsState();
 
             setFormCaption();
         }

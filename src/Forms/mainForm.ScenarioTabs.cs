@@ -354,13 +354,13 @@ namespace ScenarioBuilder.Forms
             // becomes the answer, and one without it clears the answer. For example, with siblings
             // [begin-transaction, step, focused] the first transaction is returned. With
             // [begin-transaction, transaction without begin, focused] the result is null.
-            TreeListNode orignialNode = GetTreelist().FocusedNode;
+            TreeListNode originalNode = GetTreelist().FocusedNode;
             bool isCurrentNodeFound = false; //so we break at current node
 
             // A focused node with no parent, or no focus at all, returns null.
-            if (null != orignialNode)
+            if (null != originalNode)
             {
-                TreeListNode parentNode = orignialNode.ParentNode;
+                TreeListNode parentNode = originalNode.ParentNode;
                 if (null != parentNode)
                 {
                     foreach (TreeListNode node in parentNode.Nodes)
@@ -373,7 +373,7 @@ namespace ScenarioBuilder.Forms
                             break;
                         }
 
-                        if (node == orignialNode)
+                        if (node == originalNode)
                         {
                             isCurrentNodeFound = true;
                         }

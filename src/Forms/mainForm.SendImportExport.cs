@@ -1132,11 +1132,11 @@ namespace ScenarioBuilder.Forms
             {
                 string name = GetTreelist().FocusedNode.GetDisplayText("Action");
                 bool isScenario = name.ToLower() == "scenario";
-                bool isDefindCmp = name.ToLower() == "define component";
-                commentToolStripMenuItem.Enabled = (!isScenario) && (!isDefindCmp);
-                uncommentToolStripMenuItem.Enabled = (!isScenario) && (!isDefindCmp);
-                playFromPositionToolStripMenuItem.Enabled = (!isScenario) && (!isDefindCmp);
-                toolStripPlayFromPosWithRetake.Enabled = (!isScenario) && (!isDefindCmp);
+                bool isDefineComponent = name.ToLower() == "define component";
+                commentToolStripMenuItem.Enabled = (!isScenario) && (!isDefineComponent);
+                uncommentToolStripMenuItem.Enabled = (!isScenario) && (!isDefineComponent);
+                playFromPositionToolStripMenuItem.Enabled = (!isScenario) && (!isDefineComponent);
+                toolStripPlayFromPosWithRetake.Enabled = (!isScenario) && (!isDefineComponent);
             }
         }
 

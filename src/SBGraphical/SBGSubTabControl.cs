@@ -489,7 +489,7 @@ namespace ScenarioBuilder.SBGraphical
             Singleton.s_singleton.GetMainForm().enableAllMenus();
 
             // set undo and redo enable
-            Singleton.s_singleton.GetMainForm().SetDoDoUndoButtonsState();
+            Singleton.s_singleton.GetMainForm().SetDoUndoButtonsState();
         }
 
         public int getStateImageIndex(BelmetoCommand command)

@@ -479,7 +479,7 @@ namespace ScenarioBuilder.UI
 				BlockTabPage block = tabPage as BlockTabPage;
 				block.OnSelecting();
 
-				ScenarioBuilder.Utils.Singleton.s_singleton.GetMainForm().SetDoDoUndoButtonsState();
+				ScenarioBuilder.Utils.Singleton.s_singleton.GetMainForm().SetDoUndoButtonsState();
             }
 		}
 
