@@ -575,16 +575,16 @@ namespace ScenarioBuilder.Forms
                         bool doplaythisstep = false;
                         bool doplayall = false;
 
-                        BelmetoCommand object3 = CommandFactory.LoadCommand(filename);
-                        AddANewCommand(object3);
+                        BelmetoCommand newCommand = CommandFactory.LoadCommand(filename);
+                        AddANewCommand(newCommand);
 
                         // A second copy is loaded only to ask whether the command has grid
                         // properties to edit.
-                        BelmetoCommand command3 = CommandFactory.LoadCommand(filename);
-                        if (command3.BuildCustomDataForGridSimple() != null)
+                        BelmetoCommand secondCopy = CommandFactory.LoadCommand(filename);
+                        if (secondCopy.BuildCustomDataForGridSimple() != null)
                         {
                             PropertyGrid pg = new PropertyGrid();
-                            pg.propertyGridControl1.SetCommand(object3);
+                            pg.propertyGridControl1.SetCommand(newCommand);
                             if (!pg.propertyGridControl1.HasQuickAdd())
                             {
                                 pg.StartPosition = FormStartPosition.CenterScreen;
@@ -871,23 +871,23 @@ namespace ScenarioBuilder.Forms
                     }
                     // Otherwise the new command is inserted after the focused command, inside that
                     // command's parent.
-                    BelmetoCommand proc2 = parent.GetParent();
-                    if (proc2 != null)
+                    BelmetoCommand dropParent = parent.GetParent();
+                    if (dropParent != null)
                     {
                         BelmetoCommand anchor = parent;
                         //handled special case that the last command and 
-                        if (sourceCommand.CommandType == proc2.CommandType &&
+                        if (sourceCommand.CommandType == dropParent.CommandType &&
                             sourceCommand.CommandType == "findbitmap")
                         {
-                            proc2 = proc2.GetParent();
-                            anchor = proc2[proc2.Count - 1];
+                            dropParent = dropParent.GetParent();
+                            anchor = dropParent[dropParent.Count - 1];
                         }
-                        if (proc2 != null && proc2.CanAcceptDropFrom(sourceCommand))
+                        if (dropParent != null && dropParent.CanAcceptDropFrom(sourceCommand))
                         {
                             // Auto-expand is turned off while the drop happens and turned back on
                             // afterwards, so the tree layout doesn't change during the insert.
                             GetTreelist().AllowAutoExpand = false;
-                            GetTreelist().DropHere(proc2, sourceCommand, anchor);
+                            GetTreelist().DropHere(dropParent, sourceCommand, anchor);
                             GetTreelist().AllowAutoExpand = true;
                             return;
                         }

@@ -348,7 +348,7 @@ namespace ScenarioBuilder.Forms
                 return null;
             }
 
-            TransactionCommand parent = null;
+            TransactionCommand beginTransaction = null;
             // The focused node's siblings are walked in order up to and including the focused node
             // itself. The last transaction seen decides the result: one with a "begin" value
             // becomes the answer, and one without it clears the answer. For example, with siblings
@@ -384,18 +384,18 @@ namespace ScenarioBuilder.Forms
                             TransactionCommand trans = nodecmd as TransactionCommand;
                             if (trans.GetAttributeMember("begin").GetValue().Any())
                             {
-                                parent = trans;
+                                beginTransaction = trans;
                             }
                             else
                             {
-                                parent = null;
+                                beginTransaction = null;
                             }
                         }
                     }
                 }
             }
 
-            return parent;
+            return beginTransaction;
         }
         #endregion
 

@@ -920,17 +920,17 @@ namespace ScenarioBuilder.Forms
             List<string> filessentreasons = new List<string>();
 
             // Strip the path from the server address.
-            string b = m_scenarioBuilderIni.GetValue("server");
-            int iend = b.IndexOf(':');
+            string serverAddress = m_scenarioBuilderIni.GetValue("server");
+            int iend = serverAddress.IndexOf(':');
             if (iend >= 0)
             {
-                iend = b.IndexOf(':', iend + 1);
+                iend = serverAddress.IndexOf(':', iend + 1);
                 if (iend >= 0)
                 {
-                    iend = b.IndexOf('/', iend);
+                    iend = serverAddress.IndexOf('/', iend);
                     if (iend >= 0)
                     {
-                        b = b.Substring(0, iend);
+                        serverAddress = serverAddress.Substring(0, iend);
                     }
                 }
             }
@@ -946,7 +946,7 @@ namespace ScenarioBuilder.Forms
                 {
                     if (sendfolder == null)
                     {
-                        string errormessage = "Failed to send to " + b + "\n";
+                        string errormessage = "Failed to send to " + serverAddress + "\n";
                         int i = 0;
                         // filessentwitherrors and filessentreasons are filled in pairs by
                         // ParseScenario and SendScenario, so the running index i pairs each name
@@ -985,7 +985,7 @@ namespace ScenarioBuilder.Forms
                     {
                         string message = "Scenario has been successfully sent to ";
 
-                        message += b + "\n";
+                        message += serverAddress + "\n";
                         TopMostMessageBox.Show(message, "Send sucessfull!", MessageBoxButtons.OK, MessageBoxIcon.None);
                     }
                     else
