@@ -260,9 +260,7 @@ namespace ScenarioBuilder.Forms
 
             UpdateScenarioDockSize();
 
-            Size size = ScenarioBuilder.Properties.Settings.Default.Size;
-
-            Size = size;
+            Size = ScenarioBuilder.Properties.Settings.Default.Size;
 
             ShowHideDockPanels(false);
 
@@ -408,8 +406,7 @@ namespace ScenarioBuilder.Forms
             {
                 gridControl = Singleton.s_singleton.PopupPropertyGrid;
             }
-            CustomPropertyDescriptor des = gridControl.GetPropertyDescriptor(gridControl.FocusedRow) as CustomPropertyDescriptor;
-            return des;
+            return gridControl.GetPropertyDescriptor(gridControl.FocusedRow) as CustomPropertyDescriptor;
         }
 
         //capture text button
@@ -627,8 +624,7 @@ namespace ScenarioBuilder.Forms
         {
             if (GetTreelist().Selection.Count == 1)
             {
-                BelmetoCommand priorityCommand = (BelmetoCommand)GetTreelist().GetDataRecordByNode(GetTreelist().FocusedNode);
-                AddCommandToFavorites(priorityCommand);
+                AddCommandToFavorites((BelmetoCommand)GetTreelist().GetDataRecordByNode(GetTreelist().FocusedNode));
             }
         }
 
@@ -781,8 +777,7 @@ namespace ScenarioBuilder.Forms
             }
             if (GetTreelist().Selection.Count == 1)
             {
-                BelmetoCommand priorityCommand = (BelmetoCommand)GetTreelist().GetDataRecordByNode(GetTreelist().FocusedNode);
-                AddCommandToFavorites(priorityCommand);
+                AddCommandToFavorites((BelmetoCommand)GetTreelist().GetDataRecordByNode(GetTreelist().FocusedNode));
             }
         }
 

@@ -283,8 +283,7 @@ namespace ScenarioBuilder.Forms
 
         private static Shortcut getShortcut(string name)
         {
-            Shortcut s = (Shortcut)Enum.Parse(typeof(Shortcut), name);
-            return s;
+            return (Shortcut)Enum.Parse(typeof(Shortcut), name);
         }
 
         public void SetDefaultCursor()
@@ -340,8 +339,7 @@ namespace ScenarioBuilder.Forms
                 TreeListNavigatorDescriptor d = dragNode.Tag as TreeListNavigatorDescriptor;
                 if (d != null)
                 {
-                    string filename = d.m_filename;
-                    source = CommandFactory.LoadCommand(filename);
+                    source = CommandFactory.LoadCommand(d.m_filename);
                 }
                 else
                 {
@@ -558,8 +556,7 @@ namespace ScenarioBuilder.Forms
 
         private void QuickAdd()
         {
-            TreeListNode node = treeListNavigator.FocusedNode;
-            QuickAdd(node);
+            QuickAdd(treeListNavigator.FocusedNode);
         }
         public void QuickAdd(TreeListNode node)
         {
@@ -690,8 +687,7 @@ namespace ScenarioBuilder.Forms
                 if (!Directory.Exists(favPath))
                     Directory.CreateDirectory(favPath);
 
-                Favorites fav;
-                fav = new Favorites();
+                Favorites fav = new Favorites();
                 fav.StartPosition = FormStartPosition.CenterParent;
                 fav.m_theFavCommand = command;
                 fav.ShowDialog();

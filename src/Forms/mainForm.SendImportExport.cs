@@ -362,8 +362,7 @@ namespace ScenarioBuilder.Forms
             // Scenario and variable file paths
             {
                 // scenario variables
-                List<string> files = new List<string>();
-                files = scenario.GetVariableValuesWithFiles();
+                List<string> files = scenario.GetVariableValuesWithFiles();
                 if (files.Count > 0)
                 {
                     foreach (string a in files)
@@ -647,8 +646,7 @@ namespace ScenarioBuilder.Forms
                 }
                 else
                 {
-                    string message;
-                    message = "Error importing scenario " + sharedFilesData;
+                    string message = "Error importing scenario " + sharedFilesData;
                     // noncopiedfiles and reasonnoncopiedfiles are filled in pairs, so the same
                     // index pairs each file with its reason.
                     for (int i = 0; i < noncopiedfiles.Count; i++)
