@@ -119,7 +119,7 @@ namespace ScenarioBuilder.Forms
             this.toolStripButtonAddToFavorites = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator8 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButtonPlay = new System.Windows.Forms.ToolStripButton();
-            this.toolStripButtonPLaySteps = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButtonPlaySteps = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonPlayToTheEnd = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonStop = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator12 = new System.Windows.Forms.ToolStripSeparator();
@@ -775,7 +775,7 @@ namespace ScenarioBuilder.Forms
             this.toolStripButtonAddToFavorites,
             this.toolStripSeparator8,
             this.toolStripButtonPlay,
-            this.toolStripButtonPLaySteps,
+            this.toolStripButtonPlaySteps,
             this.toolStripButtonPlayToTheEnd,
             this.toolStripButtonStop,
             this.toolStripSeparator12,
@@ -973,14 +973,14 @@ namespace ScenarioBuilder.Forms
             this.toolStripButtonPlay.ToolTipText = "Play";
             this.toolStripButtonPlay.Click += new System.EventHandler(this.toolStripButtonPlay_Click);
             // 
-            // toolStripButtonPLaySteps
+            // toolStripButtonPlaySteps
             // 
-            this.toolStripButtonPLaySteps.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripButtonPLaySteps.ImageKey = "playsteps.png";
-            this.toolStripButtonPLaySteps.Name = "toolStripButtonPLaySteps";
-            this.toolStripButtonPLaySteps.Text = "Play selected steps";
-            this.toolStripButtonPLaySteps.ToolTipText = "Play selected steps";
-            this.toolStripButtonPLaySteps.Click += new System.EventHandler(this.toolStripButtonPLaySteps_Click);
+            this.toolStripButtonPlaySteps.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.toolStripButtonPlaySteps.ImageKey = "playsteps.png";
+            this.toolStripButtonPlaySteps.Name = "toolStripButtonPlaySteps";
+            this.toolStripButtonPlaySteps.Text = "Play selected steps";
+            this.toolStripButtonPlaySteps.ToolTipText = "Play selected steps";
+            this.toolStripButtonPlaySteps.Click += new System.EventHandler(this.toolStripButtonPlaySteps_Click);
             // 
             // toolStripButtonPlayToTheEnd
             // 

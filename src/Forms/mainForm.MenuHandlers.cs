@@ -876,7 +876,7 @@ namespace ScenarioBuilder.Forms
             Play(this);
         }
 
-        private void toolStripButtonPLaySteps_Click(object sender, EventArgs e)
+        private void toolStripButtonPlaySteps_Click(object sender, EventArgs e)
         {
             try
             {

@@ -89,7 +89,7 @@ namespace ScenarioBuilder.Forms
         private ToolStripButton toolStripButtonRemove;
         private ToolStripButton toolStripButtonFolderOpen;
         private ToolStripButton toolStripButtonPlay;
-        private ToolStripButton toolStripButtonPLaySteps;
+        private ToolStripButton toolStripButtonPlaySteps;
         private ToolStripButton toolStripButtonSave;
         private ToolStripButton toolStripButtonSend;
         private ToolStripButton toolStripButtonStop;
@@ -619,7 +619,7 @@ namespace ScenarioBuilder.Forms
         /// </summary>
         public void EnableScenarioButtons(bool enable)
         {
-            foreach (ToolStripItem item in new ToolStripItem[] { toolStripButtonSave, saveAllButton, toolStripButtonPlay, toolStripButtonPLaySteps,
+            foreach (ToolStripItem item in new ToolStripItem[] { toolStripButtonSave, saveAllButton, toolStripButtonPlay, toolStripButtonPlaySteps,
                 toolStripButtonPlayToTheEnd, toolStripButtonSend, newCSVtoolStripButton, ExpandNodesToolStripButton, CollapseNodeToolStripButton,
                 saveScenarioToolStripMenuItem, saveScenarioAsToolStripMenuItem, toolStripMenuItem1, saveAllScenariosToolStripMenuItem,
                 sendToolStripMenuItem, runToolStripMenuItem1, toolStripMenuItem2, scenarioToolStripMenuItem1 })
@@ -640,7 +640,7 @@ namespace ScenarioBuilder.Forms
 
         private void SetPlayingState(bool playing)
         {
-            foreach (ToolStripItem item in new ToolStripItem[] { toolStripButtonPlay, toolStripButtonPLaySteps, toolStripButtonPlayToTheEnd,
+            foreach (ToolStripItem item in new ToolStripItem[] { toolStripButtonPlay, toolStripButtonPlaySteps, toolStripButtonPlayToTheEnd,
                 playToolStripMenuItem1, playToolStripMenuItem, playToToolStripMenuItem, playStepsToolStripMenuItem,
                 toolStripMenuItemPlayToTheEnd, playFromPositionToolStripMenuItem, imageRetakeToolStripMenuItem })
             {
