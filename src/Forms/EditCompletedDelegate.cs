@@ -5,5 +5,5 @@ namespace ScenarioBuilder.Forms
 	/// <summary>
 	/// wasCancelled tells the receiver to ignore the text.
 	/// </summary>
-	public delegate void EditCompletedDelegeate(bool wasCancelled, string text);
+	public delegate void EditCompletedDelegate(bool wasCancelled, string text);
 }
