@@ -81,7 +81,7 @@ namespace ScenarioBuilder.Forms
             this.MinimizeBox = false;
             this.Name = "ChooseProject";
             this.Text = "Choose project to copy components to";
-            this.Load += new System.EventHandler(this.ComponentProperty_Load);
+            this.Load += new System.EventHandler(this.ChooseProject_Load);
             ((System.ComponentModel.ISupportInitialize)(this.listProjects)).EndInit();
             this.ResumeLayout(false);
         }

@@ -29,7 +29,7 @@ namespace ScenarioBuilder.Forms
             this.Icon = global::ScenarioBuilder.Properties.Resources.Builder7;
         }
 
-        private void ComponentProperty_Load(object sender, EventArgs e)
+        private void ChooseProject_Load(object sender, EventArgs e)
         {
 
             projectNames = new List<string>();

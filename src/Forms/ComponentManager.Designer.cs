@@ -262,7 +262,7 @@ namespace ScenarioBuilder.Forms
             this.Name = "ComponentManager";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Scenarios/Components Manager";
-            this.Load += new System.EventHandler(this.exportScenarioComponents_Load);
+            this.Load += new System.EventHandler(this.ComponentManager_Load);
             ((System.ComponentModel.ISupportInitialize)(this.treeComponents)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.repositoryItemCheckEdit1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.repositoryItemImageEdit1)).EndInit();

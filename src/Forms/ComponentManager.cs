@@ -313,7 +313,7 @@ namespace ScenarioBuilder.Forms
         }
 
         //================== Form event =====================
-        private void exportScenarioComponents_Load(object sender, EventArgs e)
+        private void ComponentManager_Load(object sender, EventArgs e)
         {
             treeComponents.ClearNodes();
             sbScenarioComponents = new List<ScenarioBuilder.DataTypes.BriefComponentInfo>();
@@ -372,12 +372,12 @@ namespace ScenarioBuilder.Forms
 
         public void radioButtonScen_CheckedChanged(object sender, EventArgs e)
         {
-            exportScenarioComponents_Load(this, e);
+            ComponentManager_Load(this, e);
         }
 
         public void radioButtonComp_CheckedChanged(object sender, EventArgs e)
         {
-            exportScenarioComponents_Load(this, e);
+            ComponentManager_Load(this, e);
         }
 
 
