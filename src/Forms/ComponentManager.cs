@@ -293,13 +293,13 @@ namespace ScenarioBuilder.Forms
             chooseProject.ShowDialog();
             if ((chooseProject.isApply) && (!chooseProject.isCancel))
             {
-                string wordingProject = ScenarioBuilder.Utils.ProjectManager.sManager.GetWorkingProject();
+                string workingProject = ScenarioBuilder.Utils.ProjectManager.sManager.GetWorkingProject();
                 foreach (string projectName in chooseProject.projectNames)
                 {
                     exportScenarioComponents(true);
                     ScenarioBuilder.Utils.ProjectManager.sManager.SetWorkingProject(projectName);
                     ScenarioBuilder.Utils.ComponentsIE.importScenarioComponent(fileZip);
-                    ScenarioBuilder.Utils.ProjectManager.sManager.SetWorkingProject(wordingProject);
+                    ScenarioBuilder.Utils.ProjectManager.sManager.SetWorkingProject(workingProject);
                 }
                 if (System.IO.File.Exists(fileZip))
                 {

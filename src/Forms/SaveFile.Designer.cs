@@ -34,7 +34,7 @@ namespace ScenarioBuilder.Forms
             this.groupControl1 = new DevExpress.XtraEditors.GroupControl();
             this.listView1 = new System.Windows.Forms.ListView();
             this.fileName = new System.Windows.Forms.ColumnHeader();
-            this.modififedDate = new System.Windows.Forms.ColumnHeader();
+            this.modifiedDate = new System.Windows.Forms.ColumnHeader();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.label3 = new System.Windows.Forms.Label();
             this.btnApplyChanges = new DevExpress.XtraEditors.SimpleButton();
@@ -62,7 +62,7 @@ namespace ScenarioBuilder.Forms
             // 
             this.listView1.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.fileName,
-            this.modififedDate});
+            this.modifiedDate});
             this.listView1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.listView1.Items.AddRange(new System.Windows.Forms.ListViewItem[] {
             listViewItem1,
@@ -85,10 +85,10 @@ namespace ScenarioBuilder.Forms
             this.fileName.Text = "File Name";
             this.fileName.Width = 133;
             // 
-            // modififedDate
+            // modifiedDate
             // 
-            this.modififedDate.Text = "Modified Date";
-            this.modififedDate.Width = 146;
+            this.modifiedDate.Text = "Modified Date";
+            this.modifiedDate.Width = 146;
             // 
             // imageList1
             // 
@@ -209,6 +209,6 @@ namespace ScenarioBuilder.Forms
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.RadioButton radioDetail;
         private System.Windows.Forms.RadioButton radioThumbNail;
-        private System.Windows.Forms.ColumnHeader modififedDate;
+        private System.Windows.Forms.ColumnHeader modifiedDate;
     }
 }
