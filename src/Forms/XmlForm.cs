@@ -56,7 +56,7 @@ namespace ScenarioBuilder.Forms
         /// Only stores the scenario whose reference times get written. A non-container argument
         /// leaves it null, and then SetReferenceTime writes nothing.
         /// </summary>
-        public void SetVisibleSetButton(object scenario)
+        public void SetScenario(object scenario)
         {
             m_scenario = scenario as ScenarioCommandContainer;
         }

@@ -344,7 +344,7 @@ namespace ScenarioBuilder.Utils
 			// selected scenario's.
 			if (this.m_scenario.Equals(Singleton.s_singleton.GetScenarioTabControl().GetSelectedScenario()))
 			{
-				Singleton.s_singleton.GetMainForm().m_xmlForm.SetVisibleSetButton(this.m_scenario);
+				Singleton.s_singleton.GetMainForm().m_xmlForm.SetScenario(this.m_scenario);
 			}
 			try
 			{

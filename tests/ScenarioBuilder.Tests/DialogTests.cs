@@ -261,7 +261,7 @@ namespace ScenarioBuilder.Tests
                 + "<step name=\"wait\" step=\"2\" timeelapsed=\"300\"/><step name=\"comment\" step=\"3\" status=\"fail\" timeelapsed=\"400\">"
                 + "<error step=\"3\" scenario=\"C:\\p\\s.xml\" message=\"Timed out\"/></step></scenario></report>");
             XmlForm report = new XmlForm(m_form.imageListSmall);
-            report.SetVisibleSetButton(Scenario);
+            report.SetScenario(Scenario);
 
             report.ProcessXml(file);
             report.Show();
@@ -283,7 +283,7 @@ namespace ScenarioBuilder.Tests
             string file = Path.Combine(ProjectFolder, "success.xml");
             File.WriteAllText(file, "<report name=\"s.xml\" timeelapsed=\"1600\"><scenario name=\"s.xml\" timeelapsed=\"1500\" actualruntime=\"1500\"/></report>");
             XmlForm report = new XmlForm(m_form.imageListSmall);
-            report.SetVisibleSetButton(Scenario);
+            report.SetScenario(Scenario);
 
             report.ProcessXml(file);
 
