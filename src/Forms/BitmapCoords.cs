@@ -222,8 +222,8 @@ namespace ScenarioBuilder.Forms
             // MousePosition is in screen coordinates, not in the form's client coordinates like
             // e.Location. The stored values are therefore absolute screen pixels.
             System.Drawing.Point pt = System.Windows.Forms.Control.MousePosition;
-            x = (int) pt.X;
-            y = (int) System.Windows.Forms.Control.MousePosition.Y;
+            x = pt.X;
+            y = System.Windows.Forms.Control.MousePosition.Y;
 
             // The command node must contain "xpos" and "ypos" members. The values are stored as
             // decimal strings.

@@ -572,7 +572,7 @@ namespace ScenarioBuilder.Forms
             {
                 return;
             }
-            csvFileString = loadCSV.textSelectedFile.ToString();
+            csvFileString = loadCSV.textSelectedFile;
             // The chosen file opens in the default application associated with its extension.
             Process.Start(FileManager.ShellOpen(loadCSV.textSelectedFile));
 

@@ -500,7 +500,7 @@ namespace ScenarioBuilder.Forms
 
                             // The parent's time is passed down, but the child replaces it with its
                             // own recorded time when its name was found.
-                            SetReferenceTime(onlyIfExists, (BelmetoCommand)childcontainer, elapsedtime);
+                            SetReferenceTime(onlyIfExists, childcontainer, elapsedtime);
                             if (deleteContainer)
                             {
                                 childcontainer.Save();
@@ -513,7 +513,7 @@ namespace ScenarioBuilder.Forms
                     }
                     else if (cmd is TransactionCommand)
                     {
-                        SetReferenceTime(onlyIfExists, (BelmetoCommand)cmd, elapsedtime);
+                        SetReferenceTime(onlyIfExists, cmd, elapsedtime);
                     }
                 }
             }
