@@ -169,8 +169,6 @@ namespace ScenarioBuilder.Forms
         {
             try
             {
-                ResourceManager rm = new ResourceManager("ScenarioBuilder.Forms.LoadFile", GetType().Assembly);
-
                 Image img = Resources.csv_logo;
 
                 imageList1.Images.Add(System.IO.Path.GetFileNameWithoutExtension(file), img);
@@ -188,8 +186,6 @@ namespace ScenarioBuilder.Forms
         {
             try
             {
-                ResourceManager rm = new ResourceManager("ScenarioBuilder.Forms.LoadFile", GetType().Assembly);
-
                 Image img = Resources.xml_logo;
 
                 imageList1.Images.Add(System.IO.Path.GetFileNameWithoutExtension(file), img);

@@ -145,7 +145,6 @@ namespace ScenarioBuilder.Forms
 		/// </summary>
 		public void SetLocation()
 		{
-			Rectangle rc = Screen.PrimaryScreen.WorkingArea; 
 			StartPosition = FormStartPosition.Manual;
 			Location = new Point(Screen.PrimaryScreen.WorkingArea.Width - this.Width, Screen.PrimaryScreen.WorkingArea.Height - this.Height - this.heightdeduction);
 		}

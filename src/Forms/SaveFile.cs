@@ -147,8 +147,6 @@ namespace ScenarioBuilder.Forms
         {
             try
             {
-                System.Resources.ResourceManager res_man = new System.Resources.ResourceManager("ScenarioBuilder.Forms.LoadFile", 
-                    this.GetType().Assembly);
                 Image image = Resources.xml_logo;
                 imageList1.Images.Add(Path.GetFileNameWithoutExtension(file), image);
             }

@@ -157,8 +157,6 @@ namespace ScenarioBuilder.Forms.CustomCoords
         private void Coords_MouseUp(object sender, MouseEventArgs e)
         {
             _Stopped = true;
-            Point loc = this.Location;
-            Size size = this.Size;
 
             // These are screen coordinates, not coordinates relative to the window.
             this.x = Control.MousePosition.X;
