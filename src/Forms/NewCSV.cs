@@ -342,26 +342,21 @@ namespace ScenarioBuilder.Forms
                 // time of reading.
                 xmlDocument.Load(appdataPath);
 
-                string csvNameStCR;
-                string lastLineUsedStrCR;
-                string csvName2;
-                string lastLineUsed2;
+                string csvName;
+                string lastLine;
 
                 // Only csvfile elements directly under the csvmanager root are read. A missing
                 // attribute yields an empty string, not null.
                 foreach (XmlElement node in xmlDocument.SelectNodes("csvmanager/csvfile"))
                 {
-                    csvName2 = node.GetAttribute("name"); // Get the Attribute for the csv file name
-                    lastLineUsed2 = node.GetAttribute("lastlineused"); // Get the Attribute for the last line used
+                    csvName = node.GetAttribute("name"); // Get the Attribute for the csv file name
+                    lastLine = node.GetAttribute("lastlineused"); // Get the Attribute for the last line used
 
                     string scenarioData = File.ReadAllText(appdataPath); // Read the whole csv xml file
 
-                    csvNameStCR = csvName2;
-                    lastLineUsedStrCR = lastLineUsed2;
-
                     // There is one entry per element, in file order. Duplicate names are kept as
                     // separate entries.
-                    csvLastLines.Add(new CSVLastLine(csvNameStCR, lastLineUsedStrCR));
+                    csvLastLines.Add(new CSVLastLine(csvName, lastLine));
 
                 }
 
@@ -394,9 +389,6 @@ namespace ScenarioBuilder.Forms
                     // Get what was returned.
                     foreach (Match match in matches)
                     {
-                        XmlAttribute CSVShortName = xmlDocument.CreateAttribute("CSVShortName");
-                        CSVShortName.Value = match.ToString();
-
                         // If several matches occur, each one overwrites the same row, so the last
                         // match wins.
                         node.SetValue("CSVShort", match.ToString());
@@ -431,7 +423,7 @@ namespace ScenarioBuilder.Forms
         {
             // The file is recreated from scratch, so after Update it holds exactly the rows now in
             // the tree, in tree order.
-            XmlTextWriter writer = new XmlTextWriter(@appdataPath, System.Text.Encoding.UTF8);
+            XmlTextWriter writer = new XmlTextWriter(appdataPath, System.Text.Encoding.UTF8);
 
             try
             {
@@ -446,10 +438,8 @@ namespace ScenarioBuilder.Forms
 
                     writer.WriteStartElement("csvfile");
 
-                    string txtAttributeValue1 = childNode.GetValue("csvField").ToString();
-                    writer.WriteAttributeString("name", txtAttributeValue1);
-                    string txtAttributeValue2 = childNode.GetValue("lastLineField").ToString();
-                    writer.WriteAttributeString("lastlineused", txtAttributeValue2);
+                    writer.WriteAttributeString("name", childNode.GetValue("csvField").ToString());
+                    writer.WriteAttributeString("lastlineused", childNode.GetValue("lastLineField").ToString());
 
                     writer.WriteEndElement();
                 }
