@@ -114,9 +114,9 @@ namespace ScenarioBuilder.Forms
                 scrsize.Right - scrsize.Left,
                 scrsize.Bottom - scrsize.Top,
                 System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-            Graphics screen3 = Graphics.FromImage(screenshot);
+            Graphics screenGraphics = Graphics.FromImage(screenshot);
             Size size = new Size(scrsize.Right - scrsize.Left, scrsize.Bottom - scrsize.Top);
-            screen3.CopyFromScreen(0, 0, 0, 0, size, CopyPixelOperation.SourceCopy);
+            screenGraphics.CopyFromScreen(0, 0, 0, 0, size, CopyPixelOperation.SourceCopy);
 
             // now browse through the entire screen for a location match
             Bitmap smallbitmap = new Bitmap(m_bitmapfilename);

@@ -26,11 +26,11 @@ namespace ScenarioBuilder.Forms.CustomCoords
 
         public delegate void CoordinateEventHandler(object sender, ScenarioBuilder.DataTypes.CoordinateHandlerArgs args);
 
-        private CoordinateEventHandler ed;
+        private CoordinateEventHandler m_coordinateEventSet;
         public event CoordinateEventHandler CoordinateEventSet
         {
-            add { ed = (CoordinateEventHandler)Delegate.Combine(ed, value); }
-            remove { ed = (CoordinateEventHandler)Delegate.Remove(ed, value); }
+            add { m_coordinateEventSet = (CoordinateEventHandler)Delegate.Combine(m_coordinateEventSet, value); }
+            remove { m_coordinateEventSet = (CoordinateEventHandler)Delegate.Remove(m_coordinateEventSet, value); }
         }
 
         #endregion
@@ -304,7 +304,7 @@ namespace ScenarioBuilder.Forms.CustomCoords
         {
             this.Visible = false;
             DataTypes.CoordinateHandlerArgs args = new ScenarioBuilder.DataTypes.CoordinateHandlerArgs(new System.Drawing.Point(this.x, this.y));
-            ed(this, args);
+            m_coordinateEventSet(this, args);
         }
 
     }
