@@ -114,9 +114,9 @@ namespace ScenarioBuilder.Forms
                 scrsize.Right - scrsize.Left,
                 scrsize.Bottom - scrsize.Top,
                 System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-            Graphics screen3 = Graphics.FromImage(screenshot);
+            Graphics screenGraphics = Graphics.FromImage(screenshot);
             Size size = new Size(scrsize.Right - scrsize.Left, scrsize.Bottom - scrsize.Top);
-            screen3.CopyFromScreen(0, 0, 0, 0, size, CopyPixelOperation.SourceCopy);
+            screenGraphics.CopyFromScreen(0, 0, 0, 0, size, CopyPixelOperation.SourceCopy);
 
             // now browse through the entire screen for a location match
             Bitmap smallbitmap = new Bitmap(m_bitmapfilename);
@@ -222,8 +222,8 @@ namespace ScenarioBuilder.Forms
             // MousePosition is in screen coordinates, not in the form's client coordinates like
             // e.Location. The stored values are therefore absolute screen pixels.
             System.Drawing.Point pt = System.Windows.Forms.Control.MousePosition;
-            x = (int) pt.X;
-            y = (int) System.Windows.Forms.Control.MousePosition.Y;
+            x = pt.X;
+            y = System.Windows.Forms.Control.MousePosition.Y;
 
             // The command node must contain "xpos" and "ypos" members. The values are stored as
             // decimal strings.
