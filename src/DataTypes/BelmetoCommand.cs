@@ -443,9 +443,9 @@ namespace ScenarioBuilder.DataTypes
                 CommandMembersInChildNode commandMembersInChildNode = aCommandMemberBase as CommandMembersInChildNode;
                 if (commandMembersInChildNode != null)
                 {
-                    foreach (CommandMember commandMember2 in commandMembersInChildNode.m_commandMembers)
+                    foreach (CommandMember childMember in commandMembersInChildNode.m_commandMembers)
                     {
-                        rets.Add(commandMember2);
+                        rets.Add(childMember);
                     }
                     continue;
                 }
@@ -453,11 +453,11 @@ namespace ScenarioBuilder.DataTypes
                 ArrayOfCommandMembersInChildNode arrayOfCommandMembersInChildNode = aCommandMemberBase as ArrayOfCommandMembersInChildNode;
                 if (arrayOfCommandMembersInChildNode != null)
                 {
-                    foreach (CommandMembersInChildNode commandMembersInChildNode2 in arrayOfCommandMembersInChildNode.m_commandMembersInChildNode)
+                    foreach (CommandMembersInChildNode element in arrayOfCommandMembersInChildNode.m_commandMembersInChildNode)
                     {
-                        foreach (CommandMember commandMember3 in commandMembersInChildNode2.m_commandMembers)
+                        foreach (CommandMember elementMember in element.m_commandMembers)
                         {
-                            rets.Add(commandMember3);
+                            rets.Add(elementMember);
                         }
                     }
                 }
@@ -1035,36 +1035,36 @@ namespace ScenarioBuilder.DataTypes
         public void SaveCommandMembersToXml(XmlDocument xmldoc, XmlElement node)
         {
             //these command members should not have duplicates
-            foreach (KeyValuePair<string, CommandMember> cm in m_attributesMap)
+            foreach (KeyValuePair<string, CommandMember> attribute in m_attributesMap)
             {
-                cm.Value.toXmlNode(xmldoc, node);
+                attribute.Value.toXmlNode(xmldoc, node);
             }
 
-            foreach (KeyValuePair<string, CommandMembersInChildNode> cmcn in m_childNodesMap)
+            foreach (KeyValuePair<string, CommandMembersInChildNode> childNode in m_childNodesMap)
             {
-                CommandMembersInChildNode cmm = cmcn.Value;
+                CommandMembersInChildNode childMembers = childNode.Value;
                 // s_indentValue is static and shared, so each increment must be paired with the
                 // decrement below. An exception in between leaves it off by one for later saves.
                 XmlUtils.s_indentValue++;
                 XmlUtils.AddIndentationtoXml(xmldoc, node);
-                XmlElement newNode = xmldoc.CreateElement(cmcn.Key);
+                XmlElement newNode = xmldoc.CreateElement(childNode.Key);
                 node.AppendChild(newNode);
-                foreach (CommandMember commandMember in cmm.m_commandMembers)
+                foreach (CommandMember commandMember in childMembers.m_commandMembers)
                 {
                     commandMember.toXmlNode(xmldoc, newNode);
                 }
                 XmlUtils.s_indentValue--;
             }
 
-            foreach (KeyValuePair<string, ArrayOfCommandMembersInChildNode> acmn in m_arraysOfCommandMembersInChildNode)
+            foreach (KeyValuePair<string, ArrayOfCommandMembersInChildNode> array in m_arraysOfCommandMembersInChildNode)
             {
-                foreach (CommandMembersInChildNode cmm in acmn.Value.m_commandMembersInChildNode)
+                foreach (CommandMembersInChildNode element in array.Value.m_commandMembersInChildNode)
                 {
                     XmlUtils.s_indentValue++;
                     XmlUtils.AddIndentationtoXml(xmldoc, node);
-                    XmlElement newNode = xmldoc.CreateElement(acmn.Key);
+                    XmlElement newNode = xmldoc.CreateElement(array.Key);
                     node.AppendChild(newNode);
-                    foreach (CommandMember commandMember in cmm.m_commandMembers)
+                    foreach (CommandMember commandMember in element.m_commandMembers)
                     {
                         commandMember.toXmlNode(xmldoc, newNode);
                     }
