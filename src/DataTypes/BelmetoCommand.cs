@@ -375,16 +375,16 @@ namespace ScenarioBuilder.DataTypes
             {
                 return false;
             }
-            int num = commandMember.ShowsInDescription();
-            if (num == 1)
+            int showsInDescription = commandMember.ShowsInDescription();
+            if (showsInDescription == 1)
             {
                 return true;
             }
-            if (num == 2)
+            if (showsInDescription == 2)
             {
                 return true;
             }
-            if (num == 3)
+            if (showsInDescription == 3)
             {
                 return true;
             }
@@ -399,21 +399,21 @@ namespace ScenarioBuilder.DataTypes
             {
                 return ret;
             }
-            int num = commandMember.ShowsInDescription();
+            int showsInDescription = commandMember.ShowsInDescription();
             // 1 shows the value, 2 shows the display name, and 3 shows the value with the path
             // stripped (a file name). Each entry ends with ", ", which GetDescription trims at the
             // end.
-            if (num == 1)
+            if (showsInDescription == 1)
             {
                 ret += commandMember.GetValue();
                 ret += ", ";
             }
-            else if (num == 2)
+            else if (showsInDescription == 2)
             {
                 ret += commandMember.GetDisplayName();
                 ret += ", ";
             }
-            else if (num == 3)
+            else if (showsInDescription == 3)
             {
                 string tmpfilename = commandMember.GetValue();
                 tmpfilename = FileManager.StripPath(tmpfilename);
@@ -468,21 +468,20 @@ namespace ScenarioBuilder.DataTypes
         //go and check all command members' show_in_description attribute, if all are 0, then inline description editor will be disabled, if more than one share show_in_description, then no description editor and no custom or default handling, if only one is show_in_description then handle it in the special description editor when ReturnBasicDescriptionOnly returns true
         public CommandMember HasEditableDescription()
         {
-            int num = 0;
+            int describedCount = 0;
             CommandMember ret = null;
             // The hidden flag is not checked here, unlike in GetDescription. A hidden member that
-            // is described still counts toward num.
-            List<CommandMember> q2a = GetAllCommandMembers();
-            foreach (CommandMember commandMember in q2a)
+            // is described still counts toward describedCount.
+            foreach (CommandMember commandMember in GetAllCommandMembers())
             {
                 if (HasCommandMemberDescription(commandMember))
                 {
                     ret = commandMember;
-                    num++;
+                    describedCount++;
                 }
             }
             // Null is returned both when no member is described and when two or more are.
-            if (num == 1)
+            if (describedCount == 1)
             {
                 return ret;
             }
@@ -492,8 +491,7 @@ namespace ScenarioBuilder.DataTypes
         public string GetDescription()
         {
             string text = "";
-            List<CommandMember> q2a = GetAllCommandMembers();
-            foreach (CommandMember commandMember in q2a)
+            foreach (CommandMember commandMember in GetAllCommandMembers())
             {
                 if (commandMember.IsHidden() == false)
                 {
@@ -566,10 +564,10 @@ namespace ScenarioBuilder.DataTypes
                     // typeName is overwritten only when the attribute is present. This is why the
                     // base_command pass leaves the type found in the specific template unchanged.
                     node.getAttributeValue("type", ref typeName);
-                    string str1 = ReadHelpBody(node);
-                    if (!string.IsNullOrEmpty(str1))
+                    string helpBody = ReadHelpBody(node);
+                    if (!string.IsNullOrEmpty(helpBody))
                     {
-                        m_helps.Add(str1);
+                        m_helps.Add(helpBody);
                     }
 
                     // Comments and other non-element nodes under the root are skipped.
@@ -1190,8 +1188,7 @@ namespace ScenarioBuilder.DataTypes
 
         private bool HasIfChild(BelmetoCommand command)
         {
-            var filler = from z in command where z is IfCommand select z;
-            return filler.Any();
+            return (from z in command where z is IfCommand select z).Any();
         }
 
         void TreeList.IVirtualTreeListData.VirtualTreeSetCellValue(VirtualTreeSetCellValueInfo info)
