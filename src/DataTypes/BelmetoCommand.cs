@@ -544,7 +544,7 @@ namespace ScenarioBuilder.DataTypes
         /// members from later files are added to the same maps. A template whose root is not
         /// &lt;command&gt; adds nothing but can still set m_name.
         /// </summary>
-        private void fromXmlPrototype2(string xmlrepresentation, ref string typeName)
+        private void LoadPrototypeFile(string prototypeFile, ref string typeName)
         {
             try
             {
@@ -552,7 +552,7 @@ namespace ScenarioBuilder.DataTypes
                 XmlDocument xmldoc = new XmlDocument();
 
                 // Load treats the string as a path or URI to read, not as XML text.
-                xmldoc.Load(xmlrepresentation);
+                xmldoc.Load(prototypeFile);
 
                 XmlElement node = xmldoc.DocumentElement;
                 if (node.Name.ToLower() == "command")
@@ -698,17 +698,17 @@ namespace ScenarioBuilder.DataTypes
             m_quickAddCommandMember = null;
             m_selectedCommandMember = null;
             //other commands, such as those come from usercomponents will have only 2 layers of commands, there will be only one prototype file and one root, add subroot to the root.
-            string xmlrepresentation = FileManager.s_initialCurrentPath + "resources\\actions\\definitions\\base_" + m_type + ".xml";
+            string prototypeFile = FileManager.s_initialCurrentPath + "resources\\actions\\definitions\\base_" + m_type + ".xml";
 
             string tmptypename = "";
 
-            fromXmlPrototype2(xmlrepresentation, ref tmptypename);
+            LoadPrototypeFile(prototypeFile, ref tmptypename);
 
             m_type = tmptypename;
 
             //another prototype must be loaded, and that is the root prototype which applies to all other commands
-            xmlrepresentation = FileManager.s_initialCurrentPath + "resources\\actions\\definitions\\base_command.xml";
-            fromXmlPrototype2(xmlrepresentation, ref tmptypename);
+            prototypeFile = FileManager.s_initialCurrentPath + "resources\\actions\\definitions\\base_command.xml";
+            LoadPrototypeFile(prototypeFile, ref tmptypename);
 
             m_commentedout = GetAttributeMember("commentedout");
             // The first undo baseline is the empty template state.
@@ -798,9 +798,9 @@ namespace ScenarioBuilder.DataTypes
         }
 
         /// <summary>
-        /// Used by undo and redo. Arrays are emptied first because fromXmlNode2 appends one element
-        /// per XML child. Without this, restoring a snapshot would duplicate the array entries.
-        /// Other members are only overwritten when they appear in the snapshot.
+        /// Used by undo and redo. Arrays are emptied first because LoadCommandMembersFromXml appends
+        /// one element per XML child. Without this, restoring a snapshot would duplicate the array
+        /// entries. Other members are only overwritten when they appear in the snapshot.
         /// </summary>
         public void SetSnapshot(XmlDocument snapshot)
         {
@@ -816,7 +816,7 @@ namespace ScenarioBuilder.DataTypes
                 member.SetValue("", false);
             }
 
-            this.fromXmlNode2(snapshot.DocumentElement);
+            this.LoadCommandMembersFromXml(snapshot.DocumentElement);
         }
 
         public virtual void NotifyPropertiesChanged(CommandMember property)
@@ -1090,11 +1090,11 @@ namespace ScenarioBuilder.DataTypes
 
         public virtual void fromXmlNode(XmlElement xmlNode)
         {
-            fromXmlNode2(xmlNode);
+            LoadCommandMembersFromXml(xmlNode);
             m_lastSnapshot = GetSnapshot();
         }
 
-        private void fromXmlNode2(XmlElement xmlNode)
+        private void LoadCommandMembersFromXml(XmlElement xmlNode)
         {
             foreach (XmlAttribute xmlattr in xmlNode.Attributes)
             {
