@@ -325,7 +325,7 @@ namespace ScenarioBuilder.DataTypes
     public class FindLinkedBitmapsButton : CustomButton
     {
         public ArrayOfCommandMembersInChildNode m_array;
-        public Screenshot m_screenshoot;
+        public Screenshot m_screenshot;
 
         public FindLinkedBitmapsButton(ArrayOfCommandMembersInChildNode array)
             : base()
@@ -338,11 +338,10 @@ namespace ScenarioBuilder.DataTypes
 
             // A new child node is added to the array before the capture, so the screenshot has an
             // entry to fill.
-            CommandMembersInChildNode childNode = null;
-            childNode = m_array.AddNew();
-            m_screenshoot = new Screenshot(m_array, childNode);
+            CommandMembersInChildNode childNode = m_array.AddNew();
+            m_screenshot = new Screenshot(m_array, childNode);
             Singleton.s_singleton.GetMainForm().MakeItInvisible();
-            m_screenshoot.DoItLinked();
+            m_screenshot.DoItLinked();
 
         }
 
