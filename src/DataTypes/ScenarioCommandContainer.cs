@@ -45,7 +45,7 @@ namespace ScenarioBuilder.DataTypes
             get { return string.IsNullOrEmpty(m_scenarioName); }
         }
 
-        public ResourceUsageInfo ResurceUsage
+        public ResourceUsageInfo ResourceUsage
         {
             get { return new ResourceUsageInfo(this); }
         }

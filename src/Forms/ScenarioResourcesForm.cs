@@ -24,7 +24,7 @@ namespace ScenarioBuilder.Forms
 
             // The lists get snapshot copies, so they won't reflect later changes to the scenario
             // until the form is reopened.
-            ResourceUsageInfo resources = Scenario.ResurceUsage;
+            ResourceUsageInfo resources = Scenario.ResourceUsage;
             listViewVariables.DataSource = resources.AllUserVariables.ToList();
             treeListCsvFiles.DataSource = resources.AllCsvFiles.ToList();
             imageResourceView.DataSource = resources.ImagesHierarchy;
