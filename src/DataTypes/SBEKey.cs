@@ -74,7 +74,7 @@ namespace ScenarioBuilder.DataTypes
         [Browsable(false)]
         public Boolean IsFindImageHotkey
         {
-            get { return m_type == SBECommandType.FindImageGuesture; }
+            get { return m_type == SBECommandType.FindImageGesture; }
         }
         [Browsable(false)]
         public Boolean IsGlobalHotkey

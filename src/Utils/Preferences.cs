@@ -259,7 +259,7 @@ namespace ScenarioBuilder.Utils
         public IEnumerable<SBEKey> ReadFindImageHotkeys()
         {
             IEnumerable<SBEKey> allKeys = ReadHotkeys();
-            return allKeys.Where(sbeKey => SBECommandType.FindImageGuesture == sbeKey.m_type);
+            return allKeys.Where(sbeKey => SBECommandType.FindImageGesture == sbeKey.m_type);
         }
 
         public IEnumerable<SBEKey> ReadEditorHotkeys()
