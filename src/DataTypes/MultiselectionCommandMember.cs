@@ -53,10 +53,10 @@ namespace ScenarioBuilder.DataTypes
         /// </summary>
         public override string GetValue()
         {
-            var commandMemeber = commandMemberList.FirstOrDefault();
-            if (commandMemeber != null)
+            var commandMember = commandMemberList.FirstOrDefault();
+            if (commandMember != null)
             {
-                return commandMemeber.GetValue();
+                return commandMember.GetValue();
             }
             return "";
         }

@@ -31,10 +31,10 @@ namespace ScenarioBuilder.DataTypes
                 }
                 else
                 {
-                    WindowActionCommand minMaxCommand = belmetoCommand as WindowActionCommand;
-                    if (minMaxCommand != null)
+                    WindowActionCommand windowCommand = belmetoCommand as WindowActionCommand;
+                    if (windowCommand != null)
                     {
-                        minMaxCommand.GetAnchoredPositionOfWindow(ref x, ref y);
+                        windowCommand.GetAnchoredPositionOfWindow(ref x, ref y);
                     }
                 }
             }

@@ -52,11 +52,11 @@ namespace ScenarioBuilder.DataTypes
             {
                 if ( m_expression.GetValue()!=m_lastencryptedexpression )
                 {
-                    string test = BelmetoUtils.Encrypt(m_expression.GetValue(), "<ENCRYPTION_KEY>");
+                    string encryptedExpression = BelmetoUtils.Encrypt(m_expression.GetValue(), "<ENCRYPTION_KEY>");
                     // Passing false to SetValue is meant to stop this setter from raising the
                     // notification again.
-                    m_expression.SetValue( test, false );
-                    m_lastencryptedexpression = test;
+                    m_expression.SetValue( encryptedExpression, false );
+                    m_lastencryptedexpression = encryptedExpression;
                 }
             }
 
