@@ -193,7 +193,7 @@ namespace ScenarioBuilder.DataTypes
                     char c = m_displayName[0];
                     if (c >= 'a' && c <= 'z')
                     {
-                        c = (char)((int)c - 32);
+                        c = (char)(c - 32);
                     }
                     m_displayName = m_displayName.Substring(1);
                     m_displayName = c + m_displayName;
@@ -594,7 +594,6 @@ namespace ScenarioBuilder.DataTypes
             if (IsFilePath() && m_value.Length > 0)
             {
                 // strip out the project path
-                String retVal = "";
                 String currentDirectory = Utils.ProjectManager.sManager.CurrentDirectory;
                 String projectPath = System.IO.Path.Combine(Utils.FileManager.GetProjectFolder(), Utils.ProjectManager.sManager.GetWorkingProject());
 
@@ -605,16 +604,14 @@ namespace ScenarioBuilder.DataTypes
                     // written. A value with no separator drops through to the checks below.
                     if (m_value.LastIndexOfAny(s_pathSeparators) >= 0)
                     {
-                        retVal = m_value.Substring(m_value.LastIndexOfAny(s_pathSeparators) + 1);
-                        return retVal;
+                        return m_value.Substring(m_value.LastIndexOfAny(s_pathSeparators) + 1);
                     }
                     
                 }
                 else if (currentDirectory.ToLower().StartsWith(projectPath.ToLower()) &&
                     m_value.ToLower().StartsWith(projectPath.ToLower()))
                 {
-                    retVal = m_value.Substring(m_value.LastIndexOfAny(s_pathSeparators) + 1);
-                    return retVal;
+                    return m_value.Substring(m_value.LastIndexOfAny(s_pathSeparators) + 1);
                 }
             }
             if (m_type == CommandMemberType.TIMETYPE && m_value.Length > 0)
