@@ -375,16 +375,16 @@ namespace ScenarioBuilder.DataTypes
             {
                 return false;
             }
-            int num = commandMember.ShowsInDescription();
-            if (num == 1)
+            int showsInDescription = commandMember.ShowsInDescription();
+            if (showsInDescription == 1)
             {
                 return true;
             }
-            if (num == 2)
+            if (showsInDescription == 2)
             {
                 return true;
             }
-            if (num == 3)
+            if (showsInDescription == 3)
             {
                 return true;
             }
@@ -399,21 +399,21 @@ namespace ScenarioBuilder.DataTypes
             {
                 return ret;
             }
-            int num = commandMember.ShowsInDescription();
+            int showsInDescription = commandMember.ShowsInDescription();
             // 1 shows the value, 2 shows the display name, and 3 shows the value with the path
             // stripped (a file name). Each entry ends with ", ", which GetDescription trims at the
             // end.
-            if (num == 1)
+            if (showsInDescription == 1)
             {
                 ret += commandMember.GetValue();
                 ret += ", ";
             }
-            else if (num == 2)
+            else if (showsInDescription == 2)
             {
                 ret += commandMember.GetDisplayName();
                 ret += ", ";
             }
-            else if (num == 3)
+            else if (showsInDescription == 3)
             {
                 string tmpfilename = commandMember.GetValue();
                 tmpfilename = FileManager.StripPath(tmpfilename);
@@ -443,9 +443,9 @@ namespace ScenarioBuilder.DataTypes
                 CommandMembersInChildNode commandMembersInChildNode = aCommandMemberBase as CommandMembersInChildNode;
                 if (commandMembersInChildNode != null)
                 {
-                    foreach (CommandMember commandMember2 in commandMembersInChildNode.m_commandMembers)
+                    foreach (CommandMember childMember in commandMembersInChildNode.m_commandMembers)
                     {
-                        rets.Add(commandMember2);
+                        rets.Add(childMember);
                     }
                     continue;
                 }
@@ -453,11 +453,11 @@ namespace ScenarioBuilder.DataTypes
                 ArrayOfCommandMembersInChildNode arrayOfCommandMembersInChildNode = aCommandMemberBase as ArrayOfCommandMembersInChildNode;
                 if (arrayOfCommandMembersInChildNode != null)
                 {
-                    foreach (CommandMembersInChildNode commandMembersInChildNode2 in arrayOfCommandMembersInChildNode.m_commandMembersInChildNode)
+                    foreach (CommandMembersInChildNode element in arrayOfCommandMembersInChildNode.m_commandMembersInChildNode)
                     {
-                        foreach (CommandMember commandMember3 in commandMembersInChildNode2.m_commandMembers)
+                        foreach (CommandMember elementMember in element.m_commandMembers)
                         {
-                            rets.Add(commandMember3);
+                            rets.Add(elementMember);
                         }
                     }
                 }
@@ -468,21 +468,20 @@ namespace ScenarioBuilder.DataTypes
         //go and check all command members' show_in_description attribute, if all are 0, then inline description editor will be disabled, if more than one share show_in_description, then no description editor and no custom or default handling, if only one is show_in_description then handle it in the special description editor when ReturnBasicDescriptionOnly returns true
         public CommandMember HasEditableDescription()
         {
-            int num = 0;
+            int describedCount = 0;
             CommandMember ret = null;
             // The hidden flag is not checked here, unlike in GetDescription. A hidden member that
-            // is described still counts toward num.
-            List<CommandMember> q2a = GetAllCommandMembers();
-            foreach (CommandMember commandMember in q2a)
+            // is described still counts toward describedCount.
+            foreach (CommandMember commandMember in GetAllCommandMembers())
             {
                 if (HasCommandMemberDescription(commandMember))
                 {
                     ret = commandMember;
-                    num++;
+                    describedCount++;
                 }
             }
             // Null is returned both when no member is described and when two or more are.
-            if (num == 1)
+            if (describedCount == 1)
             {
                 return ret;
             }
@@ -492,8 +491,7 @@ namespace ScenarioBuilder.DataTypes
         public string GetDescription()
         {
             string text = "";
-            List<CommandMember> q2a = GetAllCommandMembers();
-            foreach (CommandMember commandMember in q2a)
+            foreach (CommandMember commandMember in GetAllCommandMembers())
             {
                 if (commandMember.IsHidden() == false)
                 {
@@ -546,7 +544,7 @@ namespace ScenarioBuilder.DataTypes
         /// members from later files are added to the same maps. A template whose root is not
         /// &lt;command&gt; adds nothing but can still set m_name.
         /// </summary>
-        private void fromXmlPrototype2(string xmlrepresentation, ref string typeName)
+        private void LoadPrototypeFile(string prototypeFile, ref string typeName)
         {
             try
             {
@@ -554,7 +552,7 @@ namespace ScenarioBuilder.DataTypes
                 XmlDocument xmldoc = new XmlDocument();
 
                 // Load treats the string as a path or URI to read, not as XML text.
-                xmldoc.Load(xmlrepresentation);
+                xmldoc.Load(prototypeFile);
 
                 XmlElement node = xmldoc.DocumentElement;
                 if (node.Name.ToLower() == "command")
@@ -566,10 +564,10 @@ namespace ScenarioBuilder.DataTypes
                     // typeName is overwritten only when the attribute is present. This is why the
                     // base_command pass leaves the type found in the specific template unchanged.
                     node.getAttributeValue("type", ref typeName);
-                    string str1 = ReadHelpBody(node);
-                    if (!string.IsNullOrEmpty(str1))
+                    string helpBody = ReadHelpBody(node);
+                    if (!string.IsNullOrEmpty(helpBody))
                     {
-                        m_helps.Add(str1);
+                        m_helps.Add(helpBody);
                     }
 
                     // Comments and other non-element nodes under the root are skipped.
@@ -700,17 +698,17 @@ namespace ScenarioBuilder.DataTypes
             m_quickAddCommandMember = null;
             m_selectedCommandMember = null;
             //other commands, such as those come from usercomponents will have only 2 layers of commands, there will be only one prototype file and one root, add subroot to the root.
-            string xmlrepresentation = FileManager.s_initialCurrentPath + "resources\\actions\\definitions\\base_" + m_type + ".xml";
+            string prototypeFile = FileManager.s_initialCurrentPath + "resources\\actions\\definitions\\base_" + m_type + ".xml";
 
             string tmptypename = "";
 
-            fromXmlPrototype2(xmlrepresentation, ref tmptypename);
+            LoadPrototypeFile(prototypeFile, ref tmptypename);
 
             m_type = tmptypename;
 
             //another prototype must be loaded, and that is the root prototype which applies to all other commands
-            xmlrepresentation = FileManager.s_initialCurrentPath + "resources\\actions\\definitions\\base_command.xml";
-            fromXmlPrototype2(xmlrepresentation, ref tmptypename);
+            prototypeFile = FileManager.s_initialCurrentPath + "resources\\actions\\definitions\\base_command.xml";
+            LoadPrototypeFile(prototypeFile, ref tmptypename);
 
             m_commentedout = GetAttributeMember("commentedout");
             // The first undo baseline is the empty template state.
@@ -800,9 +798,9 @@ namespace ScenarioBuilder.DataTypes
         }
 
         /// <summary>
-        /// Used by undo and redo. Arrays are emptied first because fromXmlNode2 appends one element
-        /// per XML child. Without this, restoring a snapshot would duplicate the array entries.
-        /// Other members are only overwritten when they appear in the snapshot.
+        /// Used by undo and redo. Arrays are emptied first because LoadCommandMembersFromXml appends
+        /// one element per XML child. Without this, restoring a snapshot would duplicate the array
+        /// entries. Other members are only overwritten when they appear in the snapshot.
         /// </summary>
         public void SetSnapshot(XmlDocument snapshot)
         {
@@ -818,7 +816,7 @@ namespace ScenarioBuilder.DataTypes
                 member.SetValue("", false);
             }
 
-            this.fromXmlNode2(snapshot.DocumentElement);
+            this.LoadCommandMembersFromXml(snapshot.DocumentElement);
         }
 
         public virtual void NotifyPropertiesChanged(CommandMember property)
@@ -1035,36 +1033,36 @@ namespace ScenarioBuilder.DataTypes
         public void SaveCommandMembersToXml(XmlDocument xmldoc, XmlElement node)
         {
             //these command members should not have duplicates
-            foreach (KeyValuePair<string, CommandMember> cm in m_attributesMap)
+            foreach (KeyValuePair<string, CommandMember> attribute in m_attributesMap)
             {
-                cm.Value.toXmlNode(xmldoc, node);
+                attribute.Value.toXmlNode(xmldoc, node);
             }
 
-            foreach (KeyValuePair<string, CommandMembersInChildNode> cmcn in m_childNodesMap)
+            foreach (KeyValuePair<string, CommandMembersInChildNode> childNode in m_childNodesMap)
             {
-                CommandMembersInChildNode cmm = cmcn.Value;
+                CommandMembersInChildNode childMembers = childNode.Value;
                 // s_indentValue is static and shared, so each increment must be paired with the
                 // decrement below. An exception in between leaves it off by one for later saves.
                 XmlUtils.s_indentValue++;
                 XmlUtils.AddIndentationtoXml(xmldoc, node);
-                XmlElement newNode = xmldoc.CreateElement(cmcn.Key);
+                XmlElement newNode = xmldoc.CreateElement(childNode.Key);
                 node.AppendChild(newNode);
-                foreach (CommandMember commandMember in cmm.m_commandMembers)
+                foreach (CommandMember commandMember in childMembers.m_commandMembers)
                 {
                     commandMember.toXmlNode(xmldoc, newNode);
                 }
                 XmlUtils.s_indentValue--;
             }
 
-            foreach (KeyValuePair<string, ArrayOfCommandMembersInChildNode> acmn in m_arraysOfCommandMembersInChildNode)
+            foreach (KeyValuePair<string, ArrayOfCommandMembersInChildNode> array in m_arraysOfCommandMembersInChildNode)
             {
-                foreach (CommandMembersInChildNode cmm in acmn.Value.m_commandMembersInChildNode)
+                foreach (CommandMembersInChildNode element in array.Value.m_commandMembersInChildNode)
                 {
                     XmlUtils.s_indentValue++;
                     XmlUtils.AddIndentationtoXml(xmldoc, node);
-                    XmlElement newNode = xmldoc.CreateElement(acmn.Key);
+                    XmlElement newNode = xmldoc.CreateElement(array.Key);
                     node.AppendChild(newNode);
-                    foreach (CommandMember commandMember in cmm.m_commandMembers)
+                    foreach (CommandMember commandMember in element.m_commandMembers)
                     {
                         commandMember.toXmlNode(xmldoc, newNode);
                     }
@@ -1092,11 +1090,11 @@ namespace ScenarioBuilder.DataTypes
 
         public virtual void fromXmlNode(XmlElement xmlNode)
         {
-            fromXmlNode2(xmlNode);
+            LoadCommandMembersFromXml(xmlNode);
             m_lastSnapshot = GetSnapshot();
         }
 
-        private void fromXmlNode2(XmlElement xmlNode)
+        private void LoadCommandMembersFromXml(XmlElement xmlNode)
         {
             foreach (XmlAttribute xmlattr in xmlNode.Attributes)
             {
@@ -1190,8 +1188,7 @@ namespace ScenarioBuilder.DataTypes
 
         private bool HasIfChild(BelmetoCommand command)
         {
-            var filler = from z in command where z is IfCommand select z;
-            return filler.Any();
+            return (from z in command where z is IfCommand select z).Any();
         }
 
         void TreeList.IVirtualTreeListData.VirtualTreeSetCellValue(VirtualTreeSetCellValueInfo info)
