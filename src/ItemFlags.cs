@@ -1,14 +1,3 @@
-public enum WindowMessages
-{
-    /// <summary>
-    /// This is the Windows WM_SYSCOMMAND message value.
-    /// </summary>
-    wmSysCommand = 0x112,
-}
-public interface IMRUClient
-{
-    void OpenMRUFile(string fileName);
-}
 /// <summary>
 /// These are Win32 menu item flags. Several of them share 0, so a zero value cannot tell them
 /// apart.
@@ -27,9 +16,3 @@ public enum ItemFlags
     mfByCommand = 0,
     mfSeparator = 0x800
 }
-public enum CustomPropertyType
-{
-    ARRAY,
-    CHILDNODE,
-    COMMANDMEMBER,
-};

@@ -1,0 +1,6 @@
+public enum CustomPropertyType
+{
+    ARRAY,
+    CHILDNODE,
+    COMMANDMEMBER,
+};

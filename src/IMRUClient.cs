@@ -1,0 +1,4 @@
+public interface IMRUClient
+{
+    void OpenMRUFile(string fileName);
+}
