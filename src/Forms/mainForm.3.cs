@@ -48,7 +48,7 @@ namespace ScenarioBuilder.Forms
                 sbgTabControl.addCommandFromList(nodeCurr);
 
                 // If a definecomponent, also add definee block
-                sbgTabControl.addDefinieComponent(nodeCurr);
+                sbgTabControl.addDefineComponent(nodeCurr);
                 return;
             }
 

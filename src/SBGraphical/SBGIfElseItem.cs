@@ -9,7 +9,7 @@ namespace ScenarioBuilder.SBGraphical
 {
     /// <summary>
     /// The box of an if step: the command on top and, below it, a "then" and an "else" drop
-    /// area. The diagram draws the steps of the two branches (successItems, failtureItems) as
+    /// area. The diagram draws the steps of the two branches (successItems, failureItems) as
     /// columns under the left and the right half. A drop tells where it landed through
     /// SBEManager.sbgDragLocation: "normal" on the command, "then" or "else" on a branch.
     /// </summary>
@@ -28,7 +28,7 @@ namespace ScenarioBuilder.SBGraphical
         /// <summary>
         /// The items of the else branch.
         /// </summary>
-        public List<SBGItem> failtureItems;
+        public List<SBGItem> failureItems;
 
         public SBGIfElseItem(string caption, Image image, BelmetoCommand command)
         {

@@ -214,7 +214,7 @@ namespace ScenarioBuilder.SBGraphical
                 if (this.commandtype == "if")
                 {
                     // Must run before the two recursive calls. It adds the if item with fresh
-                    // successItems and failtureItems, and the calls below reach that item as the
+                    // successItems and failureItems, and the calls below reach that item as the
                     // last entry of sbgItems.
                     this.addSBGIfElseItem(sbgItems, item, level);
 
@@ -227,7 +227,7 @@ namespace ScenarioBuilder.SBGraphical
 
                     this.reloadSBGItems(
                         item[1].ToList(),
-                        ((SBGIfElseItem)sbgItems[sbgItems.Count - 1]).failtureItems,
+                        ((SBGIfElseItem)sbgItems[sbgItems.Count - 1]).failureItems,
                         level + 1);
                 }
                 else
@@ -295,7 +295,7 @@ namespace ScenarioBuilder.SBGraphical
 
                     // Mirror of the then branch, with the same offset to the right.
                     location2 = this.displayTabPageItem(
-                        ((SBGIfElseItem)item).failtureItems,
+                        ((SBGIfElseItem)item).failureItems,
                         new Point(
                             location.X + item.Width / 2 + 5 + item.Width * (this.maxLevel - item.m_level - 1) / 2,
                             location.Y + this.DiagramY + item.Height));
@@ -316,7 +316,7 @@ namespace ScenarioBuilder.SBGraphical
         }
 
         // determine if point is within a rect
-        private bool isPointWithn(Point posPoint, Point posUpperLeft, Point posLowerRight)
+        private bool isPointWithin(Point posPoint, Point posUpperLeft, Point posLowerRight)
         {
             // Bounds are inclusive on all four sides and expect posUpperLeft to hold the smaller
             // coordinates.
@@ -349,7 +349,7 @@ namespace ScenarioBuilder.SBGraphical
             {
                 // An item counts as inside the box when its centre is, edges included. A partly
                 // covered item whose centre lies outside stays unselected.
-                if (this.isPointWithn(item.getCenter(), this.posUpperLeft, this.posLowerRight))
+                if (this.isPointWithin(item.getCenter(), this.posUpperLeft, this.posLowerRight))
                 {
                     item.setSelect();
 
@@ -932,7 +932,7 @@ namespace ScenarioBuilder.SBGraphical
             this.addItem(sbgItems, item);
 
             ((SBGIfElseItem)sbgItems[sbgItems.Count - 1]).successItems = new List<SBGItem>();
-            ((SBGIfElseItem)sbgItems[sbgItems.Count - 1]).failtureItems = new List<SBGItem>();
+            ((SBGIfElseItem)sbgItems[sbgItems.Count - 1]).failureItems = new List<SBGItem>();
         }
 
         /// <summary>
@@ -1057,7 +1057,7 @@ namespace ScenarioBuilder.SBGraphical
             }
         }
 
-        public void addDefinieComponent(TreeListNode node)
+        public void addDefineComponent(TreeListNode node)
         {
             if (node.GetDisplayText(0) != "Define Component")
             {
@@ -1292,7 +1292,7 @@ namespace ScenarioBuilder.SBGraphical
                 this.addCommandFromList(node);
                 // Runs after addCommandFromList. It either reloads to show the new step or, for
                 // "Define Component", opens the "NoName" page.
-                this.addDefinieComponent(node);
+                this.addDefineComponent(node);
             }
             else if (e.Data.GetDataPresent(typeof(NavBarItemLink)))
             {

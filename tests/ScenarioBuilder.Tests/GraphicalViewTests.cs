@@ -116,10 +116,10 @@ namespace ScenarioBuilder.Tests
 
             SBGIfElseItem ifItem = (SBGIfElseItem)column[2];
             Assert.Equal(new[] { "setvariable", "wait" }, ifItem.successItems.Select(i => i.m_command.CommandType));
-            Assert.Equal(new[] { "exit" }, ifItem.failtureItems.Select(i => i.m_command.CommandType));
-            Assert.True(ifItem.successItems[0].Right < ifItem.failtureItems[0].Left);
-            Assert.True(ifItem.successItems[0].Left < ifItem.Left && ifItem.failtureItems[0].Right > ifItem.Right);
-            Assert.Equal(ifItem.successItems[0].Top, ifItem.failtureItems[0].Top);
+            Assert.Equal(new[] { "exit" }, ifItem.failureItems.Select(i => i.m_command.CommandType));
+            Assert.True(ifItem.successItems[0].Right < ifItem.failureItems[0].Left);
+            Assert.True(ifItem.successItems[0].Left < ifItem.Left && ifItem.failureItems[0].Right > ifItem.Right);
+            Assert.Equal(ifItem.successItems[0].Top, ifItem.failureItems[0].Top);
             Assert.True(ifItem.successItems[0].Top > ifItem.Bottom);
             Assert.True(column[3].Top > ifItem.successItems[1].Bottom);
         }
@@ -203,7 +203,7 @@ namespace ScenarioBuilder.Tests
             Fire(ifItem.Controls.OfType<Label>().Single(l => l.Text == "else"), "OnDragDrop", Drop(wait));
 
             Assert.Equal(new[] { "wait", "exit" }, m_scenario[2][1].Select(c => c.CommandType));
-            Assert.Equal(new[] { "wait", "exit" }, ((SBGIfElseItem)Item("if")).failtureItems.Select(i => i.m_command.CommandType));
+            Assert.Equal(new[] { "wait", "exit" }, ((SBGIfElseItem)Item("if")).failureItems.Select(i => i.m_command.CommandType));
             Assert.Equal(new[] { "execute", "loop", "if" }, m_scenario.Select(c => c.CommandType));
         }
 
