@@ -931,8 +931,8 @@ namespace ScenarioBuilder.SBGraphical
             item.m_level = level;
             this.addItem(sbgItems, item);
 
-            ((SBGIfElseItem)sbgItems[sbgItems.Count - 1]).successItems = new List<SBGItem>();
-            ((SBGIfElseItem)sbgItems[sbgItems.Count - 1]).failureItems = new List<SBGItem>();
+            item.successItems = new List<SBGItem>();
+            item.failureItems = new List<SBGItem>();
         }
 
         /// <summary>
@@ -1175,9 +1175,9 @@ namespace ScenarioBuilder.SBGraphical
         // function getDefineBlock
         public BelmetoCommand getDefineBlock(string name)
         {
-            List<BelmetoCommand> XP = Singleton.s_singleton.GetScenarioTabControl().GetSelectedScenario().GetAllCommands();
+            List<BelmetoCommand> allCommands = Singleton.s_singleton.GetScenarioTabControl().GetSelectedScenario().GetAllCommands();
 
-            foreach (BelmetoCommand item in XP)
+            foreach (BelmetoCommand item in allCommands)
             {
                 // Type and name both compare case-insensitively. The first match wins, and null
                 // means there is no such block.
@@ -1237,9 +1237,9 @@ namespace ScenarioBuilder.SBGraphical
         // function getExecuteBlock
         public BelmetoCommand getExecuteBlock(string name)
         {
-            List<BelmetoCommand> XP = Singleton.s_singleton.GetScenarioTabControl().GetSelectedScenario().GetAllCommands();
+            List<BelmetoCommand> allCommands = Singleton.s_singleton.GetScenarioTabControl().GetSelectedScenario().GetAllCommands();
 
-            foreach (BelmetoCommand item in XP)
+            foreach (BelmetoCommand item in allCommands)
             {
                 // Same matching as getDefineBlock, on execute commands and their "block"
                 // attribute.
