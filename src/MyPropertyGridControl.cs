@@ -28,7 +28,7 @@ namespace ScenarioBuilder
         public CustomButton m_lastButton = null;
         public MyRepositoryItemTextEdit m_textEdit = null;
         public MyRepositoryItemMemoExEdit m_memoEdit = null;
-        public DevExpress.XtraEditors.LabelControl richTextBox1;
+        public DevExpress.XtraEditors.LabelControl helpLabel;
 
         private BelmetoCommand m_command = null;
         public void SetCommand(BelmetoCommand command) { m_command = command; }
@@ -316,7 +316,7 @@ namespace ScenarioBuilder
         {
             try
             {
-                richTextBox1.Text = string.Format("<b>{0}</b><br>{1}", title, content);
+                helpLabel.Text = string.Format("<b>{0}</b><br>{1}", title, content);
             }
             catch(Exception ex) { }
         }
@@ -918,9 +918,9 @@ namespace ScenarioBuilder
                     {
                         // Blank variable names are left out of the menu.
                         if (variable.Trim() == "") continue;
-                        ToolStripMenuItem toto = new ToolStripMenuItem(variable);
-                        toto.Click += ImageContextMenuItem_Click;
-                        toolstripimagevariable.DropDownItems.Add(toto);
+                        ToolStripMenuItem variableItem = new ToolStripMenuItem(variable);
+                        variableItem.Click += ImageContextMenuItem_Click;
+                        toolstripimagevariable.DropDownItems.Add(variableItem);
                     }
                     contextMenuStripScreenshot.Items.Add(toolstripimagevariable);
                     picEdit.ContextMenuStrip = contextMenuStripScreenshot;

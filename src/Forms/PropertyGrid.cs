@@ -203,7 +203,7 @@ namespace ScenarioBuilder.Forms {
 			InitializeComponent();
 
             this.Icon = global::ScenarioBuilder.Properties.Resources.Builder7;
-            propertyGridControl1.richTextBox1 = helpBox;
+            propertyGridControl1.helpLabel = helpBox;
             this.FormBorderStyle = FormBorderStyle.Sizable;
         }
 		#endregion

@@ -410,7 +410,7 @@ namespace ScenarioBuilder.Forms
             m_layout2Size = Properties.Settings.Default.Layout2Size;
             m_layout2Location = Properties.Settings.Default.Layout2Location;
 
-            propertyGridControl1.richTextBox1 = richTextBox1;
+            propertyGridControl1.helpLabel = richTextBox1;
             scenarioTabControl.Init();
             scenarioTabControlReorderer = new TabControlReorderer(scenarioTabControl);
             accordionNavigator.PopulateScenarios();
