@@ -444,7 +444,6 @@ namespace ScenarioBuilder
             if (scenario == null) return;
             if (edit == null)
             {
-                String strName = e.Row.Properties.FieldName;
                 PropertyDescriptor pd = GetPropertyDescriptor(e.Row);
                 CustomPropertyDescriptor cpd = pd as CustomPropertyDescriptor;
                 if (cpd == null)
@@ -459,10 +458,9 @@ namespace ScenarioBuilder
                     CommandMember cm = cpd.m_Property.CommandMemberBase as CommandMember;
                     if (cm == null) return;
                     String values = cm.GetValues();
-                    string[] words;
                     // The allowed values come as one comma-separated string; for "a,b,c" the list
                     // gets three items, and an empty string gives one empty item.
-                    words = values.Split(',');
+                    string[] words = values.Split(',');
 
                     RepositoryItemComboBox comboItem = (RepositoryItemComboBox)RepositoryItems.Add("ComboBoxEdit");
                     comboItem.MouseWheel += m_MouseWheel;
@@ -562,8 +560,7 @@ namespace ScenarioBuilder
                     if (cm == null) return;
                     String values = cm.GetValues();
 
-                    string[] words;
-                    words = values.Split(',');
+                    string[] words = values.Split(',');
                 
 
                     RepositoryItemComboBox comboItem = (RepositoryItemComboBox)RepositoryItems.Add("ComboBoxEdit");
@@ -867,8 +864,7 @@ namespace ScenarioBuilder
                     buttonCreateChild.Kind = ButtonPredefines.Plus;
                     buttonCreateChild.ToolTip = "Add";
                     createchildButton.Buttons.Add(buttonCreateChild);
-                    CustomButton button = buttonCreateChild;
-                    createchildButton.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(button._ButtonClick);
+                    createchildButton.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(buttonCreateChild._ButtonClick);
 
 
                 }
@@ -1048,12 +1044,9 @@ namespace ScenarioBuilder
                     dependancytxt.Buttons.Clear();
                     button.Kind = ButtonPredefines.Combo;
                     int index = -1;
-                    CustomButton buttoncsv = null;
-                    CSVButton csvbutton = null;
                     // The CSV parameters button is built for every kind but added only for
                     // "csvfile".
-                    csvbutton = new CSVButton(cm);
-                    buttoncsv = csvbutton;
+                    CustomButton buttoncsv = new CSVButton(cm);
                     buttoncsv.ToolTip = "Scenario Parameters";
                     buttoncsv.m_row = e.Row;
                     buttoncsv.Kind = ButtonPredefines.Plus;
