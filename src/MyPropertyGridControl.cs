@@ -722,10 +722,10 @@ namespace ScenarioBuilder
                 }
                 else if (editor.CompareTo("windowbrowser") == 0)
                 {
-                    MyRepositoryItemButtonEdit dependancytxt = new MyRepositoryItemButtonEdit();
-                    dependancytxt.MouseWheel += m_MouseWheel;
-                    RepositoryItems.Add(dependancytxt);
-                    e.Row.Properties.RowEdit = dependancytxt;
+                    MyRepositoryItemButtonEdit buttonEdit = new MyRepositoryItemButtonEdit();
+                    buttonEdit.MouseWheel += m_MouseWheel;
+                    RepositoryItems.Add(buttonEdit);
+                    e.Row.Properties.RowEdit = buttonEdit;
 
                     CommandMembersInChildNode cm = cpd.m_Property.CommandMemberBase as CommandMembersInChildNode;
                     // The editor is already attached, so a property that is not a child node still
@@ -734,7 +734,7 @@ namespace ScenarioBuilder
 
                     WindowBrowserButton buttonbrowse = new WindowBrowserButton(cm);
                     // Clearing removes the default button that a new button edit starts with.
-                    dependancytxt.Buttons.Clear();
+                    buttonEdit.Buttons.Clear();
                     buttonbrowse.Kind = ButtonPredefines.Combo;
                     buttonbrowse.ToolTip = "Browse for a window";
                     // A missing image key gives -1, and the button then keeps its default glyph.
@@ -744,14 +744,14 @@ namespace ScenarioBuilder
                         buttonbrowse.Image = Singleton.s_singleton.GetMainForm().imageListSmall.Images[index];
 
                     }
-                    dependancytxt.Buttons.Add(buttonbrowse);
-                    dependancytxt.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(buttonbrowse._ButtonClick);
+                    buttonEdit.Buttons.Add(buttonbrowse);
+                    buttonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(buttonbrowse._ButtonClick);
 
                     // Only members that report quick add are remembered, so a later editor of that
                     // kind replaces an earlier one.
                     if (cpd.m_Property.CommandMemberBase.HasQuickAdd())
                     {
-                        m_lastButtonEdit = dependancytxt;
+                        m_lastButtonEdit = buttonEdit;
                         m_lastButton = buttonbrowse;
                     }
 
@@ -764,16 +764,16 @@ namespace ScenarioBuilder
                         buttonsetlastwindow.Image = Singleton.s_singleton.GetMainForm().imageListSmall.Images[index];
 
                     }                    
-                    dependancytxt.Buttons.Add(buttonsetlastwindow);
-                    dependancytxt.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(buttonsetlastwindow._ButtonClick);
+                    buttonEdit.Buttons.Add(buttonsetlastwindow);
+                    buttonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(buttonsetlastwindow._ButtonClick);
 
                 }
                 else if (editor.CompareTo("searcharea") == 0)
                 {
-                    MyRepositoryItemButtonEdit dependancytxt = new MyRepositoryItemButtonEdit();
-                    dependancytxt.MouseWheel += m_MouseWheel;
-                    RepositoryItems.Add(dependancytxt);
-                    e.Row.Properties.RowEdit = dependancytxt;
+                    MyRepositoryItemButtonEdit buttonEdit = new MyRepositoryItemButtonEdit();
+                    buttonEdit.MouseWheel += m_MouseWheel;
+                    RepositoryItems.Add(buttonEdit);
+                    e.Row.Properties.RowEdit = buttonEdit;
 
                     CommandMembersInChildNode cm = cpd.m_Property.CommandMemberBase as CommandMembersInChildNode;
                     if (cm == null) return;
@@ -782,57 +782,57 @@ namespace ScenarioBuilder
                     SearchAreaNullButton buttonnull = new SearchAreaNullButton(cm);
                     buttonnull.ToolTip = "Reset the search area to the whole screen";
                     buttonnull.Kind = ButtonPredefines.Delete;
-                    dependancytxt.Buttons.Clear();
-                    dependancytxt.Buttons.Add(buttonnull);
-                    dependancytxt.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(buttonnull._ButtonClick);
+                    buttonEdit.Buttons.Clear();
+                    buttonEdit.Buttons.Add(buttonnull);
+                    buttonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(buttonnull._ButtonClick);
 
 
                     SearchAreaButton buttonsearchArea = new SearchAreaButton(cm);
                     buttonsearchArea.ToolTip = "Select the search area with the mouse";
                     buttonsearchArea.Kind = ButtonPredefines.Plus;
-                    dependancytxt.Buttons.Add(buttonsearchArea);
-                    dependancytxt.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(buttonsearchArea._ButtonClick);
+                    buttonEdit.Buttons.Add(buttonsearchArea);
+                    buttonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(buttonsearchArea._ButtonClick);
                     if (cpd.m_Property.CommandMemberBase.HasQuickAdd())
                     {
-                        m_lastButtonEdit = dependancytxt;
+                        m_lastButtonEdit = buttonEdit;
                         m_lastButton = buttonsearchArea;
                     }
                 }
                 else if (editor.CompareTo("textarea") == 0)
                 {
-                    MyRepositoryItemButtonEdit dependancytxt = new MyRepositoryItemButtonEdit();
-                    dependancytxt.MouseWheel += m_MouseWheel;
-                    RepositoryItems.Add(dependancytxt);
-                    e.Row.Properties.RowEdit = dependancytxt;
+                    MyRepositoryItemButtonEdit buttonEdit = new MyRepositoryItemButtonEdit();
+                    buttonEdit.MouseWheel += m_MouseWheel;
+                    RepositoryItems.Add(buttonEdit);
+                    e.Row.Properties.RowEdit = buttonEdit;
 
                     CommandMembersInChildNode cm = cpd.m_Property.CommandMemberBase as CommandMembersInChildNode;
                     if (cm == null) return;
 
-                    dependancytxt.Buttons.Clear();
+                    buttonEdit.Buttons.Clear();
                     SearchAreaButton buttonsearchArea = new SearchAreaButton(cm);
                     buttonsearchArea.ToolTip = "Select the text area with the mouse";
                     buttonsearchArea.Kind = ButtonPredefines.Ellipsis;
-                    dependancytxt.Buttons.Add(buttonsearchArea);
-                    dependancytxt.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(buttonsearchArea._ButtonClick);
+                    buttonEdit.Buttons.Add(buttonsearchArea);
+                    buttonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(buttonsearchArea._ButtonClick);
                     if (cpd.m_Property.CommandMemberBase.HasQuickAdd())
                     {
-                        m_lastButtonEdit = dependancytxt;
+                        m_lastButtonEdit = buttonEdit;
                         m_lastButton = buttonsearchArea;
                     }
                 }
                 else if (editor.CompareTo("coords") == 0)
                 {
-                    MyRepositoryItemButtonEdit dependancytxt = new MyRepositoryItemButtonEdit();
-                    dependancytxt.MouseWheel += m_MouseWheel;
-                    RepositoryItems.Add(dependancytxt);
-                    e.Row.Properties.RowEdit = dependancytxt;
+                    MyRepositoryItemButtonEdit buttonEdit = new MyRepositoryItemButtonEdit();
+                    buttonEdit.MouseWheel += m_MouseWheel;
+                    RepositoryItems.Add(buttonEdit);
+                    e.Row.Properties.RowEdit = buttonEdit;
 
                     CommandMembersInChildNode cm = cpd.m_Property.CommandMemberBase as CommandMembersInChildNode;
                     if (cm == null) return;
 
                     CoordsButton coords = new CoordsButton(cm, 0, 0);
                     coords.ToolTip = "Select the coordinates with the mouse";
-                    dependancytxt.Buttons.Clear();
+                    buttonEdit.Buttons.Clear();
                     coords.Kind = ButtonPredefines.Combo;
                     int index = Singleton.s_singleton.GetMainForm().imageListSmall.Images.IndexOfKey("coordinates.png");
                     if (index >= 0)
@@ -840,13 +840,13 @@ namespace ScenarioBuilder
                         coords.Image = Singleton.s_singleton.GetMainForm().imageListSmall.Images[index];
 
                     }
-                    dependancytxt.Buttons.Add(coords);
+                    buttonEdit.Buttons.Add(coords);
                     if (cpd.m_Property.CommandMemberBase.HasQuickAdd())
                     {
-                        m_lastButtonEdit = dependancytxt;
+                        m_lastButtonEdit = buttonEdit;
                         m_lastButton = coords;
                     }
-                    dependancytxt.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(coords._ButtonClick);
+                    buttonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(coords._ButtonClick);
                 }
                 else if (editor.CompareTo("createchild") == 0)
                 {
@@ -921,9 +921,9 @@ namespace ScenarioBuilder
                     contextMenuStripScreenshot.Items.Add(toolstripimagevariable);
                     picEdit.ContextMenuStrip = contextMenuStripScreenshot;
 
-                    MyRepositoryItemButtonEdit dependancytxt = new MyRepositoryItemButtonEdit();
-                    dependancytxt.MouseWheel += m_MouseWheel;
-                    RepositoryItems.Add(dependancytxt);
+                    MyRepositoryItemButtonEdit buttonEdit = new MyRepositoryItemButtonEdit();
+                    buttonEdit.MouseWheel += m_MouseWheel;
+                    RepositoryItems.Add(buttonEdit);
                     // A taller row gives the picture room; the row shows the picture editor, while
                     // the button edit with the capture button is only added to the repository.
                     e.Row.Height = 60;
@@ -935,7 +935,7 @@ namespace ScenarioBuilder
                     // cmparent is null when the member's parent is not a child node.
                     ScreenshotButton button = new ScreenshotButton(cmparent);
 
-                    dependancytxt.Buttons.Clear();
+                    buttonEdit.Buttons.Clear();
                     button.ToolTip = "Capture an image";
                     button.Kind = ButtonPredefines.Combo;
                     int index = Singleton.s_singleton.GetMainForm().imageListSmall.Images.IndexOfKey("camera.png");
@@ -944,16 +944,16 @@ namespace ScenarioBuilder
                         button.Image = Singleton.s_singleton.GetMainForm().imageListSmall.Images[index];
 
                     }
-                    dependancytxt.Buttons.Add(button);
-                    dependancytxt.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(button._ButtonClick);
+                    buttonEdit.Buttons.Add(button);
+                    buttonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(button._ButtonClick);
                     if (cpd.m_Property.CommandMemberBase.HasQuickAdd())
                     {
-                        m_lastButtonEdit = dependancytxt;
+                        m_lastButtonEdit = buttonEdit;
                         m_lastButton = button;
                     }
                     if (cpd.m_Property.HasDeleteChildEditor)
                     {
-                        AddDeleteChildEditor(cpd.m_Property, dependancytxt);
+                        AddDeleteChildEditor(cpd.m_Property, buttonEdit);
                     }
                 }
                 else if (editor.CompareTo("regex") == 0)
@@ -961,15 +961,15 @@ namespace ScenarioBuilder
                     CommandMember cm = cpd.m_Property.CommandMemberBase as CommandMember;
                     if (cm == null) return;
 
-                    MyRepositoryItemButtonEdit dependancytxt = new MyRepositoryItemButtonEdit();
-                    dependancytxt.MouseWheel += m_MouseWheel;
-                    RepositoryItems.Add(dependancytxt);
-                    e.Row.Properties.RowEdit = dependancytxt;
-                    dependancytxt.Buttons.Clear();
+                    MyRepositoryItemButtonEdit buttonEdit = new MyRepositoryItemButtonEdit();
+                    buttonEdit.MouseWheel += m_MouseWheel;
+                    RepositoryItems.Add(buttonEdit);
+                    e.Row.Properties.RowEdit = buttonEdit;
+                    buttonEdit.Buttons.Clear();
 
                     if (cpd.m_Property.HasDeleteChildEditor)
                     {
-                        AddDeleteChildEditor(cpd.m_Property, dependancytxt);
+                        AddDeleteChildEditor(cpd.m_Property, buttonEdit);
                     }
                 }
                 else if (editor.CompareTo("findlinkedbitmaps") == 0)
@@ -978,13 +978,13 @@ namespace ScenarioBuilder
                     if (array == null) return;
 
 
-                    MyRepositoryItemButtonEdit dependancytxt = new MyRepositoryItemButtonEdit();
-                    dependancytxt.MouseWheel += m_MouseWheel;
-                    RepositoryItems.Add(dependancytxt);
-                    e.Row.Properties.RowEdit = dependancytxt;
+                    MyRepositoryItemButtonEdit buttonEdit = new MyRepositoryItemButtonEdit();
+                    buttonEdit.MouseWheel += m_MouseWheel;
+                    RepositoryItems.Add(buttonEdit);
+                    e.Row.Properties.RowEdit = buttonEdit;
                     FindLinkedBitmapsButton button = new FindLinkedBitmapsButton(array);
                     button.ToolTip = "Take screenshots of linked bitmaps";
-                    dependancytxt.Buttons.Clear();
+                    buttonEdit.Buttons.Clear();
                     button.Kind = ButtonPredefines.Combo;
                     int index = Singleton.s_singleton.GetMainForm().imageListSmall.Images.IndexOfKey("camera.png");
                     if (index >= 0)
@@ -992,11 +992,11 @@ namespace ScenarioBuilder
                         button.Image = Singleton.s_singleton.GetMainForm().imageListSmall.Images[index];
 
                     }
-                    dependancytxt.Buttons.Add(button);
-                    dependancytxt.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(button._ButtonClick);
+                    buttonEdit.Buttons.Add(button);
+                    buttonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(button._ButtonClick);
                     if (cpd.m_Property.CommandMemberBase.HasQuickAdd())
                     {
-                        m_lastButtonEdit = dependancytxt;
+                        m_lastButtonEdit = buttonEdit;
                         m_lastButton = button;
                     }
 
@@ -1020,10 +1020,10 @@ namespace ScenarioBuilder
                 {
                     CommandMember cm = cpd.m_Property.CommandMemberBase as CommandMember;
                     if (cm == null) return;
-                    MyRepositoryItemButtonEdit dependancytxt = new MyRepositoryItemButtonEdit();
-                    dependancytxt.MouseWheel += m_MouseWheel;
-                    RepositoryItems.Add(dependancytxt);
-                    e.Row.Properties.RowEdit = dependancytxt;
+                    MyRepositoryItemButtonEdit buttonEdit = new MyRepositoryItemButtonEdit();
+                    buttonEdit.MouseWheel += m_MouseWheel;
+                    RepositoryItems.Add(buttonEdit);
+                    e.Row.Properties.RowEdit = buttonEdit;
                     CustomButton button = null;
                     RestrictedFiledialogButton realbutton = null;
                     // Folders get a folder dialog; every other kind gets a file dialog restricted
@@ -1041,7 +1041,7 @@ namespace ScenarioBuilder
                     }
                     button.m_row=e.Row;
 
-                    dependancytxt.Buttons.Clear();
+                    buttonEdit.Buttons.Clear();
                     button.Kind = ButtonPredefines.Combo;
                     int index = -1;
                     // The CSV parameters button is built for every kind but added only for
@@ -1054,8 +1054,8 @@ namespace ScenarioBuilder
                     {
                         index = Singleton.s_singleton.GetMainForm().imageListSmall.Images.IndexOfKey("FolderOpen.png");
 
-                        dependancytxt.Buttons.Add(button);
-                        dependancytxt.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(button._ButtonClick);
+                        buttonEdit.Buttons.Add(button);
+                        buttonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(button._ButtonClick);
 
                     }
                     else if (editor.CompareTo("xmlfile") == 0)
@@ -1065,8 +1065,8 @@ namespace ScenarioBuilder
                         realbutton.m_title = "Select a Scenario";
                         realbutton.m_initialFolder = ProjectManager.sManager.GetScenarioFolder(); 
 
-                        dependancytxt.Buttons.Add(button);
-                        dependancytxt.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(button._ButtonClick);
+                        buttonEdit.Buttons.Add(button);
+                        buttonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(button._ButtonClick);
 
                     }
                     else if (editor.CompareTo("csvfile") == 0)
@@ -1075,11 +1075,11 @@ namespace ScenarioBuilder
                         realbutton.m_filter = new List<string>() { ".csv" };
                         realbutton.m_title = "Select a csv file";
                         realbutton.m_initialFolder = ProjectManager.sManager.GetCsvFolder();                        
-                        dependancytxt.Buttons.Add(button);
-                        dependancytxt.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(button._ButtonClick);
+                        buttonEdit.Buttons.Add(button);
+                        buttonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(button._ButtonClick);
 
-                        dependancytxt.Buttons.Add(buttoncsv);
-                        dependancytxt.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(buttoncsv._ButtonClick);
+                        buttonEdit.Buttons.Add(buttoncsv);
+                        buttonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(buttoncsv._ButtonClick);
                     }
                     else if (editor.CompareTo("openfolder") != 0)
                     {
@@ -1087,14 +1087,14 @@ namespace ScenarioBuilder
                         index = Singleton.s_singleton.GetMainForm().imageListSmall.Images.IndexOfKey("FolderAppOpen.png");
                         realbutton.m_filter = new List<string>() { ".exe", ".bat" };
                         realbutton.m_initialFolder = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
-                        dependancytxt.Buttons.Add(button);
-                        dependancytxt.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(button._ButtonClick);
+                        buttonEdit.Buttons.Add(button);
+                        buttonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(button._ButtonClick);
                     }
                     else
                     {
                         index = Singleton.s_singleton.GetMainForm().imageListSmall.Images.IndexOfKey("FolderAppOpen.png");
-                        dependancytxt.Buttons.Add(button);
-                        dependancytxt.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(button._ButtonClick);
+                        buttonEdit.Buttons.Add(button);
+                        buttonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(button._ButtonClick);
 
                     }
                     // The image is placed on the open button whichever kind was chosen.
@@ -1105,7 +1105,7 @@ namespace ScenarioBuilder
                     }
                     if (cpd.m_Property.CommandMemberBase.HasQuickAdd())
                     {
-                        m_lastButtonEdit = dependancytxt;
+                        m_lastButtonEdit = buttonEdit;
                         m_lastButton = button;
                     }
                 }
