@@ -10,8 +10,7 @@ class CustomClassConverter : System.ComponentModel.ExpandableObjectConverter
         if (destType == typeof(string) &&
                  value is CustomClass)
         {
-            CustomClass ts = (CustomClass)value;
-            return ts.GetDisplayName();
+            return ((CustomClass)value).GetDisplayName();
         }
         return base.ConvertTo(context, culture, value, destType);
     }

@@ -127,17 +127,17 @@ public class CustomProperty
                 index = (m_theparent.GetIndexOf(this)) + 1;
             }
 
-            string a = "";
+            string name = "";
             if (m_commandMemberBase != null)
-                a = m_commandMemberBase.GetDisplayName();
+                name = m_commandMemberBase.GetDisplayName();
             else
-                a = m_displayName;
+                name = m_displayName;
 
 
             if (index > 0)
-                return a + " #" + index;
+                return name + " #" + index;
             else
-                return a;
+                return name;
         }
     }
     public bool Visible
@@ -167,8 +167,7 @@ public class CustomProperty
                 int aa = 128;
                 int.TryParse(col.Get("a").GetValue(), out aa);
 
-                Color color = Color.FromArgb(aa, rr, gg, bb);
-                return color;
+                return Color.FromArgb(aa, rr, gg, bb);
             }
 
             // Nested objects are returned as-is; the setter ignores writes to them.
