@@ -369,8 +369,7 @@ namespace ScenarioBuilder.UI
         { 
             get
             {
-                var count = TabPages.Where(t => t is ScenarioTabPage).Count();
-                return count;
+                return TabPages.Where(t => t is ScenarioTabPage).Count();
             }
         }
 
@@ -379,8 +378,7 @@ namespace ScenarioBuilder.UI
         {
             get
             {
-                var page = FindIntroPage();
-                return null != page;
+                return null != FindIntroPage();
             }
         }
 

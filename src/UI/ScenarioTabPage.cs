@@ -173,8 +173,7 @@ namespace ScenarioBuilder.UI
 
         public void RemoveBlock(BlockCommandContainer block)
         {
-            XtraTabPage pageToRemove = null;
-            pageToRemove = FindTabPage(block);
+            XtraTabPage pageToRemove = FindTabPage(block);
             // When no tab shows the block, the scenario's list is left as it is, so a block is
             // only removed from the scenario together with its tab.
             if (pageToRemove != null)
@@ -203,9 +202,7 @@ namespace ScenarioBuilder.UI
         {
             get
             {
-                BlockTabPage selectedPage = SelectedTabPage;
-                BlockCommandContainer value = selectedPage.GetBlock();
-                return value;
+                return SelectedTabPage.GetBlock();
             }
         }
         /// <summary>
@@ -215,9 +212,7 @@ namespace ScenarioBuilder.UI
         {
             get
             {
-                BlockTabPage selectedPage;
-                selectedPage = componentTabControl.SelectedTabPage as BlockTabPage;
-                return selectedPage;
+                return componentTabControl.SelectedTabPage as BlockTabPage;
             }
             set
             {
@@ -343,8 +338,7 @@ namespace ScenarioBuilder.UI
             // Returns null when no page is selected instead of throwing.
             try
             {
-                BlockTabPage selectedPage = SelectedTabPage;
-                return selectedPage.GetScenarioTreeList();
+                return SelectedTabPage.GetScenarioTreeList();
             }
             catch
             {
