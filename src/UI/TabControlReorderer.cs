@@ -73,27 +73,27 @@ namespace ScenarioBuilder.UI
         /// Point.Empty means no drag is armed. Because of this, a press at exactly (0,0) on a
         /// header never starts a drag.
         /// </summary>
-        Point p = Point.Empty;
+        Point dragStart = Point.Empty;
         private void tabControl_MouseDown(object sender, MouseEventArgs e)
         {
             XtraTabControl tc = sender as XtraTabControl;
-            p = new Point(e.X, e.Y);
-            XtraTabHitInfo info = tc.CalcHitInfo(p);
+            dragStart = new Point(e.X, e.Y);
+            XtraTabHitInfo info = tc.CalcHitInfo(dragStart);
             page = info.Page;
             if (info.Page == null)
             {
                 // Clear the record if the mouse is not on a page header.
-                p = Point.Empty;
+                dragStart = Point.Empty;
             }
         }
         void tabControl_MouseMove(object sender, MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left && p != Point.Empty)
+            if (e.Button == MouseButtons.Left && dragStart != Point.Empty)
             {
                 // A drag starts only after the pointer leaves the system drag rectangle, so a
                 // plain click on a tab still just selects it.
-                if (Math.Abs(e.X - p.X) > SystemInformation.DragSize.Width
-                   || Math.Abs(e.Y - p.Y) > SystemInformation.DragSize.Height)
+                if (Math.Abs(e.X - dragStart.X) > SystemInformation.DragSize.Width
+                   || Math.Abs(e.Y - dragStart.Y) > SystemInformation.DragSize.Height)
                 {
                     tabControl.DoDragDrop(sender, DragDropEffects.Move);
                 }
