@@ -13,7 +13,7 @@ namespace ScenarioBuilder.SBGraphical
     /// </summary>
     public class HTMLToolTip : Form
     {
-        private System.Windows.Forms.RichTextBox webBrowser;
+        private System.Windows.Forms.RichTextBox htmlBox;
         private string m_html = "";
 
         public HTMLToolTip()
@@ -38,7 +38,7 @@ namespace ScenarioBuilder.SBGraphical
         /// </summary>
         private void HTMLToolTip_Load(object sender, EventArgs e)
         {
-            HtmlDisplay.ShowHtml(this.webBrowser, m_html);
+            HtmlDisplay.ShowHtml(this.htmlBox, m_html);
         }
 
         private void HTMLToolTip_Deactivate(object sender, EventArgs e)
@@ -48,22 +48,22 @@ namespace ScenarioBuilder.SBGraphical
 
         private void InitializeComponent()
         {
-            this.webBrowser = new System.Windows.Forms.RichTextBox();
+            this.htmlBox = new System.Windows.Forms.RichTextBox();
             this.SuspendLayout();
             // 
-            // webBrowser
+            // htmlBox
             // 
-            this.webBrowser.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.webBrowser.Name = "webBrowser";
-            this.webBrowser.ReadOnly = true;
-            this.webBrowser.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.webBrowser.BackColor = System.Drawing.Color.White;
-            this.webBrowser.TabIndex = 0;
+            this.htmlBox.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.htmlBox.Name = "htmlBox";
+            this.htmlBox.ReadOnly = true;
+            this.htmlBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.htmlBox.BackColor = System.Drawing.Color.White;
+            this.htmlBox.TabIndex = 0;
             // 
             // HTMLToolTip
             // 
             this.ClientSize = new System.Drawing.Size(400, 300);
-            this.Controls.Add(this.webBrowser);
+            this.Controls.Add(this.htmlBox);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Name = "HTMLToolTip";
             this.ShowInTaskbar = false;
