@@ -143,7 +143,7 @@ namespace ScenarioBuilder.SBGraphical
             this.playSelectionsToolStripMenuItem.Name = "playSelectionsToolStripMenuItem";
             this.playSelectionsToolStripMenuItem.Size = new System.Drawing.Size(172, 22);
             this.playSelectionsToolStripMenuItem.Text = "Play selected steps";
-            this.playSelectionsToolStripMenuItem.Click += new System.EventHandler(this.playFromPositionToolStripMenuItem_Click);
+            this.playSelectionsToolStripMenuItem.Click += new System.EventHandler(this.playSelectionsToolStripMenuItem_Click);
             // 
             // playFromPositionToolStripMenuItem
             // 

@@ -1687,7 +1687,7 @@ namespace ScenarioBuilder.SBGraphical
             this.deleteSelected();
         }
 
-        private void playFromPositionToolStripMenuItem_Click(object sender, EventArgs e)
+        private void playSelectionsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.setAndPlaySelectedSteps();
         }
