@@ -177,7 +177,7 @@ namespace ScenarioBuilder.UI
             // When no tab shows the block, the scenario's list is left as it is, so a block is
             // only removed from the scenario together with its tab.
             if (pageToRemove != null)
-                componentTabControl.TabPages.Remove(pageToRemove as BlockTabPage);
+                componentTabControl.TabPages.Remove(pageToRemove);
             else
                 return;
             Scenario.RemoveBlock(block);
