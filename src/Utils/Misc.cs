@@ -111,8 +111,6 @@ namespace ScenarioBuilder.Utils
         /// </summary>
         public static bool IsValidFileName(string filename,bool validateFullPath)
         {
-            bool flag = false;
-
             if (validateFullPath)
             {
                 string[] splittedpath = filename.Split('\\');
@@ -125,7 +123,7 @@ namespace ScenarioBuilder.Utils
                         // extensions tested above.
                         if (!IsValidFileName(path.Substring(0, path.Length-4)))
                         {
-                            return flag;
+                            return false;
                         }
                     }
                     else if ((path.Length == 2 && path.Contains(":")) || path == @"\\")
@@ -136,7 +134,7 @@ namespace ScenarioBuilder.Utils
                     {
                         if (!IsValidFileName(path))
                         {
-                            return flag;
+                            return false;
                         }
                     }
                 }
@@ -157,7 +155,7 @@ namespace ScenarioBuilder.Utils
         public static bool IsValidFileName(string filename)
         {
             string onlyfilename = filename;
-            string sencondstring = filename;
+            string nameToCheck = filename;
 
             int slashindex = filename.LastIndexOf("\\");
                 
@@ -169,10 +167,10 @@ namespace ScenarioBuilder.Utils
 
             if (FileManager.HasExtension(onlyfilename,".bmp"))
             {
-                sencondstring = onlyfilename.Substring(0, onlyfilename.Length - 4);
+                nameToCheck = onlyfilename.Substring(0, onlyfilename.Length - 4);
             }
 
-            return isValidString(sencondstring);
+            return isValidString(nameToCheck);
         }
 
         /// <summary>
