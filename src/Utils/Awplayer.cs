@@ -52,20 +52,19 @@ namespace ScenarioBuilder.Utils
 		/// </summary>
 		public string ParseMessageFromReceiver(string message)
 		{
-			string[] array = message.Split(new char[]
+			string[] pairs = message.Split(new char[]
 			{
 				'&'
 			});
 			Dictionary<string, string> dictionary = new Dictionary<string, string>();
-			string[] array2 = array;
-			for (int i = 0; i < array2.Length; i++)
+			for (int i = 0; i < pairs.Length; i++)
 			{
-				string text = array2[i];
-				int num = text.IndexOf('=');
-				if (num >= 0)
+				string pair = pairs[i];
+				int equalPos = pair.IndexOf('=');
+				if (equalPos >= 0)
 				{
-					string key = text.Substring(0, num);
-					string value = text.Substring(num + 1);
+					string key = pair.Substring(0, equalPos);
+					string value = pair.Substring(equalPos + 1);
 					dictionary[key] = value;
 				}
 			}
@@ -100,21 +99,21 @@ namespace ScenarioBuilder.Utils
 				// fall through to Continue.
 				if (lineNumber2 > 0)
 				{
-					int num2 = -1;
-					int.TryParse(dictionary["index"], out num2);
-					int num3 = -1;
-					int.TryParse(dictionary["found"], out num3);
+					int index = -1;
+					int.TryParse(dictionary["index"], out index);
+					int found = -1;
+					int.TryParse(dictionary["found"], out found);
 					// The positions stay -1 when xpos or ypos is absent, and become 0 when the
 					// value is present but not numeric.
-					int value2 = -1;
+					int xpos = -1;
 					if (dictionary.ContainsKey("xpos"))
 					{
-						int.TryParse(dictionary["xpos"], out value2);
+						int.TryParse(dictionary["xpos"], out xpos);
 					}
-					int value3 = -1;
+					int ypos = -1;
 					if (dictionary.ContainsKey("ypos"))
 					{
-						int.TryParse(dictionary["ypos"], out value3);
+						int.TryParse(dictionary["ypos"], out ypos);
 					}
 					BelmetoCommand commandWithLine2 = Singleton.s_singleton.GetScenarioTabControl().GetCommandWithLine(lineNumber2);
 					if (commandWithLine2 is FindBitmap || commandWithLine2 is FindLinkedBitmaps)
@@ -122,7 +121,7 @@ namespace ScenarioBuilder.Utils
 						Singleton.s_singleton.GetScenarioTabControl().FocusNodeWithLine(lineNumber2);
 						Pause();
 						// Only a found value of exactly 1 counts as true.
-						Singleton.s_singleton.GetMainForm().RetakeScreenshotForBitmaps(commandWithLine2, dictionary["filename"], num2, num3 == 1, value2, value3);
+						Singleton.s_singleton.GetMainForm().RetakeScreenshotForBitmaps(commandWithLine2, dictionary["filename"], index, found == 1, xpos, ypos);
 						return "";
 					}
 				}
@@ -160,11 +159,11 @@ namespace ScenarioBuilder.Utils
 			// between scenarios can be resolved. The played scenario is skipped in the loop
 			// because it was already written.
 			this.FakeSaveScenario(scenario);
-			foreach (ScenarioCommandContainer scenario2 in Singleton.s_singleton.GetMainForm().OpenScenarioList)
+			foreach (ScenarioCommandContainer openScenario in Singleton.s_singleton.GetMainForm().OpenScenarioList)
 			{
-				if (string.Compare(scenario.GetScenarioNameNoPathNoExt(), scenario2.GetScenarioNameNoPathNoExt()) != 0)
+				if (string.Compare(scenario.GetScenarioNameNoPathNoExt(), openScenario.GetScenarioNameNoPathNoExt()) != 0)
 				{
-					this.FakeSaveScenario(scenario2);
+					this.FakeSaveScenario(openScenario);
 				}
 			}
 			// Kills any awplayer process still running before the new one starts.
@@ -182,30 +181,30 @@ namespace ScenarioBuilder.Utils
 				{
 				}
 			}
-			string str = Application.LocalUserAppDataPath + "\\" + this.m_playedscenarioname + "\\screenshot";
+			string screenshotPath = Application.LocalUserAppDataPath + "\\" + this.m_playedscenarioname + "\\screenshot";
 			string fileName = FileManager.s_initialCurrentPath + "awplayer.exe";
-			string text = string.Concat(new string[]
+			string arguments = string.Concat(new string[]
 			{
 				"filename=\"",
 				Application.LocalUserAppDataPath,
 				"\\",
 				this.m_playedscenarioname,
 				".xml\"  minimize=1 logfile=awplayer.log predefinedscreenshotfilename=\"",
-				str,
+				screenshotPath,
 				"\"   report=report.xml checkfullpathfirst=1 folder=\"",
 				Application.LocalUserAppDataPath,
 				"\""
 			});
-			text = text + " loglevel=" + Singleton.s_singleton.GetMainForm().m_scenarioBuilderIni.GetValue("loglevel");
+			arguments = arguments + " loglevel=" + Singleton.s_singleton.GetMainForm().m_scenarioBuilderIni.GetValue("loglevel");
 			if (this.m_bTellPlayerToStopAtEveryStep)
 			{
 				this.m_receiver.Start();
 				// The receiver is started before the engine launches, so the port passed on the
 				// command line is already listening.
-				text = text + " callbackonstep=1 retakeimages=1 server=127.0.0.1 port=" + this.m_receiver.m_port;
+				arguments = arguments + " callbackonstep=1 retakeimages=1 server=127.0.0.1 port=" + this.m_receiver.m_port;
 			}
 			this.Play();
-			ProcessStartInfo processStartInfo = new ProcessStartInfo(fileName, text);
+			ProcessStartInfo processStartInfo = new ProcessStartInfo(fileName, arguments);
 			processStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 			processStartInfo.CreateNoWindow = true;
 			processStartInfo.UseShellExecute = false;
@@ -287,7 +286,7 @@ namespace ScenarioBuilder.Utils
 		public void Continue(int millisecs)
 		{
 			this.m_stopPause = DateTime.Now;
-			this.m_stopPause = this.m_stopPause.AddMilliseconds((double)millisecs);
+			this.m_stopPause = this.m_stopPause.AddMilliseconds(millisecs);
 			this.m_unpauseWithStopPause = true;
 		}
 
@@ -330,7 +329,7 @@ namespace ScenarioBuilder.Utils
 			Singleton.s_singleton.GetMainForm().timerAwPlayer.Enabled = false;
 			// The only-on-error flag is captured before it is reset, so it applies to this report
 			// only.
-			bool flag = Singleton.s_singleton.GetMainForm().m_displayFormOnlyOnError;
+			bool onlyOnError = Singleton.s_singleton.GetMainForm().m_displayFormOnlyOnError;
 			Singleton.s_singleton.GetMainForm().m_displayFormOnlyOnError = false;
 			if (Singleton.s_singleton.GetMainForm().m_xmlForm != null)
 			{
@@ -359,12 +358,12 @@ namespace ScenarioBuilder.Utils
 			
 			// When playback was started from the recorder hook form, recording resumes instead of
 			// showing the report dialog.
-			bool flag2 = this.calledForm is GlobalHookClass;
+			bool calledFromRecorder = this.calledForm is GlobalHookClass;
 			if (Singleton.s_singleton.GetMainForm().m_xmlForm.m_success)
 			{
 				try
 				{
-					if (SBEManager.lastNode != null && flag2 == false)
+					if (SBEManager.lastNode != null && calledFromRecorder == false)
 					{
 						Singleton.s_singleton.GetSelectedScenarioTreeList().Selection.Clear();
 						Singleton.s_singleton.GetSelectedScenarioTreeList().FocusedNode = SBEManager.lastNode;
@@ -389,27 +388,26 @@ namespace ScenarioBuilder.Utils
 			}
 			// The report dialog is skipped for a recorder-launched run, or when the only-on-error
 			// option was set and the run succeeded.
-			if (flag2 || (flag && Singleton.s_singleton.GetMainForm().m_xmlForm.m_success))
+			if (calledFromRecorder || (onlyOnError && Singleton.s_singleton.GetMainForm().m_xmlForm.m_success))
 			{
-				if (flag2)
+				if (calledFromRecorder)
 				{
 					(this.calledForm as GlobalHookClass).ResumeRecording();
 				}
 			}
 			else
 			{
-				Point location = Singleton.s_singleton.GetMainForm().Location;
-				int num = location.X;
-				int num2 = Singleton.s_singleton.GetMainForm().Location.Y;
+				int x = Singleton.s_singleton.GetMainForm().Location.X;
+				int y = Singleton.s_singleton.GetMainForm().Location.Y;
 				// Offsets the dialog by 20 pixels from the main form, unless it is within 40
 				// pixels of the primary screen edge.
-				if (num <= Screen.PrimaryScreen.Bounds.Width - 40)
+				if (x <= Screen.PrimaryScreen.Bounds.Width - 40)
 				{
-					num += 20;
+					x += 20;
 				}
-				if (num2 <= Screen.PrimaryScreen.Bounds.Height - 40)
+				if (y <= Screen.PrimaryScreen.Bounds.Height - 40)
 				{
-					num2 += 20;
+					y += 20;
 				}
 				Application.DoEvents();
 				if (!Singleton.s_singleton.GetMainForm().m_xmlForm.m_success && Singleton.s_singleton.GetMainForm().m_scenariolayoutview != ScenarioLayoutView.Editor)
@@ -417,7 +415,7 @@ namespace ScenarioBuilder.Utils
 					Singleton.s_singleton.GetMainForm().toolStripButtonText_Click(this, new EventArgs());
 				}
 				Singleton.s_singleton.GetMainForm().m_xmlForm.TopMost = true;
-				Singleton.s_singleton.GetMainForm().m_xmlForm.Location = new Point(num, num2);
+				Singleton.s_singleton.GetMainForm().m_xmlForm.Location = new Point(x, y);
 				Singleton.s_singleton.GetMainForm().m_xmlForm.ShowDialog(Singleton.s_singleton.GetMainForm());
 			}
 			SBEManager.isDisabledSBE = false;
@@ -443,9 +441,7 @@ namespace ScenarioBuilder.Utils
 				}
 				if (this.playerStatus == Awplayer.PlayerStatus.Pause && this.m_unpauseWithStopPause)
 				{
-					DateTime now = DateTime.Now;
-					int num = this.m_stopPause.CompareTo(now);
-					if (num <= 0)
+					if (this.m_stopPause.CompareTo(DateTime.Now) <= 0)
 					{
 						this.m_unpauseWithStopPause = false;
 						this.Continue();
