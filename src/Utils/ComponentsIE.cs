@@ -43,7 +43,6 @@ namespace ScenarioBuilder.Utils
 
         public static void importScenarioComponent(string zipFile)
         {
-            string baseFolder = Path.GetDirectoryName(zipFile);
             // tempImportFolderName is rooted, so Combine discards the zip's directory and the
             // extraction always lands under the system temp folder.
             string tempFolder = Path.Combine(Path.GetDirectoryName(zipFile), tempImportFolderName);

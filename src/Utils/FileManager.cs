@@ -92,8 +92,7 @@ namespace ScenarioBuilder.Utils
         }
         public static string GetProjectConfigFileName()
         {
-            string strProjectConfigFile = Path.Combine(FileManager.GetProjectFolder(), "projectconfig.xml");
-            return strProjectConfigFile;
+            return Path.Combine(FileManager.GetProjectFolder(), "projectconfig.xml");
         }
         /// <summary>
         /// Writability is tested by creating and then deleting "test.txt" in the folder. An

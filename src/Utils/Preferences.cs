@@ -387,14 +387,13 @@ namespace ScenarioBuilder.Utils
         private XElement KeyToXml(SBEKey sbeKey)
         {
             // Attribute order is irrelevant to ReadHotkeys, which looks attributes up by name.
-            XElement element = new XElement("hotkey",
+            return new XElement("hotkey",
                                                    new XAttribute("key3", sbeKey.Key3),
                                                    new XAttribute("key2", sbeKey.Key2),
                                                    new XAttribute("key1", sbeKey.Key1),
                                                    new XAttribute("commandname", sbeKey.m_commandname),
                                                    new XAttribute("type", sbeKey.m_type),
                                                    new XAttribute("name", sbeKey.Name));
-            return element;
         }
 
         public bool HasEditorHotkeys

@@ -213,7 +213,7 @@ namespace ScenarioBuilder.Utils
                             string swidth = "";
                             string sheight = "";
                             string bdepth = "";
-                            if (element.GetAttribute("name").ToString() == projectname)
+                            if (element.GetAttribute("name") == projectname)
                             {
                                 foreach (System.Xml.XmlAttribute attr in element.Attributes)
                                 {
@@ -357,7 +357,6 @@ namespace ScenarioBuilder.Utils
         /// </summary>
         public string GetWorkingProject()
         {
-            List<string> projectlist = new List<string>();
             if (File.Exists(FileManager.GetProjectConfigFileName()))
             {
                 XmlDocument configdoc = FileManager.LoadOrCreateProjectConfig();
@@ -622,7 +621,7 @@ namespace ScenarioBuilder.Utils
             get
             {
                 if (string.IsNullOrEmpty(this.currentDirectory))
-                    return Directory.GetCurrentDirectory(); ;
+                    return Directory.GetCurrentDirectory();
                 return this.currentDirectory;
             }
             set

@@ -90,7 +90,7 @@ namespace ScenarioBuilder.Utils
 
             try
             {
-                IPAddress ipAddress = System.Net.IPAddress.Parse("127.0.0.1");;
+                IPAddress ipAddress = System.Net.IPAddress.Parse("127.0.0.1");
                 m_listenSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
                 IPEndPoint localEndPoint = null;

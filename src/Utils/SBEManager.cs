@@ -68,9 +68,7 @@ namespace ScenarioBuilder.Utils
         /// </summary>
         public static Image loadComponentImage(string imageName, Size size)
         {
-            Image newImage = resizeImage(loadComponentImageRaw(imageName, size), size);
-
-            return newImage;
+            return resizeImage(loadComponentImageRaw(imageName, size), size);
         }
         /// <summary>
         /// If the named image cannot be opened, "default.png" from the same folder is used. If that
@@ -91,7 +89,7 @@ namespace ScenarioBuilder.Utils
 
             if (fs != null)
             {
-                Image image = (Image)new Bitmap(fs);
+                Image image = new Bitmap(fs);
                 fs.Close();
 
                 return image;
