@@ -76,9 +76,9 @@ namespace ScenarioBuilder.Utils
             }
             return true;
         }
-        private IEnumerable<string> GetKeys(List<CommandMember> k1Members)
+        private IEnumerable<string> GetKeys(List<CommandMember> keyMembers)
         {
-            foreach (CommandMember m in k1Members)
+            foreach (CommandMember m in keyMembers)
             {
                 yield return m.GetValue();
             }
@@ -117,7 +117,7 @@ namespace ScenarioBuilder.Utils
             try
             {
                 Singleton.s_singleton.GetMainForm().Enabled = false;
-                BelmetoCommand previousNode = null;
+                BelmetoCommand previousCommand = null;
                 List<BelmetoCommand> continuousIdenticalCommand = new List<BelmetoCommand>();
                 for (int i = 0; i >= 0 && i < treelist.Nodes[0].Nodes.Count; i++)
                 {
@@ -125,7 +125,7 @@ namespace ScenarioBuilder.Utils
                     TreeListNode node = treelist.Nodes[0].Nodes[i];
                     BelmetoCommand command = treelist.GetDataRecordByNode(node) as BelmetoCommand;
 
-                    if (this.compareCommand(command, previousNode))
+                    if (this.compareCommand(command, previousCommand))
                     {
                         continuousIdenticalCommand.Add(command);
                     }
@@ -138,10 +138,10 @@ namespace ScenarioBuilder.Utils
                         continuousIdenticalCommand = new List<BelmetoCommand>();
                         // Resetting here is overwritten just below; the current command becomes
                         // the start of the next run.
-                        previousNode = null;
+                        previousCommand = null;
                     }
 
-                    previousNode = command;
+                    previousCommand = command;
 
 
                 }
