@@ -11,19 +11,19 @@ namespace ScenarioBuilder.Utils
     {
         string varValue;
 
-        public UserVariableDetails(string name, string value, string aboutParent, CommandMember expresion)
+        public UserVariableDetails(string name, string value, string aboutParent, CommandMember expression)
         {
             // A null or empty name falls back to "Variable", so Name is never empty after
             // construction.
             Name = string.IsNullOrEmpty(name) ? "Variable" : name;
-            // Writes the field directly, so the initial value is not pushed into Expresion; only
+            // Writes the field directly, so the initial value is not pushed into Expression; only
             // later sets through Value reach it.
             varValue = value;
             AboutParent = aboutParent;
-            Expresion = expresion;
+            Expression = expression;
         }
 
-        public CommandMember Expresion
+        public CommandMember Expression
         {
             get;
             set;
@@ -45,9 +45,9 @@ namespace ScenarioBuilder.Utils
                 // Keeps the stored value and the bound expression in step; with no expression only
                 // the local copy changes.
                 varValue = value;
-                if (Expresion != null)
+                if (Expression != null)
                 {
-                    Expresion.SetValue(value, true);
+                    Expression.SetValue(value, true);
                 }
             }
             }
