@@ -8,7 +8,7 @@ namespace ScenarioBuilder.Utils
 	public interface IActivityManagerForm
 	{
 		
-		void LooseFocus();
+		void LoseFocus();
 
 		
 		Form Form
